@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members are defined, so the component does nothing by itself.
+/// </summary>
+public class ElevatorFlickeringLight : MonoBehaviour
+{
+}

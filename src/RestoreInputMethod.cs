@@ -1,0 +1,15 @@
+using AC;
+using UnityEngine;
+
+public class RestoreInputMethod : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
