@@ -21,7 +21,7 @@ public class DialogueListJoypadScroller: MonoBehaviour
 	public List<GameObject> dialogueOptions;
 	public List<GameObject> activeButtonsList;
 
-    private Player player;
+    private Rewired.Player player;
     public int playerId;
 
     public ActionListAsset selectFirstElementActionList;

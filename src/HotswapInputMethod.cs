@@ -7,7 +7,7 @@ public class HotswapInputMethod : MonoBehaviour
     public ActionListAsset EnableJoystick;
     public ActionListAsset EnableMouse;
 	
-	Player rewiredPlayer;
+	Rewired.Player rewiredPlayer;
 
     void Update ()
 	{   

@@ -13,7 +13,7 @@ public class InventoryJoypadScroller : MonoBehaviour
 	public float scrollTime;
 	public float waitForNextScrollTime;
 
-	private Player player;
+	private Rewired.Player player;
 	public int playerId;
 
     public void OnEnable()

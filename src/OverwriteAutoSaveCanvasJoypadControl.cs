@@ -13,7 +13,7 @@ public class OverwriteAutoSaveCanvasJoypadControl : MonoBehaviour
     public GameObject ConfirmOverwrite;
     public GameObject CloseCanvas;
 
-    private Player player;
+    private Rewired.Player player;
     public int playerId = 0;
 
     public GameObject MainMenuController;

@@ -14,7 +14,7 @@ public class QuitToMainMenuJoypadControl : MonoBehaviour
     public GameObject QuitToMainMenuNo;
 
 
-	private Player player;
+	private Rewired.Player player;
 	public int playerId;
 	public ActionListAsset QuitYesActionList;
 	public ActionListAsset QuitNoActionList;

@@ -1,0 +1,407 @@
+// Stand-in for UnityEngine's Quaternion, Matrix4x4, Color, Color32, Rect, Bounds, Mathf and Random, with the real arithmetic.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Quaternion
+    {
+        public float x, y, z, w;
+        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+
+        // Unity's order: z, then x, then y.
+        public static Quaternion Euler(float ex, float ey, float ez)
+        {
+            return AngleAxis(ey, Vector3.up) * AngleAxis(ex, Vector3.right) * AngleAxis(ez, Vector3.forward);
+        }
+        public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            Vector3 n = axis.normalized;
+            float h = angle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
+            return new Quaternion(n.x * s, n.y * s, n.z * s, Mathf.Cos(h));
+        }
+
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                // Inverse of Euler: y*x*z order.
+                float sinX = 2f * (w * x - y * z);
+                float ex, ey, ez;
+                if (Mathf.Abs(sinX) >= 0.99999f)
+                {
+                    ex = Mathf.Sign(sinX) * 90f;
+                    ey = Mathf.Atan2(2f * (w * y - x * z), 1f - 2f * (y * y + z * z)) * Mathf.Rad2Deg;
+                    ez = 0f;
+                }
+                else
+                {
+                    ex = Mathf.Asin(sinX) * Mathf.Rad2Deg;
+                    ey = Mathf.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y)) * Mathf.Rad2Deg;
+                    ez = Mathf.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z)) * Mathf.Rad2Deg;
+                }
+                return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
+            }
+            set { this = Euler(value); }
+        }
+
+        static float Wrap(float a)
+        {
+            a %= 360f;
+            if (a < 0f) a += 360f;
+            return Mathf.Abs(a - 360f) < 1e-4f ? 0f : a;
+        }
+
+        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+        public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f);
+            return d > 0.999999f ? 0f : Mathf.Acos(d) * 2f * Mathf.Rad2Deg;
+        }
+
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
+
+        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            float d = Dot(a, b);
+            if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
+            float wa, wb;
+            if (d > 0.9995f) { wa = 1f - t; wb = t; }
+            else
+            {
+                float th = Mathf.Acos(d), s = Mathf.Sin(th);
+                wa = Mathf.Sin((1f - t) * th) / s; wb = Mathf.Sin(t * th) / s;
+            }
+            var r = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
+            float m = Mathf.Sqrt(Dot(r, r));
+            return new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m);
+        }
+
+        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+        {
+            float angle = Angle(from, to);
+            return angle == 0f ? to : SlerpUnclamped(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
+        }
+
+        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+
+        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+        {
+            if (forward.sqrMagnitude < 1e-10f) return identity;
+            Vector3 f = forward.normalized;
+            float yaw = Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg;
+            float pitch = -Mathf.Asin(Mathf.Clamp(f.y, -1f, 1f)) * Mathf.Rad2Deg;
+            return Euler(pitch, yaw, 0f);
+        }
+
+        public static Quaternion operator *(Quaternion a, Quaternion b)
+        {
+            return new Quaternion(
+                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        }
+
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            Vector3 u = new Vector3(q.x, q.y, q.z);
+            Vector3 t = 2f * Vector3.Cross(u, v);
+            return v + q.w * t + Vector3.Cross(u, t);
+        }
+
+        public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
+        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
+        public override bool Equals(object o) { return o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w; }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
+        public override string ToString() { return "(" + x.ToString("F5") + ", " + y.ToString("F5") + ", " + z.ToString("F5") + ", " + w.ToString("F5") + ")"; }
+    }
+
+    [Serializable]
+    public struct Matrix4x4
+    {
+        public float m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33;
+
+        public float this[int row, int column]
+        {
+            get { return this[row + column * 4]; }
+            set { this[row + column * 4] = value; }
+        }
+
+        // Column-major, as Unity.
+        public float this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30;
+                    case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
+                    case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
+                    case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
+                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break;
+                    case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
+                    case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
+                    case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
+                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                }
+            }
+        }
+
+        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
+        public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
+
+        public Vector4 GetRow(int i) { return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]); }
+        public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
+        public void SetRow(int i, Vector4 v) { this[i, 0] = v.x; this[i, 1] = v.y; this[i, 2] = v.z; this[i, 3] = v.w; }
+        public void SetColumn(int i, Vector4 v) { this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w; }
+
+        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        {
+            var r = new Matrix4x4();
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 4; j++)
+                {
+                    float s = 0f;
+                    for (int k = 0; k < 4; k++) s += a[i, k] * b[k, j];
+                    r[i, j] = s;
+                }
+            return r;
+        }
+
+        public static Vector4 operator *(Matrix4x4 m, Vector4 v)
+        {
+            return new Vector4(Vector4.Dot(m.GetRow(0), v), Vector4.Dot(m.GetRow(1), v), Vector4.Dot(m.GetRow(2), v), Vector4.Dot(m.GetRow(3), v));
+        }
+
+        public Vector3 MultiplyPoint(Vector3 p)
+        {
+            Vector4 r = this * new Vector4(p.x, p.y, p.z, 1f);
+            return r.w != 0f ? new Vector3(r.x / r.w, r.y / r.w, r.z / r.w) : new Vector3(r.x, r.y, r.z);
+        }
+
+        public Vector3 MultiplyPoint3x4(Vector3 p) { Vector4 r = this * new Vector4(p.x, p.y, p.z, 1f); return new Vector3(r.x, r.y, r.z); }
+
+        public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
+        {
+            var m = identity;
+            m.m00 = 2f / (right - left); m.m03 = -(right + left) / (right - left);
+            m.m11 = 2f / (top - bottom); m.m13 = -(top + bottom) / (top - bottom);
+            m.m22 = -2f / (zFar - zNear); m.m23 = -(zFar + zNear) / (zFar - zNear);
+            return m;
+        }
+
+        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+        {
+            var m = identity;
+            Vector3 c0 = q * new Vector3(s.x, 0, 0), c1 = q * new Vector3(0, s.y, 0), c2 = q * new Vector3(0, 0, s.z);
+            m.SetColumn(0, new Vector4(c0.x, c0.y, c0.z, 0)); m.SetColumn(1, new Vector4(c1.x, c1.y, c1.z, 0));
+            m.SetColumn(2, new Vector4(c2.x, c2.y, c2.z, 0)); m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1));
+            return m;
+        }
+
+        public override string ToString() { return GetRow(0) + "\n" + GetRow(1) + "\n" + GetRow(2) + "\n" + GetRow(3); }
+    }
+
+    [Serializable]
+    public struct Color : IEquatable<Color>
+    {
+        public float r, g, b, a;
+        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
+        public float this[int i]
+        {
+            get { return i == 0 ? r : i == 1 ? g : i == 2 ? b : a; }
+            set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; }
+        }
+        public static Color red { get { return new Color(1, 0, 0, 1); } }
+        public static Color green { get { return new Color(0, 1, 0, 1); } }
+        public static Color blue { get { return new Color(0, 0, 1, 1); } }
+        public static Color white { get { return new Color(1, 1, 1, 1); } }
+        public static Color black { get { return new Color(0, 0, 0, 1); } }
+        public static Color yellow { get { return new Color(1, 0.921568632f, 0.0156862754f, 1); } }
+        public static Color cyan { get { return new Color(0, 1, 1, 1); } }
+        public static Color magenta { get { return new Color(1, 0, 1, 1); } }
+        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
+        public static Color grey { get { return gray; } }
+        public static Color clear { get { return new Color(0, 0, 0, 0); } }
+        public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
+        public float maxColorComponent { get { return Mathf.Max(Mathf.Max(r, g), b); } }
+        public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return LerpUnclamped(x, y, t); }
+        public static Color LerpUnclamped(Color x, Color y, float t) { return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
+
+        public static Color HSVToRGB(float h, float s, float v)
+        {
+            if (s == 0f) return new Color(v, v, v);
+            float hh = (h - Mathf.Floor(h)) * 6f; int i = (int)hh; float f = hh - i;
+            float p = v * (1 - s), q = v * (1 - s * f), t = v * (1 - s * (1 - f));
+            switch (i)
+            {
+                case 0: return new Color(v, t, p);
+                case 1: return new Color(q, v, p);
+                case 2: return new Color(p, v, t);
+                case 3: return new Color(p, q, v);
+                case 4: return new Color(t, p, v);
+                default: return new Color(v, p, q);
+            }
+        }
+
+        public static void RGBToHSV(Color c, out float h, out float s, out float v)
+        {
+            float max = c.maxColorComponent, min = Mathf.Min(Mathf.Min(c.r, c.g), c.b), d = max - min;
+            v = max; s = max > 0f ? d / max : 0f;
+            if (d == 0f) h = 0f;
+            else if (max == c.r) h = ((c.g - c.b) / d + 6f) % 6f / 6f;
+            else if (max == c.g) h = ((c.b - c.r) / d + 2f) / 6f;
+            else h = ((c.r - c.g) / d + 4f) / 6f;
+        }
+
+        public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
+        public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
+        public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
+        public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
+        public static Color operator *(float d, Color x) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
+        public static Color operator /(Color x, float d) { return new Color(x.r / d, x.g / d, x.b / d, x.a / d); }
+        public static bool operator ==(Color x, Color y) { return ((Vector4)x) == ((Vector4)y); }
+        public static bool operator !=(Color x, Color y) { return !(x == y); }
+        public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
+        public bool Equals(Color o) { return r == o.r && g == o.g && b == o.b && a == o.a; }
+        public override bool Equals(object o) { return o is Color c && Equals(c); }
+        public override int GetHashCode() { return ((Vector4)this).GetHashCode(); }
+        public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
+    }
+
+    [Serializable]
+    public struct Color32
+    {
+        public byte r, g, b, a;
+        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static implicit operator Color32(Color c)
+        {
+            return new Color32((byte)Mathf.Round(Mathf.Clamp01(c.r) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.g) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.b) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.a) * 255f));
+        }
+        public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+        public static Color32 Lerp(Color32 x, Color32 y, float t) { return Color.Lerp(x, y, t); }
+        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
+    }
+
+    [Serializable]
+    public struct Rect
+    {
+        public float x, y, width, height;
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(Vector2 position, Vector2 size) { x = position.x; y = position.y; width = size.x; height = size.y; }
+        public static Rect zero { get { return new Rect(0, 0, 0, 0); } }
+        public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
+        public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
+        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
+        public Vector2 min { get { return new Vector2(xMin, yMin); } }
+        public Vector2 max { get { return new Vector2(xMax, yMax); } }
+        public float xMin { get { return x; } set { width += x - value; x = value; } }
+        public float yMin { get { return y; } set { height += y - value; y = value; } }
+        public float xMax { get { return x + width; } set { width = value - x; } }
+        public float yMax { get { return y + height; } set { height = value - y; } }
+        public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
+        public bool Contains(Vector3 p) { return Contains((Vector2)p); }
+        public bool Overlaps(Rect o) { return o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax; }
+        public override string ToString() { return "(x:" + x.ToString("F2") + ", y:" + y.ToString("F2") + ", width:" + width.ToString("F2") + ", height:" + height.ToString("F2") + ")"; }
+    }
+
+    [Serializable]
+    public struct Bounds
+    {
+        public Vector3 center, extents;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+        public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
+        public Vector3 min { get { return center - extents; } }
+        public Vector3 max { get { return center + extents; } }
+        public bool Contains(Vector3 p) { return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z; }
+    }
+
+    public static class Mathf
+    {
+        public const float PI = 3.14159274f;
+        public const float Infinity = float.PositiveInfinity;
+        public const float NegativeInfinity = float.NegativeInfinity;
+        public const float Deg2Rad = PI / 180f;
+        public const float Rad2Deg = 57.29578f;
+        public static readonly float Epsilon = float.Epsilon;
+
+        public static float Sin(float f) { return (float)Math.Sin(f); }
+        public static float Cos(float f) { return (float)Math.Cos(f); }
+        public static float Tan(float f) { return (float)Math.Tan(f); }
+        public static float Asin(float f) { return (float)Math.Asin(f); }
+        public static float Acos(float f) { return (float)Math.Acos(f); }
+        public static float Atan(float f) { return (float)Math.Atan(f); }
+        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+        public static float Abs(float f) { return Math.Abs(f); }
+        public static int Abs(int v) { return Math.Abs(v); }
+        public static float Min(float a, float b) { return a < b ? a : b; }
+        public static float Min(params float[] values) { float m = values[0]; foreach (float v in values) if (v < m) m = v; return m; }
+        public static int Min(int a, int b) { return a < b ? a : b; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
+        public static float Max(params float[] values) { float m = values[0]; foreach (float v in values) if (v > m) m = v; return m; }
+        public static int Max(int a, int b) { return a > b ? a : b; }
+        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+        public static float Exp(float p) { return (float)Math.Exp(p); }
+        public static float Log(float f) { return (float)Math.Log(f); }
+        public static float Log(float f, float p) { return (float)Math.Log(f, p); }
+        public static float Log10(float f) { return (float)Math.Log10(f); }
+        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+        public static float Floor(float f) { return (float)Math.Floor(f); }
+        public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
+        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
+        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+        public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+        public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
+        public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
+        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+        public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
+        public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
+        public static float MoveTowards(float current, float target, float maxDelta) { return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta; }
+        public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
+        public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
+        public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
+        public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f); }
+        public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360f); return d > 180f ? d - 360f : d; }
+        public static float PerlinNoise(float x, float y) { return (Sin(x * 12.9898f + y * 78.233f) * 0.5f) + 0.5f; }
+        public static bool IsPowerOfTwo(int v) { return v > 0 && (v & (v - 1)) == 0; }
+    }
+
+    public static class Random
+    {
+        static System.Random generator = new System.Random();
+
+        public static void InitState(int seed) { generator = new System.Random(seed); }
+
+        /// <summary>An int in [min, max): the upper bound is left out.</summary>
+        public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
+
+        /// <summary>A float in [min, max]: the upper bound can come.</summary>
+        public static float Range(float min, float max)
+        {
+            double t = generator.Next(0, (1 << 24) + 1) / (double)(1 << 24);
+            return (float)(min + (max - min) * Math.Min(t, 1.0));
+        }
+
+        public static float value { get { return Range(0f, 1f); } }
+        public static Vector2 insideUnitCircle { get { float a = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); } }
+        public static Vector3 insideUnitSphere { get { return new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)).normalized * value; } }
+        public static Color ColorHSV() { return Color.HSVToRGB(value, value, value); }
+    }
+}
