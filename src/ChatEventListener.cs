@@ -49,9 +49,8 @@ public class ChatEventListener : MonoBehaviour
         yield return new WaitForSeconds(1f);
         TypeSystemLine("TerminalIntroInitChatSystem");
         yield return new WaitForSeconds(0.6f);
-        // Random.Range with int arguments excludes the upper bound, so the result is 0 to 7 and
-        // case 8 is never reached.
-        switch (Random.Range(0, 8))
+        // Random.Range with int arguments excludes the upper bound, so this gives 0 to 8.
+        switch (Random.Range(0, 9))
         {
             case 0:
                 TypeSystemLine("TerminalIntroRandomIntroDialogueOption0");
@@ -411,9 +410,7 @@ public class ChatEventListener : MonoBehaviour
         foreach (string line in linesToProcess)
         {
             systemMessage = line;
-            // The check is on MessageSentSFXActionlist, but the list that is played is
-            // MessageReceivedSFXActionlist.
-            if (MessageSentSFXActionlist != null)
+            if (MessageReceivedSFXActionlist != null)
             {
                 MessageReceivedSFXActionlist.Interact();
             }

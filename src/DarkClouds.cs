@@ -34,9 +34,8 @@ public class DarkClouds : MonoBehaviour
             transform.position += PixelTools.PIXEL_SIZE * Vector3.left;
             if (transform.position.x < leftMarker.transform.position.x)
             {
-                // Wraps to the full right marker position, so y and z also jump to the marker's
-                // values.
-                transform.position = rightMarker.transform.position;
+                // Wraps to the right marker's x; y and z stay.
+                transform.position = new Vector3(rightMarker.transform.position.x, transform.position.y, transform.position.z);
             }
         }
     }

@@ -35,9 +35,8 @@ public class DroneManualCanvas : MonoBehaviour {
 
     public void NextPage() {
         var currentPage = GlobalVariables.GetIntegerValue(89);
-        // Stops at page 3; pages past 2 have no animation case, so only the buttons hidden above
-        // change.
-        if(currentPage <= 2) {
+        // Stops at page 2, the last page with an animation case.
+        if(currentPage < 2) {
             currentPage++;
         }
         GlobalVariables.SetIntegerValue(89, currentPage);

@@ -40,11 +40,8 @@ public class DroneRaceController : MonoBehaviour {
             willStart = true;
         }
 
-        // Setting index 5 is the overclocked one; isOverclocked is never cleared, so it carries
-        // over between calls on the same component.
-        if(droneJumperConfiguration == 5) {
-            isOverclocked = true;
-        }
+        // Setting index 5 is the overclocked one.
+        isOverclocked = droneJumperConfiguration == 5;
 
         //IS EASY MODE
         if(AC.GlobalVariables.GetBooleanValue(396)) {

@@ -45,9 +45,7 @@ public class MazeCharCircleController : MonoBehaviour
             this.Letters[i].transform.GetComponent<DynamicOrderingUsingSprite>().RelativeSprite = Player;
 
             this.Letters[i].transform.GetComponent<SpriteRenderer>().sprite = shuffledSprites[i];
-            // The recorded name comes from the unshuffled array, so it need not match the sprite
-            // actually drawn.
-            this.Letters[i].transform.GetComponent<MazeCodePageLetter>().letterSpriteName = this.charSprites[i].name;
+            this.Letters[i].transform.GetComponent<MazeCodePageLetter>().letterSpriteName = shuffledSprites[i].name;
             this.Letters[i].transform.GetComponent<MazeCodePageLetter>().symbolId = i;
             this.Letters[i].transform.GetComponent<MazeCodePageLetter>().IsRotating = true;
             this.Letters[i].transform.GetComponent<MazeCodePageLetter>().isMoving = true;

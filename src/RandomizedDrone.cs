@@ -150,6 +150,7 @@ public class RandomizedDrone : MonoBehaviour {
             idOk = IsAllowedDrone(nextDroneId);
         }
 
+        previousDroneId = nextDroneId;
         return nextDroneId;
     }
 

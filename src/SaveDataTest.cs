@@ -34,7 +34,7 @@ public class VirtuaVerseWriteFilesRequest : FileOperationRequest
 		// Writes in chunks of at most 1000 bytes so progress can be reported as each one lands;
 		// 2500 bytes goes out as 1000, 1000, then 500.
 		int pos = 0;
-		using (var fs = File.OpenWrite(screenshotFile))
+		using (var fs = File.Create(screenshotFile))
 		{
 				// Write a buffer with 1000 bytes.
 				while(pos < screenshotData.Length)

@@ -20,9 +20,8 @@ public class SubtitlesTextDecorationSwitcher : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.S))
         {
-            // The counter is incremented before the switch, so presses alternate shadow only, then
-            // outline only, then shadow only again. Case 2 sets the counter back to 0 for the next
-            // press.
+            // The counter is incremented before the switch, so presses cycle shadow only, outline
+            // only, then both off. Case 2 sets the counter to -1, so the next press reaches 0.
             decorationState++;
 
             switch (decorationState)
@@ -38,7 +37,7 @@ public class SubtitlesTextDecorationSwitcher : MonoBehaviour
                 case 2:
                     shadowComponent.enabled = false;
                     outlineComponent.enabled = true;
-                    decorationState = 0;
+                    decorationState = -1;
                     break;
             }
         }

@@ -66,6 +66,7 @@ public class SushiPlate : MonoBehaviour
             {
                 sprite = plateSprites[Random.Range(0, plateSprites.Length)];
                 GetComponent<SpriteRenderer>().sprite = sprite;
+                PlateType = "fat";
                 if (!isCloseup)
                 {
                     if (sprite.name == ThinGuyPlateName)

@@ -201,7 +201,7 @@ namespace TORTEVIO.Filters2D
         /// </summary>
         public override void CopyEffect(AFilter from)
         {
-            adjustments = ((ColorMatrix)from).adjustments;
+            ColorMatrixPreset.CloneAdjustmentsList(((ColorMatrix)from).adjustments, adjustments);
             stencilID = ((ColorMatrix)from).stencilID;
             stencilComparaison = ((ColorMatrix)from).stencilComparaison;
         }

@@ -140,10 +140,9 @@ namespace TORTEVIO.Filters2D
                 }
                 else
                 {
-                    // Between sprites each axis is multiplied by the source's own scale; the
-                    // target's scale is not taken into account.
+                    // Between sprites each axis is multiplied by the source-to-target scale ratio.
                     Vector2 scale = ((Component)from).transform.localScale;
-                    PixelSize = new Vector2(PixelSize.x * scale.x, PixelSize.y * scale.y);
+                    PixelSize = new Vector2(PixelSize.x * scale.x / transform.localScale.x, PixelSize.y * scale.y / transform.localScale.y);
                 }
             }
         }
