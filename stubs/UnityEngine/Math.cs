@@ -163,6 +163,32 @@ namespace UnityEngine
         public static Matrix4x4 zero { get { return new Matrix4x4(); } }
         public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
 
+        // Gauss-Jordan elimination; a singular matrix gives zero.
+        public Matrix4x4 inverse
+        {
+            get
+            {
+                var a = this;
+                var r = identity;
+                for (int c = 0; c < 4; c++)
+                {
+                    int p = c;
+                    for (int i = c + 1; i < 4; i++) if (Math.Abs(a[i, c]) > Math.Abs(a[p, c])) p = i;
+                    if (Math.Abs(a[p, c]) < 1e-12f) return zero;
+                    for (int j = 0; j < 4; j++) { float t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t; t = r[c, j]; r[c, j] = r[p, j]; r[p, j] = t; }
+                    float d = a[c, c];
+                    for (int j = 0; j < 4; j++) { a[c, j] /= d; r[c, j] /= d; }
+                    for (int i = 0; i < 4; i++)
+                    {
+                        if (i == c) continue;
+                        float f = a[i, c];
+                        for (int j = 0; j < 4; j++) { a[i, j] -= f * a[c, j]; r[i, j] -= f * r[c, j]; }
+                    }
+                }
+                return r;
+            }
+        }
+
         public Vector4 GetRow(int i) { return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]); }
         public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
         public void SetRow(int i, Vector4 v) { this[i, 0] = v.x; this[i, 1] = v.y; this[i, 2] = v.z; this[i, 3] = v.w; }

@@ -11,6 +11,7 @@ namespace UnityEngine
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBAFloat = 20 }
     public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, Default = 7, DefaultHDR = 9 }
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum SpritePackingMode { Tight, Rectangle }
     public enum SpriteDrawMode { Simple, Sliced, Tiled }
     public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
     public enum LightType { Spot, Directional, Point, Area }
@@ -26,6 +27,7 @@ namespace UnityEngine
         public FilterMode filterMode;
         public TextureWrapMode wrapMode;
         public int anisoLevel;
+        public int mipmapCount { get { return 1; } }
         public Vector2 texelSize { get { return new Vector2(w == 0 ? 0 : 1f / w, h == 0 ? 0 : 1f / h); } }
     }
 
@@ -114,6 +116,10 @@ namespace UnityEngine
         public float pixelsPerUnit { get { return ppu; } }
         public Bounds bounds { get { return new Bounds(new Vector3((spriteRect.width / 2f - spritePivot.x) / ppu, (spriteRect.height / 2f - spritePivot.y) / ppu, 0), new Vector3(spriteRect.width / ppu, spriteRect.height / ppu, 0)); } }
         public Vector2[] uv { get { return new Vector2[0]; } }
+        public bool packed { get { return false; } }
+        public SpritePackingMode packingMode { get { return SpritePackingMode.Rectangle; } }
+        public Vector2 textureRectOffset { get { return Vector2.zero; } }
+        public Vector4 border { get { return Vector4.zero; } }
     }
 
     public class Shader : Object
