@@ -29,4 +29,17 @@ public partial class EpisodeSwitcher : MonoBehaviour
             AC.LocalVariables.SetBooleanValue(10, false);
         }
     }
+
+    /// <summary>
+    /// No episode data exists, so an episode's clips are the decimal digits of its number, in
+    /// order: 1234 plays clips 1, 2, 3, 4 and 0 plays clip 0.
+    /// </summary>
+    public int[] GetEpisode(int episode) {
+        string digits = episode.ToString();
+        int[] clips = new int[digits.Length];
+        for (int i = 0; i < digits.Length; i++) {
+            clips[i] = digits[i] - '0';
+        }
+        return clips;
+    }
 }

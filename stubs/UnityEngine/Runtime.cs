@@ -7,7 +7,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
+        static float frameDelta;
+        public static float deltaTime { get { return inFixedTimeStep ? fixedDeltaTime : frameDelta; } }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -26,13 +27,13 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             unscaledTime += dt;
             realtimeSinceStartup += dt;
-            deltaTime = dt * timeScale;
-            time += deltaTime;
+            frameDelta = dt * timeScale;
+            time += frameDelta;
         }
 
         internal static void ResetClock()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
+            time = frameDelta = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
