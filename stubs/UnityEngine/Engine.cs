@@ -66,6 +66,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.ResetScenes();
             Application.ResetState();
             Screen.ResetState();
+            Resources.ClearCache();
             EventSystems.EventSystem.current = null;
         }
 
