@@ -196,8 +196,7 @@ namespace TORTEVIO.Filters2D
         }
 
         /// <summary>
-        /// Shares the source's adjustment list instead of cloning it, so later edits on either
-        /// filter show on both.
+        /// Clones the source's adjustment list, so later edits on either filter stay its own.
         /// </summary>
         public override void CopyEffect(AFilter from)
         {
