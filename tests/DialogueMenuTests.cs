@@ -10,7 +10,7 @@ using Xunit;
 public class DialogueMenuTests : GameTest
 {
     private static readonly Color Highlight = new Color32(0x23, 0xa9, 0xbc, 255);
-    private static readonly Color Chosen = new Color32(0x73, 0x73, 0x73, 0xff);
+    private static readonly Color Chosen = new Color32(0x73, 0x73, 0x73, 255);
 
     private static EventSystem Events()
     {
@@ -37,7 +37,7 @@ public class DialogueMenuTests : GameTest
         return option.transform.GetChild(0).GetComponent<Text>().color;
     }
 
-    // A dialogue option button with its text child and hover colours, reporting to canvas.
+    // An option button with its text child and hover colours, reporting to canvas.
     private static DialogueLineTextHoverColor Option(int i, GameObject canvas, List<int> clicks = null)
     {
         var button = Button("ButtonDialogueOption" + i, () => clicks?.Add(i));
@@ -158,7 +158,7 @@ public class DialogueMenuTests : GameTest
         Assert.Equal(Color.white, TextColour(hovered));
         Assert.Equal(2, refreshes);
         Assert.True(shiftUp.interactable);
-        // No longer hovered: the chosen colour is applied again on the next physics step.
+        // Hover cleared: FixedUpdate applies the chosen colour.
         hovered.setChosen(true);
         Frame(0.02f);
         Assert.Equal(Chosen, TextColour(hovered));

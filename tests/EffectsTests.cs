@@ -197,7 +197,7 @@ public class EffectsTests : GameTest
         lead.StartMove();
         Frames(0.55f);
         Assert.Null(lead.SlaveCloud);
-        // Follower (delay 1) started at +0.5 steps at +1.5; a second start at +1.0 would add a step at +2.0.
+        // Follower (delay 1) steps at +1.5; a second start at +1.0 would step at +2.0 too.
         Frames(1.65f);
         Assert.Equal(-Px, follower.transform.position.x);
     }
@@ -291,7 +291,7 @@ public class EffectsTests : GameTest
         flasher.flashColour = Color.white;
         flasher.fadeSpeed = 0.25f;
         flasher.flashDelay = 0.5f;
-        // The fade armed by OnEnable runs its 8 steps without touching the colours.
+        // OnEnable arms a fade whose 8 steps leave the colours alone.
         Frames(0.2f);
         Assert.False(flasher.isFading);
         Assert.Equal(Color.red, LineColour(bar, 0));
@@ -313,7 +313,7 @@ public class EffectsTests : GameTest
         Assert.Equal(new Vector3(5, -20, 0), mover.transform.GetChild(0).position);
         mover.Appear();
         Frames(0.1f);
-        // Rises 5 a frame and stops at the resting height; leaves upward, then resets to -20.
+        // Rises 5 a frame to rest at 0; leaves upward, then resets to -20.
         Assert.Equal(0f, mover.transform.GetChild(0).position.y);
         mover.Disappear();
         Frames(0.1f);

@@ -51,6 +51,9 @@ public class StartupTests : GameTest
         Assert.True(engine.activeSelf);
         Assert.Equal("Game Engine activated", text.text);
         Assert.Equal("ConsoleSplash", SceneManager.GetActiveScene().name);
+        Frame();
+        Assert.Contains("Init DB end", Log);
+        Assert.NotNull(ResourceLoaderInterface.LoadFromDb("UnityEngine.Sprite", "sushi3"));
     }
 
     [Fact]
