@@ -200,13 +200,13 @@ public class BikeTravelTests : GameTest
         Frame();
         Assert.True(saver == null && Global(74));
         Assert.Equal("StreetCam", GlobalVariables.GetStringValue(302));
-        SceneManager.LoadScene("Shop");
-        Make<RememberPlayerPosition>("Restorer").TeleportPlayerToMarker();
-        Assert.Equal(Vector3.zero, Player().transform.position);
-        SceneManager.LoadScene("Street");
-        AC.Player player = Player();
-        Make<RememberPlayerPosition>("Restorer").TeleportPlayerToMarker();
-        Assert.Equal(new Vector3(4, 2, 0), player.transform.position);
+        foreach (string scene in new[] { "Shop", "Street" })
+        {
+            SceneManager.LoadScene(scene);
+            AC.Player player = Player();
+            Make<RememberPlayerPosition>("Restorer").TeleportPlayerToMarker();
+            Assert.Equal(scene == "Street" ? new Vector3(4, 2, 0) : Vector3.zero, player.transform.position);
+        }
     }
 
     [Fact]

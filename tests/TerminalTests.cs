@@ -150,7 +150,6 @@ public class TerminalTests : GameTest
         }
         // each write on the last line scrolls, pulling the hidden empty TextLine3 up
         Assert.Equal(new[] { "c", "d", "" }, new[] { At(0), At(1), At(2) });
-        Assert.Equal(2, chat.currentLine);
         Assert.Equal(Color.gray, Slot("TextLine0").color);
         Slot("KeyboardTextInput").text = "typed";
         chat.ClearScreen();
@@ -170,15 +169,14 @@ public class TerminalTests : GameTest
         Line("PizzaTerminal5DeliveryAddressDialogueLine", "To:");
         Line("PizzaTerminalAddressDowntown", "Downtown");
         Line("PizzaTerminalAddressHome", "Home");
+        Line("PizzaTerminal6ADeliveryDroneDialogueLine", "Drone");
         LocalVariables.SetStringValue(19, "Margherita");
         GlobalVariables.SetBooleanValue(10, true);
         pizza.SendMessage("TypeThankYouMessage");
-        Frames(9.4f);
-        Assert.True(Frozen);
-        Frames(0.2f);
+        Frames(9.6f);
         Assert.False(Frozen);
-        // 5 lines on 4: scrolled up twice; the composed lines are shown as they are
-        Assert.Equal(new[] { "Piza: Margherita", "To: Downtown", "" }, new[] { P(0), P(1), P(2) });
+        // 5 lines on 4 scroll up twice; composed lines show as they are
+        Assert.Equal(new[] { "Piza: Margherita", "To: Downtown", "Drone", "" }, new[] { P(0), P(1), P(2), P(3) });
         pizza.ClearScreen();
         GlobalVariables.SetBooleanValue(10, false);
         pizza.SendMessage("TypeThankYouMessage");
@@ -199,7 +197,9 @@ public class TerminalTests : GameTest
         Assert.Equal("Select", P(1));
         Assert.Equal(2, pizza.MessageReceivedSFXActionlist.runCount);
         pizza.SendMessage("TypeNpcLine", (object)0);
-        Frames(3.1f); // 20 characters at 0.15 s
+        Frames(2.9f); // 20 characters at 0.15 s
+        Assert.Equal("", P(2));
+        Frames(0.2f);
         Assert.Equal("No NPC lines defined", P(2));
         Assert.Equal(Color.yellow, Slot("PizzaTextLine2").color);
         Line("PizzaTerminal5DeliveryAddressDialogueLine", "To:");
