@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Video;
 using Xunit;
 
-// The club: music, lights, the skin machine and the cinematics.
+// The club: music, lights, skin machine, cinematics.
 public class ClubMusicTests : GameTest
 {
     private static AudioSource MusicEngine()
@@ -59,7 +59,7 @@ public class ClubMusicTests : GameTest
         var high = music.GetComponent<AudioHighPassFilter>();
         Assert.Equal(new[] { 800f, 2f, 300f, 1f }, new[] { low.cutoffFrequency, low.lowpassResonanceQ, high.cutoffFrequency, high.highpassResonanceQ });
 
-        // A disabled local low pass turns MusicEngine's off and zeroes it; a disabled high pass is still copied.
+        // Disabled here: MusicEngine's low pass goes off and to 0; the high pass is still copied.
         club.GetComponent<AudioLowPassFilter>().enabled = false;
         club.GetComponent<AudioHighPassFilter>().enabled = false;
         club.GetComponent<AudioHighPassFilter>().cutoffFrequency = 100f;
@@ -95,9 +95,8 @@ public class ClubMusicTests : GameTest
         var panel = Obj("Panel", null, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
         panel.sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
         panel.sprite.name = "ground_lights0003";
-        var colors = new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.cyan, Color.magenta };
         var light = Obj("Light", null, typeof(Light)).GetComponent<Light>();
-        light.gameObject.AddComponent<ClubLight>().colors = colors;
+        light.gameObject.AddComponent<ClubLight>().colors = new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.cyan, Color.magenta };
         light.GetComponent<ClubLight>().lightPanel = panel.gameObject;
         Frame();
         Assert.Equal(Color.yellow, light.color);
@@ -278,6 +277,7 @@ public class ClubMusicTests : GameTest
         Frames(0.5f);
         Assert.Equal(new[] { false, false, true }, clips.Select(c => c.activeSelf));
         Assert.Equal(new[] { 0, 1, 1 }, cutscenes.Select(c => c.runCount));
+        // Past the last clip, timings are no longer read.
         Frames(1f);
     }
 

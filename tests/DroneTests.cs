@@ -152,7 +152,7 @@ public class DroneTests : GameTest
         Assert.True(Visible("Next Page") && Visible("Right Page Read"));
     }
 
-    // Four drones, the last the player's, on start markers one unit apart; the checkpoint at x = -2.
+    // Four drones (the player's last) on markers a unit apart; checkpoint at x = -2.
     private static DroneRaceController Race(int setting)
     {
         GlobalVariables.SetIntegerValue(92, setting);
@@ -269,7 +269,7 @@ public class DroneTests : GameTest
         Assert.Same(normie.animators[1], normie.GetComponent<Animator>().runtimeAnimatorController);
     }
 
-    // Three markers on floor 0, two on floor 1; the floor changes after two counted moves.
+    // Three markers on floor 0, two on floor 1; the floor changes after two moves.
     private static CleaningRobotController Robot()
     {
         var robot = Make<CleaningRobotController>("Robot", r =>

@@ -3,7 +3,7 @@ using AC;
 using UnityEngine;
 using Xunit;
 
-// The Iceland maze symbols, doors and riddles, the rune keypad and the scenery effects.
+// Iceland: maze symbols, doors, riddles, rune keypad, scenery.
 public class MazeIcelandTests : GameTest
 {
     private static MazeCharCircleController Circle(int letters)
@@ -30,7 +30,7 @@ public class MazeIcelandTests : GameTest
         return circle;
     }
 
-    private static T Part<T>(GameObject letter) where T : Component => letter.GetComponent<T>();
+    private static T Part<T>(GameObject go) where T : Component => go.GetComponent<T>();
 
     // Only the kept letter stays grown.
     private static void AssertScales(MazeCharCircleController circle, int kept)
@@ -63,7 +63,7 @@ public class MazeIcelandTests : GameTest
         {
             Vector3 p = letter.transform.position;
             Assert.Equal(1.25f, letter.transform.localScale.x);
-            // Round the player at x = 10 on a pixel grid; the x offset counts twice.
+            // Pixel-snapped round the player at x = 10; the x offset counts twice.
             Assert.Equal(p.x, PixelTools.SnapValue(p.x));
             Assert.InRange(p.x, 7.9f, 12.1f);
             // Drawn in front of the player (order 0) when lower, behind when higher.
@@ -75,21 +75,19 @@ public class MazeIcelandTests : GameTest
     public void DisappearKeepsClickedOrCorrect()
     {
         var circle = Circle(4);
-        circle.StartCircle();
-        Frames(0.5f);
-        LocalVariables.SetIntegerValue(3, 2);
-        circle.Disappear();
-        Frames(0.5f);
-        AssertScales(circle, 2);
-        Assert.DoesNotContain(circle.Letters, l => Part<Hotspot>(l).IsOn());
-
-        // Local 16 keeps the correct symbol instead.
-        circle.StartCircle();
-        Frames(0.5f);
-        LocalVariables.SetBooleanValue(16, true);
-        circle.Disappear();
-        Frames(0.5f);
-        AssertScales(circle, circle.CorrectSymbolId);
+        foreach (bool keepCorrect in new[] { false, true })
+        {
+            circle.StartCircle();
+            Frames(0.5f);
+            int clicked = (circle.CorrectSymbolId + 1) % 4;
+            LocalVariables.SetIntegerValue(3, clicked);
+            // Local 16 keeps the correct symbol, else the clicked one stays.
+            LocalVariables.SetBooleanValue(16, keepCorrect);
+            circle.Disappear();
+            Frames(0.5f);
+            AssertScales(circle, keepCorrect ? circle.CorrectSymbolId : clicked);
+            Assert.DoesNotContain(circle.Letters, l => Part<Hotspot>(l).IsOn());
+        }
     }
 
     private static GameObject[] Doors()
@@ -263,13 +261,21 @@ public class MazeIcelandTests : GameTest
     [Fact]
     public void WaterSplashRandomGaps()
     {
-        var splash = Make<RandomWaterSplash>("Splash", s => s.gameObject.AddComponent<Animator>());
-        var animator = splash.GetComponent<Animator>();
-        Frames(0.7f);
-        Assert.Empty(animator.playedStates);
-        Frames(11.3f);
-        // Gaps of 0.75 to 2.8 s in 12 s.
-        Assert.InRange(animator.playedStates.Count(s => s == "splash"), 4, 16);
+        var animator = Make<RandomWaterSplash>("Splash", s => s.gameObject.AddComponent<Animator>()).GetComponent<Animator>();
+        var times = new System.Collections.Generic.List<float> { 0f };
+        while (Time.time < 20f)
+        {
+            int before = animator.playedStates.Count;
+            Frame();
+            if (animator.playedStates.Count > before)
+            {
+                times.Add(Time.time);
+            }
+        }
+        // Gaps of 0.75 to 2.8 s, give or take a frame.
+        Assert.InRange(times.Count, 8, 28);
+        Assert.All(times.Zip(times.Skip(1)), t => Assert.InRange(t.Second - t.First, 0.74f, 2.82f));
+        Assert.DoesNotContain(animator.playedStates, s => s != "splash");
     }
 
     [Fact]
