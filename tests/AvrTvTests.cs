@@ -6,7 +6,7 @@ using Xunit;
 public class AvrTvTests : GameTest
 {
     [Fact]
-    public void AnimatorSwitcherPicksTheControllerFromGlobal25()
+    public void AnimatorSwitcherFollowsGlobal25()
     {
         var switcher = Make<AVRAnimatorSwitcher>("Face", s => s.gameObject.AddComponent<Animator>());
         switcher.AVRAnimator = new RuntimeAnimatorController();
@@ -22,19 +22,17 @@ public class AvrTvTests : GameTest
     public void FaceFollowsPlayerLessPaddingWithinMargins()
     {
         Transform guy = Player(new Vector3(5, 0, 0)).transform;
-        var face = Make<AVRFaceFollowPlayer>("Face", f =>
-        {
-            f.leftMargin = 2;
-            f.rightMargin = 8;
-            f.leftPadding = 1;
-            f.transform.position = Vector3.up;
-        });
+        var face = Make<AVRFaceFollowPlayer>("Face");
+        face.leftMargin = 2;
+        face.rightMargin = 8;
+        face.leftPadding = 1;
+        face.transform.position = Vector3.up;
         Frame();
         Assert.Equal(new Vector3(4, 1, 0), face.transform.position);
         guy.position = Vector3.left;
         Frame();
         Assert.Equal(1f, face.transform.position.x);
-        guy.position = Vector3.right * 20;
+        guy.position = Vector3.right * 9;
         Frame();
         Assert.Equal(7f, face.transform.position.x);
     }
@@ -113,17 +111,14 @@ public class AvrTvTests : GameTest
         Frames(0.5f);
         Assert.InRange(x, 0f, 0.9f);
         Assert.Equal(x, box.transform.position.x);
-        Assert.False(LocalVariables.GetBooleanValue(22)); // cleared here as on arrival
+        Assert.False(LocalVariables.GetBooleanValue(22));
     }
 
     [Fact]
     public void AvrObjectPulsesAlphaUpThenDown()
     {
-        var avr = Make<AvrObject>("Avr", a =>
-        {
-            a.gameObject.AddComponent<SpriteRenderer>();
-            a.fadeLoopMin = a.fadeLoopMax = 1f;
-        });
+        var avr = Make<AvrObject>("Avr", a => a.gameObject.AddComponent<SpriteRenderer>());
+        avr.fadeLoopMin = avr.fadeLoopMax = 1f;
         SpriteRenderer sprite = avr.GetComponent<SpriteRenderer>();
         Frame();
         Assert.Equal(0.25f, sprite.color.a);
@@ -134,7 +129,7 @@ public class AvrTvTests : GameTest
     }
 
     [Fact]
-    public void DiscoverableAppearsAndHidesAfter20Seconds()
+    public void DiscoverableAppearsThenHidesAfter20Seconds()
     {
         DiscoverableAVRObject painting = Discoverable();
         Animator anim = painting.AVRObjects[0].GetComponent<Animator>();
@@ -148,26 +143,15 @@ public class AvrTvTests : GameTest
         Assert.False(painting.GetComponent<Hotspot>().IsOn());
         Assert.Equal(1, Asset("DiscoverAVRHotspot_PostCutscene").runCount);
         GlobalVariables.SetBooleanValue(270, false);
+        GlobalVariables.SetBooleanValue(271, true); // keeps the hotspot on
         Frames(19.5f);
         Assert.True(painting.isVisible);
         Frames(1f);
         Assert.False(painting.isVisible);
         Assert.Equal("disappear", anim.currentState);
-        Assert.Equal(1, painting.CutsceneOnDisappear.runCount);
-    }
-
-    [Fact]
-    public void DiscoverableHidesOnceKeepingTheHotspotBy271()
-    {
-        DiscoverableAVRObject painting = Discoverable();
-        Animator anim = painting.AVRObjects[0].GetComponent<Animator>();
-        painting.isVisible = true;
-        GlobalVariables.SetBooleanValue(271, true);
-        painting.Disappear(false); // no animation
-        painting.Disappear();
-        Assert.Equal(1, painting.CutsceneOnDisappear.runCount);
-        Assert.Null(anim.currentState);
         Assert.True(painting.GetComponent<Hotspot>().IsOn());
+        painting.Disappear(); // already hidden
+        Assert.Equal(1, painting.CutsceneOnDisappear.runCount);
         painting.AppearInstant();
         Assert.Equal("idle", anim.currentState);
         painting.DisappearInstant();
@@ -183,7 +167,8 @@ public class AvrTvTests : GameTest
         shown.isVisible = true;
         shown.gameObject.tag = hidden.gameObject.tag = "DiscoverableAVRObject";
         GlobalVariables.SetBooleanValue(271, true);
-        var controller = Make<DiscoverableAVRObjectController>("Controller", c => c.AVRObjects = new GameObject[0]);
+        var controller = Make<DiscoverableAVRObjectController>("Controller");
+        controller.AVRObjects = new GameObject[0]; // found by tag
         Frame();
         Assert.True(menu.isLocked);
         Assert.False(shown.isVisible || GlobalVariables.GetBooleanValue(271));

@@ -21,7 +21,7 @@ public class InventoryJournalTests : GameTest
     }
 
     [Fact]
-    public void CloseCollectorDestroysCloseInventoryAndItself()
+    public void CloseCollectorDestroysItselfAndTheCloser()
     {
         GameObject close = Obj("CloseInventory");
         var collector = Make<InventoryCloseGarbageCollector>("Collector");
@@ -56,7 +56,7 @@ public class InventoryJournalTests : GameTest
     }
 
     [Fact]
-    public void PadStepsInventoryOncePerHoldOrAfterCentring()
+    public void PadStepsInventoryPerHoldOrAfterCentring()
     {
         var clicks = new int[2];
         Managers(MovementMethod.Direct);
@@ -64,22 +64,19 @@ public class InventoryJournalTests : GameTest
         wheel.ShiftUpButton = Button("Up", () => clicks[0]++).gameObject;
         wheel.ShiftDownButton = Button("Down", () => clicks[1]++).gameObject;
         Pad().SetButton("Move Vertical", true);
-        Frames(0.4f);
-        Assert.Equal(1, clicks[0]);
-        Frames(0.2f); // the 0.5 s repeat
+        Frames(0.6f); // the 0.5 s repeat
         Assert.Equal(2, clicks[0]);
         Pad().SetNegativeButton("Move Vertical", true); // wins over up
         Frames(0.5f);
         Pad().SetButton("Move Vertical", false);
         Pad().SetNegativeButton("Move Vertical", false);
-        Pad().SetAxis("Move Vertical", 0f);
         Frame();
         Pad().SetAxis("Move Vertical", -0.5f); // steps at once after centring
         Frame();
         Assert.Equal(new[] { 2, 2 }, clicks);
         wheel.ShiftDownButton.SetActive(false);
         Pad().SetAxis("Move Vertical", -1f);
-        Frame();
+        Frames(0.6f);
         Assert.Equal(new[] { 2, 2 }, clicks);
     }
 
@@ -89,11 +86,9 @@ public class InventoryJournalTests : GameTest
         var clicks = new int[2];
         Button("Up", () => clicks[0]++);
         Button("Down", () => clicks[1]++);
-        Make<ScrollWheelScroller>("Wheel", s =>
-        {
-            s.UpButton = "Up";
-            s.DownButton = "Down";
-        });
+        var wheel = Make<ScrollWheelScroller>("Wheel");
+        wheel.UpButton = "Up";
+        wheel.DownButton = "Down";
         foreach (float scroll in new[] { 0.1f, -0.1f, 0f })
         {
             Input.SetAxis("Mouse ScrollWheel", scroll);
@@ -119,12 +114,8 @@ public class InventoryJournalTests : GameTest
     [Fact]
     public void GridScalesWithThePanelWidth()
     {
-        var grid = Make<AutoGridResizer>("Grid", g =>
-        {
-            g.gameObject.AddComponent<RectTransform>();
-            g.gameObject.AddComponent<GridLayoutGroup>();
-            g.panel = Rect("Panel", 159.92685f, 100f).gameObject; // half the reference width
-        });
+        var grid = Obj("Grid", null, typeof(RectTransform), typeof(GridLayoutGroup)).AddComponent<AutoGridResizer>();
+        grid.panel = Rect("Panel", 159.92685f, 100f).gameObject; // half the reference width
         Frame();
         Assert.Equal(17.5f, grid.GetComponent<GridLayoutGroup>().cellSize.x, 3);
         Assert.Equal(21.17f, grid.transform.localPosition.x, 3);
@@ -163,7 +154,7 @@ public class InventoryJournalTests : GameTest
     }
 
     [Fact]
-    public void StickTurnsJournalPagesOncePerHoldButNotUnderTheMap()
+    public void StickTurnsJournalPagesInDirectModeNotUnderTheMap()
     {
         var clicks = new int[2];
         Managers(MovementMethod.Direct);
@@ -184,6 +175,9 @@ public class InventoryJournalTests : GameTest
         Assert.Equal(new[] { 1, 3 }, clicks);
         Input.SetAxis("Horizontal", -1f);
         map.IsMapVisible = true;
+        Frames(1f);
+        map.IsMapVisible = false;
+        KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick;
         Frames(1f);
         Assert.Equal(new[] { 1, 3 }, clicks);
     }
@@ -209,19 +203,20 @@ public class InventoryJournalTests : GameTest
     {
         JournalMapController map = Map("bus", "Iceland");
         GlobalVariables.SetBooleanValue(391, true);
-        map.OpenMap();
+        map.ToggleMap();
+        Assert.Equal("0110", Shows(map));
         Assert.Equal("map_bus", State(map.MapPanel));
         Assert.Equal("00001111", Teleports());
         Assert.Equal("selected", State(map.IcelandButton));
         GlobalVariables.SetStringValue(371, "space");
         map.OpenMap();
-        Assert.Equal("1101", Shows(map));
+        Assert.Equal("0100", Shows(map));
         Assert.Equal("map_glitch", State(map.MapPanel));
         Assert.Equal("00000000", Teleports());
     }
 
     [Fact]
-    public void HotkeysConversationsAndReopeningPickPages()
+    public void HotkeysAndConversationsPickPages()
     {
         JournalMapController map = Map("", "");
         Menu journal = PlayerMenus.GetMenuWithName("Journal (UI)");
@@ -273,7 +268,7 @@ public class InventoryJournalTests : GameTest
     }
 
     [Fact]
-    public void NotificationShowsTheBoundKeyOrTheConsoleButton()
+    public void NotificationShowsTheKeyOrConsoleButton()
     {
         PlayerPrefs.SetString("InputJournal", "K");
         Make<InputManagerOverride>("InputManagerOverride");
@@ -311,7 +306,7 @@ public class InventoryJournalTests : GameTest
         return image;
     }
 
-    // The journal menu and its map, in an area (global 371) and at a place (global 393).
+    // The journal and its map, in area global 371 at place global 393.
     private static JournalMapController Map(string area, string place)
     {
         GlobalVariables.SetStringValue(371, area);

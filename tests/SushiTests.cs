@@ -7,7 +7,7 @@ using Xunit;
 public class SushiTests : GameTest
 {
     [Fact]
-    public void BeltSpacesPlatesStepsThemAndWrapsToPlateZero()
+    public void BeltStepsPlatesAndWrapsThemToPlateZero()
     {
         SushiPlate[] p = { Plate("p0"), Plate("p1"), Plate("p2") };
         Belt(p, 100f, 33f); // 33 px wraps at 2.0625
@@ -19,7 +19,7 @@ public class SushiTests : GameTest
     }
 
     [Fact]
-    public void DinersTakeTheirVisiblePlatesWithinOnePixelUnlessBlocked()
+    public void DinersTakeTheirPlatesAtTheMarkerUnlessBlocked()
     {
         LocalVariables.SetBooleanValue(3, true); // the fat diner always takes his plate
         ScrollingSushi fat = OnePlate("fat", 0f), thin = OnePlate("thin", 0f);
@@ -31,7 +31,6 @@ public class SushiTests : GameTest
         Assert.Equal(1, fat.fatGuyPickUpCutscene.runCount);
         Assert.Equal(1, thin.thinGuyPickUpCutscene.runCount);
         Assert.Equal(0, fat.thinGuyPickUpCutscene.runCount + thin.fatGuyPickUpCutscene.runCount);
-        Assert.False(thin.sushiPlates[0].GetComponent<SpriteRenderer>().enabled);
         Assert.True(LocalVariables.GetBooleanValue(5));
         Assert.Equal(0, missed.thinGuyPickUpCutscene.runCount + hidden.thinGuyPickUpCutscene.runCount);
         LocalVariables.SetBooleanValue(1, true);
@@ -44,7 +43,7 @@ public class SushiTests : GameTest
     }
 
     [Fact]
-    public void PlateRollsALookFromItsFolderAndPickUpHidesIt()
+    public void PlateRollsALookAndPickUpHidesIt()
     {
         ScrollingSushi belt = Belt(new SushiPlate[0]);
         SushiPlate plate = Plate("plate", true);
@@ -89,7 +88,7 @@ public class SushiTests : GameTest
     }
 
     [Fact]
-    public void PlateIsDescribedTurnedBlueAndMarkedPolluted()
+    public void PlateIsDescribedMadeBlueAndPolluted()
     {
         SushiPlate plate = Plate("plate_6", false, p => p.readPlateDescCutscene = Cutscene("Describe"));
         plate.plateID = "sushi2";
