@@ -75,11 +75,7 @@ namespace AC
         public static float GetMusicVolume() => musicVolume;
         public static void SetMusicVolume(float volume) => musicVolume = volume;
 
-        public static float GetSFXVolume() => sfxVolume;
-        public static void SetSFXVolume(float volume) => sfxVolume = volume;
 
-        public static float GetSpeechVolume() => speechVolume;
-        public static void SetSpeechVolume(float volume) => speechVolume = volume;
 
         public static bool GetSubtitles() => showSubtitles;
         public static void SetSubtitles(bool show) => showSubtitles = show;

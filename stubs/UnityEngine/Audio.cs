@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         int samplesCount, channelCount, rate;
         public float length { get { return rate > 0 ? (float)samplesCount / rate : 0f; } }
-        public int samples { get { return samplesCount; } }
         public int channels { get { return channelCount; } }
         public int frequency { get { return rate; } }
 
@@ -21,8 +20,7 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public float pitch = 1f;
-        public bool loop, mute, playOnAwake = true, bypassEffects, ignoreListenerPause;
-        public float panStereo, spatialBlend;
+        public bool loop, playOnAwake = true;
         public int priority = 128;
         public Audio.AudioMixerGroup outputAudioMixerGroup;
         bool playing, paused;
@@ -50,24 +48,12 @@ namespace UnityEngine
             set { head = value; since = Time.time; }
         }
 
-        public int timeSamples { get { return clip != null ? (int)(time * clip.frequency) : 0; } set { if (clip != null && clip.frequency > 0) time = (float)value / clip.frequency; } }
-
         public void Play() { head = 0f; since = Time.time; playing = true; paused = false; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
-        public void PlayScheduled(double time) { Play(); }
         public void Stop() { playing = false; paused = false; head = 0f; }
         public void Pause() { if (playing && !paused) { head = time; paused = true; } }
-        public void UnPause() { if (paused) { paused = false; since = Time.time; } }
         public void PlayOneShot(AudioClip c) { oneShots.Add(c); }
         public void PlayOneShot(AudioClip c, float volumeScale) { oneShots.Add(c); }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AudioLowPassFilter : Behaviour
@@ -82,10 +68,6 @@ namespace UnityEngine
         public float highpassResonanceQ = 1f;
     }
 
-    public class AudioReverbFilter : Behaviour { public float reverbLevel, dryLevel; }
-    public class AudioEchoFilter : Behaviour { public float delay = 500f, decayRatio = 0.5f, wetMix = 1f, dryMix = 1f; }
-    public class AudioDistortionFilter : Behaviour { public float distortionLevel = 0.5f; }
-    public class AudioChorusFilter : Behaviour { public float dryMix, wetMix1, wetMix2, wetMix3, delay, rate, depth; }
 }
 
 namespace UnityEngine.Audio
@@ -93,7 +75,6 @@ namespace UnityEngine.Audio
     using System.Collections.Generic;
 
     public class AudioMixerGroup : Object { public AudioMixer audioMixer; }
-    public class AudioMixerSnapshot : Object { public AudioMixer audioMixer; public void TransitionTo(float timeToReach) { } }
 
     // Keeps the exposed parameters that are set on it.
     public class AudioMixer : Object
@@ -102,8 +83,5 @@ namespace UnityEngine.Audio
         public AudioMixerGroup outputAudioMixerGroup;
         public bool SetFloat(string name, float value) { parameters[name] = value; return true; }
         public bool GetFloat(string name, out float value) { return parameters.TryGetValue(name, out value); }
-        public bool ClearFloat(string name) { return parameters.Remove(name); }
-        public AudioMixerGroup[] FindMatchingGroups(string subPath) { return new AudioMixerGroup[0]; }
-        public AudioMixerSnapshot FindSnapshot(string name) { return new AudioMixerSnapshot { audioMixer = this, name = name }; }
     }
 }

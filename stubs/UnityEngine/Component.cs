@@ -56,7 +56,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 

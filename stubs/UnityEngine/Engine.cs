@@ -487,7 +487,6 @@ namespace UnityEngine
         internal bool done;
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
         public int priority;
         public event Action<AsyncOperation> completed;
         internal void Complete() { done = true; completed?.Invoke(this); }

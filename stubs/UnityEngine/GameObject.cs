@@ -7,7 +7,6 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public sealed class GameObject : Object
     {
@@ -40,7 +39,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Scene scene { get { return sceneField; } }
         public bool activeSelf { get { return activeSelfField; } }
-        public bool isStatic;
 
         public bool activeInHierarchy
         {
@@ -97,8 +95,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             if (typeof(Transform).IsAssignableFrom(componentType))
             {
                 if (componentType.IsInstanceOfType(transformField)) return transformField;
@@ -213,12 +210,6 @@ namespace UnityEngine
                 Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = transformField; t != null; t = t.parent)
-                t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-
         public static GameObject Find(string name)
         {
             if (name == null) return null;
@@ -254,6 +245,5 @@ namespace UnityEngine
             return Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
 
-        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString(), typeof(MeshRenderer)); }
     }
 }

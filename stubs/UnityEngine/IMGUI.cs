@@ -10,14 +10,10 @@ namespace UnityEngine
     public sealed class Event
     {
         public EventType type = EventType.Repaint;
-        public KeyCode keyCode;
         public int button, clickCount;
-        public char character;
         public Vector2 mousePosition, delta;
         public EventModifiers modifiers;
         public static Event current { get; set; }
-        public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-        public bool isMouse { get { return type >= EventType.MouseDown && type <= EventType.MouseDrag; } }
         public bool shift { get { return (modifiers & EventModifiers.Shift) != 0; } }
         public void Use() { type = EventType.Used; }
     }
@@ -31,14 +27,12 @@ namespace UnityEngine
         public FontStyle fontStyle;
         public Font font;
         public TextAnchor alignment;
-        public bool wordWrap, richText = true, clipping;
+        public bool wordWrap, richText = true;
         public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
         public RectOffset padding = new RectOffset(), margin = new RectOffset();
-        public float fixedWidth, fixedHeight;
         public GUIStyle() { }
         public GUIStyle(GUIStyle other) { name = other.name; fontSize = other.fontSize; fontStyle = other.fontStyle; font = other.font; alignment = other.alignment; wordWrap = other.wordWrap; richText = other.richText; normal = other.normal; }
         public float lineHeight { get { return (fontSize > 0 ? fontSize : 13) * 1.2f; } }
-        public Vector2 CalcSize(GUIContent content) { string t = content?.text ?? ""; return new Vector2(t.Length * (fontSize > 0 ? fontSize : 13) * 0.5f, lineHeight); }
         public static GUIStyle none { get { return new GUIStyle(); } }
     }
 
@@ -48,7 +42,6 @@ namespace UnityEngine
         public int left, right, top, bottom;
         public RectOffset() { }
         public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-        public int horizontal { get { return left + right; } }
         public int vertical { get { return top + bottom; } }
     }
 
@@ -59,7 +52,6 @@ namespace UnityEngine
         public GUIStyle label { get { return GetStyle("label"); } }
         public GUIStyle box { get { return GetStyle("box"); } }
         public GUIStyle button { get { return GetStyle("button"); } }
-        public GUIStyle textField { get { return GetStyle("textfield"); } }
 
         // The skin's shared style of that name.
         public GUIStyle GetStyle(string styleName)
@@ -88,7 +80,7 @@ namespace UnityEngine
         public static readonly List<Drawn> drawn = new List<Drawn>();
         static GUISkin skinField;
         public static GUISkin skin { get { return skinField ?? (skinField = ScriptableObject.CreateInstance<GUISkin>()); } set { skinField = value; } }
-        public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+        public static Color color = Color.white, backgroundColor = Color.white;
         public static int depth;
         public static bool enabled = true, changed;
         public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -119,10 +111,7 @@ namespace UnityEngine
         public static void EndArea() { if (areas.Count > 0) areas.Pop(); }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
         public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
 
         static Rect Sized(GUILayoutOption[] options)
         {

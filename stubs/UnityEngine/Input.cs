@@ -263,11 +263,7 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         /// <summary>Host: wheel movement for this frame.</summary>
         public static Vector2 mouseScrollDelta { get; set; }
-        public static bool anyKey { get { return keys.Count > 0 || buttons.Count > 0; } }
-        public static bool anyKeyDown { get { foreach (KeyCode k in keys) if (!keysBefore.Contains(k)) return true; return false; } }
-        public static bool mousePresent { get { return true; } }
         public static string inputString { get; set; } = "";
-        public static string[] GetJoystickNames() { return joystickNames.ToArray(); }
         /// <summary>Host: the names of the connected joysticks.</summary>
         public static readonly List<string> joystickNames = new List<string>();
 
@@ -288,10 +284,6 @@ namespace UnityEngine
         public static bool GetButtonDown(string name) { return buttons.Contains(name) && !buttonsBefore.Contains(name); }
         public static bool GetButtonUp(string name) { return !buttons.Contains(name) && buttonsBefore.Contains(name); }
         public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0f ? 1f : v < 0f ? -1f : 0f; }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         static KeyCode Parse(string name)
         {

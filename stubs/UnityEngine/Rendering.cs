@@ -6,14 +6,9 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBAFloat = 20 }
     public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, Default = 7, DefaultHDR = 9 }
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum SpritePackingMode { Tight, Rectangle }
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
-    public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
     public enum LightType { Spot, Directional, Point, Area }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum TextAlignment { Left, Center, Right }
@@ -24,11 +19,7 @@ namespace UnityEngine
         internal int w, h;
         public virtual int width { get { return w; } set { w = value; } }
         public virtual int height { get { return h; } set { h = value; } }
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
-        public int anisoLevel;
         public int mipmapCount { get { return 1; } }
-        public Vector2 texelSize { get { return new Vector2(w == 0 ? 0 : 1f / w, h == 0 ? 0 : 1f / h); } }
     }
 
     public class Texture2D : Texture
@@ -42,9 +33,6 @@ namespace UnityEngine
             w = width; h = height; this.format = format;
             pixels = new Color[Math.Max(0, width * height)];
         }
-
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); for (int i = 0; i < t.pixels.Length; i++) t.pixels[i] = Color.white; return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); for (int i = 0; i < t.pixels.Length; i++) t.pixels[i] = Color.black; return t; } }
 
         // A PNG's size from its header; the pixels stay blank.
         internal static Texture2D FromFile(string file)
@@ -60,25 +48,14 @@ namespace UnityEngine
             return new Texture2D(width, height);
         }
 
-        public Color GetPixel(int x, int y) { return pixels.Length == 0 ? Color.clear : pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-        public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
-        public Color32[] GetPixels32() { return Array.ConvertAll(pixels, c => (Color32)c); }
-        public void SetPixels32(Color32[] colors) { pixels = Array.ConvertAll(colors, c => (Color)c); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
-        public void ReadPixels(Rect source, int destX, int destY) { }
-        public bool Resize(int width, int height) { w = width; h = height; pixels = new Color[width * height]; return true; }
-        public byte[] EncodeToPNG() { return new byte[0]; }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
     }
 
     public class RenderTexture : Texture
     {
         public int depth;
         public RenderTextureFormat format;
-        public bool useMipMap, autoGenerateMips;
         bool created;
         public static RenderTexture active { get; set; }
 
@@ -86,13 +63,10 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
 
         public bool Create() { created = true; return true; }
-        public bool IsCreated() { return created; }
         public void Release() { created = false; }
-        public void DiscardContents() { }
         public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
-        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
     public sealed class Sprite : Object
@@ -119,27 +93,15 @@ namespace UnityEngine
         public bool packed { get { return false; } }
         public SpritePackingMode packingMode { get { return SpritePackingMode.Rectangle; } }
         public Vector2 textureRectOffset { get { return Vector2.zero; } }
-        public Vector4 border { get { return Vector4.zero; } }
     }
 
     public class Shader : Object
     {
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
 
         public static Shader Find(string name) { return new Shader { name = name }; }
 
-        public static int PropertyToID(string name)
-        {
-            if (!ids.TryGetValue(name, out int id)) { id = ids.Count + 1; ids[name] = id; }
-            return id;
-        }
-
-        internal static string NameOf(int id) { foreach (var p in ids) if (p.Value == id) return p.Key; return "#" + id; }
-        public bool isSupported { get { return true; } }
         public static void EnableKeyword(string keyword) { }
         public static void DisableKeyword(string keyword) { }
-        public static void SetGlobalFloat(string name, float value) { }
-        public static void SetGlobalTexture(string name, Texture value) { }
     }
 
     public class Material : Object
@@ -160,48 +122,24 @@ namespace UnityEngine
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { object v; return properties.TryGetValue("_MainTex_Scale", out v) ? (Vector2)v : Vector2.one; } set { properties["_MainTex_Scale"] = value; } }
-        public string[] shaderKeywords { get { return new List<string>(keywords).ToArray(); } set { keywords.Clear(); keywords.UnionWith(value); } }
-        public int passCount { get { return 1; } }
 
         T Get<T>(string n, T fallback) { return properties.TryGetValue(n, out object v) && v is T t ? t : fallback; }
 
-        public bool HasProperty(string n) { return properties.ContainsKey(n); }
-        public bool HasProperty(int id) { return HasProperty(Shader.NameOf(id)); }
         public void SetFloat(string n, float v) { properties[n] = v; }
-        public void SetFloat(int id, float v) { SetFloat(Shader.NameOf(id), v); }
         public float GetFloat(string n) { return Get(n, 0f); }
-        public float GetFloat(int id) { return GetFloat(Shader.NameOf(id)); }
         public void SetInt(string n, int v) { properties[n] = (float)v; }
         public int GetInt(string n) { return (int)Get(n, 0f); }
         public void SetColor(string n, Color v) { properties[n] = v; }
-        public void SetColor(int id, Color v) { SetColor(Shader.NameOf(id), v); }
         public Color GetColor(string n) { return Get(n, Color.white); }
-        public Color GetColor(int id) { return GetColor(Shader.NameOf(id)); }
         public void SetVector(string n, Vector4 v) { properties[n] = v; }
-        public void SetVector(int id, Vector4 v) { SetVector(Shader.NameOf(id), v); }
         public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
-        public Vector4 GetVector(int id) { return GetVector(Shader.NameOf(id)); }
         public void SetMatrix(string n, Matrix4x4 v) { properties[n] = v; }
-        public void SetMatrix(int id, Matrix4x4 v) { SetMatrix(Shader.NameOf(id), v); }
         public Matrix4x4 GetMatrix(string n) { return Get(n, Matrix4x4.identity); }
-        public Matrix4x4 GetMatrix(int id) { return GetMatrix(Shader.NameOf(id)); }
-        public void SetFloatArray(string n, float[] v) { properties[n] = (float[])v.Clone(); }
-        public void SetFloatArray(int id, float[] v) { SetFloatArray(Shader.NameOf(id), v); }
-        public float[] GetFloatArray(string n) { return Get<float[]>(n, null); }
-        public void SetVectorArray(string n, Vector4[] v) { properties[n] = (Vector4[])v.Clone(); }
         public void SetTexture(string n, Texture v) { properties[n] = v; }
-        public void SetTexture(int id, Texture v) { SetTexture(Shader.NameOf(id), v); }
         public Texture GetTexture(string n) { return Get<Texture>(n, null); }
-        public Texture GetTexture(int id) { return GetTexture(Shader.NameOf(id)); }
-        public void SetTextureOffset(string n, Vector2 v) { properties[n + "_Offset"] = v; }
-        public Vector2 GetTextureOffset(string n) { return Get(n + "_Offset", Vector2.zero); }
         public void EnableKeyword(string k) { keywords.Add(k); }
         public void DisableKeyword(string k) { keywords.Remove(k); }
         public bool IsKeywordEnabled(string k) { return keywords.Contains(k); }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (var p in m.properties) properties[p.Key] = p.Value; keywords.UnionWith(m.keywords); }
-        public bool SetPass(int pass) { return true; }
     }
 
     public class Renderer : Component
@@ -213,10 +151,8 @@ namespace UnityEngine
         public int sortingOrder;
         public string sortingLayerName = "Default";
         public int sortingLayerID;
-        public bool receiveShadows;
 
         public Material sharedMaterial { get { return materials.Length > 0 ? materials[0] : null; } set { if (materials.Length == 0) materials = new Material[1]; materials[0] = value; } }
-        public Material[] sharedMaterials { get { return (Material[])materials.Clone(); } set { materials = (Material[])value.Clone(); } }
 
         // As in Unity, reading material gives this renderer its own copy of the shared one.
         public Material material
@@ -237,23 +173,16 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
-        public SpriteDrawMode drawMode;
         public Vector2 size;
-        public SpriteMaskInteraction maskInteraction;
         public SpriteRenderer() { sharedMaterial = new Material(Shader.Find("Sprites/Default")); }
     }
 
-    public class MeshRenderer : Renderer { }
-    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
     public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; public Color[] colors = new Color[0]; public int[] triangles = new int[0]; public Vector2[] uv = new Vector2[0]; }
-    public class LineRenderer : Renderer { public int positionCount; public float startWidth, endWidth; public Color startColor, endColor; public void SetPosition(int index, Vector3 p) { } }
 
     public class Light : Behaviour
     {
         public Color color = Color.white;
         public float intensity = 1f;
-        public float range = 10f;
         public LightType type = LightType.Point;
     }
 
@@ -263,7 +192,6 @@ namespace UnityEngine
         public Font(string name) { this.name = name; }
         public Material material;
         public int fontSize;
-        public bool dynamic = true;
     }
 
     public sealed class TextMesh : Component
@@ -277,7 +205,6 @@ namespace UnityEngine
         public Font font;
         public Color color = Color.white;
         public FontStyle fontStyle;
-        public float offsetZ;
         public bool richText = true;
     }
 
@@ -293,27 +220,17 @@ namespace UnityEngine
         public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
     }
 
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
-
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f, farClipPlane = 1000f;
         public float depth;
-        public int cullingMask = -1;
         public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.SolidColor;
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public DepthTextureMode depthTextureMode;
-        public bool allowHDR, allowMSAA;
 
         public static Camera main { get { GameObject g = GameObject.FindWithTag("MainCamera"); return g != null ? g.GetComponent<Camera>() : null; } }
         public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
 
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); } }
         public int pixelHeight { get { return targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); } }
@@ -326,7 +243,7 @@ namespace UnityEngine
             set { }
         }
 
-        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).Inverse3x4(); } }
+        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse; } }
 
         // Orthographic: the camera's view is orthographicSize high around its position.
         public Vector3 WorldToViewportPoint(Vector3 p)
@@ -350,36 +267,12 @@ namespace UnityEngine
             return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            Rect r = pixelRect;
-            return ViewportToWorldPoint(new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z));
-        }
-
-        public Vector3 ScreenToViewportPoint(Vector3 s) { Rect r = pixelRect; return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { Rect r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
-        public Ray ScreenPointToRay(Vector3 s) { return new Ray(ScreenToWorldPoint(s), transform.forward); }
-        public void Render() { }
-        public void ResetProjectionMatrix() { }
-        public void ResetAspect() { }
     }
 
     public struct Ray
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
-    public static class Matrix4x4Extensions
-    {
-        // The inverse of a rotation-translation matrix.
-        internal static Matrix4x4 Inverse3x4(this Matrix4x4 m)
-        {
-            var r = Matrix4x4.identity;
-            for (int i = 0; i < 3; i++) for (int j = 0; j < 3; j++) r[i, j] = m[j, i];
-            for (int i = 0; i < 3; i++) r[i, 3] = -(r[i, 0] * m[0, 3] + r[i, 1] * m[1, 3] + r[i, 2] * m[2, 3]);
-            return r;
-        }
-    }
 }

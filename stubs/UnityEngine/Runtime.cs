@@ -12,12 +12,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static bool inFixedTimeStep { get; internal set; }
         internal static float levelLoadTime;
 
@@ -44,7 +41,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
 
         static void Write(LogType type, string text)
         {
@@ -54,13 +50,10 @@ namespace UnityEngine
 
         public static void Log(object message) { Write(LogType.Log, message == null ? "Null" : message.ToString()); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message == null ? "Null" : message.ToString()); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
@@ -84,8 +77,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
     }
@@ -109,14 +100,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isConsolePlatform { get { return platform == RuntimePlatform.PS4 || platform == RuntimePlatform.XboxOne || platform == RuntimePlatform.Switch; } }
         public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "";
-        public static string persistentDataPath { get { return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "UnityPersistentData"); } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         /// <summary>The URLs that OpenURL was asked to open, in order.</summary>
         public static readonly List<string> openedURLs = new List<string>();
         /// <summary>How many times Quit was called.</summary>
@@ -155,11 +139,9 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi { get; set; } = 96f;
         public static bool fullScreen { get; set; } = true;
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
         public static Resolution[] resolutions { get; set; } = { new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 
         public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; }
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }

@@ -14,7 +14,6 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
-        public bool hasChanged;
 
         internal void TakeOver(Transform old)
         {
@@ -72,10 +71,8 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); } }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -92,7 +89,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -115,13 +111,6 @@ namespace UnityEngine
             else rotation = r * rotation;
         }
 
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
@@ -137,28 +126,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform FindChild(string n) { return Find(n); }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
-            return false;
-        }
-
-        public int GetSiblingIndex() { return parentField == null ? 0 : parentField.children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentField == null) return;
-            parentField.children.Remove(this);
-            parentField.children.Insert(Mathf.Clamp(index, 0, parentField.children.Count), this);
-        }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }

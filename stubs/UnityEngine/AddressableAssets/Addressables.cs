@@ -4,7 +4,6 @@ using UnityEngine.ResourceManagement.AsyncOperations;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public enum AsyncOperationStatus { None, Succeeded, Failed }
 
     public struct AsyncOperationHandle<TObject>
     {
@@ -14,11 +13,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal AsyncOperationHandle(TObject result, bool found) { this.result = result; this.found = found; }
 
         public TObject Result { get { return result; } }
-        public bool IsDone { get { return true; } }
         public bool IsValid() { return true; }
-        public float PercentComplete { get { return 1f; } }
-        public AsyncOperationStatus Status { get { return found ? AsyncOperationStatus.Succeeded : AsyncOperationStatus.Failed; } }
-        public Exception OperationException { get { return found ? null : new Exception("No asset for this key."); } }
         public System.Threading.Tasks.Task<TObject> Task { get { return System.Threading.Tasks.Task.FromResult(result); } }
 
         // The load is done at once, so a handler added now is called now.
@@ -43,12 +38,6 @@ namespace UnityEngine.AddressableAssets
                     if (o.name == k) { asset = o; break; }
             if (asset == null) Debug.LogError("InvalidKeyException: No Location found for Key=" + k);
             return new AsyncOperationHandle<TObject>(asset is TObject t ? t : default(TObject), asset != null);
-        }
-
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key)
-        {
-            AsyncOperationHandle<GameObject> prefab = LoadAssetAsync<GameObject>(key);
-            return new AsyncOperationHandle<GameObject>(prefab.Result != null ? Object.Instantiate(prefab.Result) : null, prefab.Result != null);
         }
 
         public static void Release<TObject>(TObject obj) { }

@@ -23,13 +23,11 @@ namespace UnityEngine.EventSystems
     public class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive() { return isActiveAndEnabled; }
-        public bool IsDestroyed() { return this == null; }
     }
 
     public class AbstractEventData
     {
         protected bool m_Used;
-        public virtual bool used { get { return m_Used; } }
         public virtual void Use() { m_Used = true; }
         public virtual void Reset() { m_Used = false; }
     }
@@ -44,41 +42,23 @@ namespace UnityEngine.EventSystems
 
     public class AxisEventData : BaseEventData
     {
-        public Vector2 moveVector;
         public MoveDirection moveDir;
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-    }
-
-    public struct RaycastResult
-    {
-        public GameObject gameObject;
-        public float distance, depth;
-        public int sortingOrder;
-        public Vector3 worldPosition;
-        public Vector2 screenPosition;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left, Right, Middle }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public GameObject pointerEnter, pointerPress, rawPointerPress, pointerDrag, lastPress;
-        public RaycastResult pointerCurrentRaycast, pointerPressRaycast;
-        public Vector2 position, delta, pressPosition, scrollDelta;
+        public Vector2 position, delta;
         public int pointerId, clickCount;
-        public float clickTime;
-        public bool eligibleForClick, dragging, useDragThreshold;
         public InputButton button;
         public List<GameObject> hovered = new List<GameObject>();
     }
 
     public class BaseInputModule : UIBehaviour
     {
-        public virtual void Process() { }
-        public virtual bool IsModuleSupported() { return true; }
         public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 
@@ -86,14 +66,8 @@ namespace UnityEngine.EventSystems
 
     public class StandaloneInputModule : PointerInputModule
     {
-        public string horizontalAxis = "Horizontal", verticalAxis = "Vertical", submitButton = "Submit", cancelButton = "Cancel";
-        public float inputActionsPerSecond = 10f, repeatDelay = 0.5f;
-        public bool forceModuleActive;
+        public string horizontalAxis = "Horizontal";
     }
-
-    public class BaseRaycaster : UIBehaviour { }
-    public class PhysicsRaycaster : BaseRaycaster { }
-    public class Physics2DRaycaster : PhysicsRaycaster { }
 
     public class EventSystem : UIBehaviour
     {
@@ -101,8 +75,6 @@ namespace UnityEngine.EventSystems
         GameObject selected;
         bool selecting;
         public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents = true;
-        public int pixelDragThreshold = 10;
 
         /// <summary>The EventSystem in use: the first one enabled, unless the host sets another.</summary>
         public static EventSystem current { get { return currentSystem == null ? null : currentSystem; } set { currentSystem = value; } }
@@ -110,7 +82,6 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get { return selected == null ? null : selected; } }
         public BaseInputModule currentInputModule { get { return GetComponent<BaseInputModule>(); } }
         public bool alreadySelecting { get { return selecting; } }
-        public bool isFocused { get { return true; } }
 
         protected virtual void OnEnable() { if (currentSystem == null) currentSystem = this; }
         protected virtual void OnDisable() { if (currentSystem == (object)this) currentSystem = null; }
@@ -142,8 +113,6 @@ namespace UnityEngine.EventSystems
 
         public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
         public bool IsPointerOverGameObject(int pointerId) { BaseInputModule m = currentInputModule; return m != null && m.IsPointerOverGameObject(pointerId); }
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { }
-        public void UpdateModules() { }
     }
 
     public static class ExecuteEvents
@@ -178,19 +147,5 @@ namespace UnityEngine.EventSystems
             return handled;
         }
 
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
-            return null;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return go != null && go.GetComponents<T>().Length > 0; }
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
-            return null;
-        }
     }
 }

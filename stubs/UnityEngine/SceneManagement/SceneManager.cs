@@ -13,15 +13,8 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
         internal int index;
         public string name { get { return sceneName; } }
-        public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return sceneName != null; } }
         public bool IsValid() { return sceneName != null; }
         public string path { get { return "Assets/Scenes/" + sceneName + ".unity"; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            string n = sceneName;
-            return Engine.SceneObjects().Where(g => g.transform.parent == null && g.scene.name == n).ToArray();
-        }
         public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
         public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
         public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -38,12 +31,7 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene> sceneUnloaded;
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return buildScenes.Count; } }
-
         public static Scene GetActiveScene() { return active; }
-        public static Scene GetSceneAt(int index) { return active; }
-        public static Scene GetSceneByName(string name) { return active.name == name ? active : new Scene(); }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single); }

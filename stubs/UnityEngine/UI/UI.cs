@@ -18,12 +18,8 @@ namespace UnityEngine
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
 
         internal void CopyRect(RectTransform o) { anchorMin = o.anchorMin; anchorMax = o.anchorMax; sizeDelta = o.sizeDelta; pivot = o.pivot; }
-
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
 
         // Stretching anchors add the parent's size between them.
         public Rect rect
@@ -40,33 +36,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); } set { } }
-        public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); } set { } }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            float parentSize = parent is RectTransform p ? (axis == Axis.Horizontal ? p.rect.width : p.rect.height) : 0f;
-            int i = (int)axis;
-            Vector2 s = sizeDelta;
-            s[i] = size - parentSize * (anchorMax[i] - anchorMin[i]);
-            sizeDelta = s;
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-            corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-            corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-        }
-
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin); corners[1] = new Vector3(r.xMin, r.yMax);
-            corners[2] = new Vector3(r.xMax, r.yMax); corners[3] = new Vector3(r.xMax, r.yMin);
-        }
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -74,16 +43,10 @@ namespace UnityEngine
     {
         public RenderMode renderMode;
         public Camera worldCamera;
-        public int sortingOrder, sortingLayerID, targetDisplay;
+        public int sortingOrder, sortingLayerID;
         public string sortingLayerName = "Default";
-        public bool overrideSorting, pixelPerfect;
-        public float planeDistance = 100f, scaleFactor = 1f, referencePixelsPerUnit = 100f;
-        public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
-        public Canvas rootCanvas { get { Canvas c = this; for (Transform t = transform.parent; t != null; t = t.parent) { Canvas p = t.GetComponent<Canvas>(); if (p != null) c = p; } return c; } }
 
         public static event Action willRenderCanvases;
-
-        public static void ForceUpdateCanvases() { SendWillRenderCanvases(); }
 
         // Before drawing: dirty graphics rebuild their meshes.
         internal static void SendWillRenderCanvases()
@@ -103,11 +66,9 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public float alpha = 1f;
-        public bool cull;
         public void SetColor(Color c) { color = c; }
         public Color GetColor() { return color; }
         public void SetAlpha(float a) { alpha = a; }
-        public float GetAlpha() { return alpha; }
     }
 
     public struct UIVertex
@@ -115,12 +76,10 @@ namespace UnityEngine
         public Vector3 position, normal;
         public Vector4 tangent;
         public Color32 color;
-        public Vector4 uv0, uv1, uv2, uv3;
+        public Vector4 uv0;
         public static UIVertex simpleVert { get { return new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) }; } }
     }
 
-    public enum HorizontalWrapMode { Wrap, Overflow }
-    public enum VerticalWrapMode { Truncate, Overflow }
 }
 
 namespace UnityEngine.UI
@@ -132,22 +91,10 @@ namespace UnityEngine.UI
         readonly List<UIVertex> verts = new List<UIVertex>();
         readonly List<int> indices = new List<int>();
 
-        public int currentVertCount { get { return verts.Count; } }
-        public int currentIndexCount { get { return indices.Count; } }
         public void Clear() { verts.Clear(); indices.Clear(); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = verts[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { verts[i] = vertex; }
         public void AddVert(UIVertex v) { verts.Add(v); }
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0) { var v = UIVertex.simpleVert; v.position = position; v.color = color; v.uv0 = uv0; verts.Add(v); }
         public void AddTriangle(int a, int b, int c) { indices.Add(a); indices.Add(b); indices.Add(c); }
-        public void AddUIVertexQuad(UIVertex[] quad) { int s = verts.Count; verts.AddRange(quad); AddTriangle(s, s + 1, s + 2); AddTriangle(s + 2, s + 3, s); }
-
-        public void AddUIVertexStream(List<UIVertex> vertices, List<int> newIndices)
-        {
-            int s = verts.Count;
-            verts.AddRange(vertices);
-            foreach (int i in newIndices) indices.Add(s + i);
-        }
 
         public void AddUIVertexTriangleStream(List<UIVertex> vertices)
         {
@@ -171,14 +118,12 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected Color m_Color = Color.white;
         [SerializeField] protected Material m_Material;
-        public bool raycastTarget = true;
         internal bool verticesDirty = true;
         /// <summary>The triangle list of the last mesh rebuild, after the mesh effects (what would be drawn).</summary>
         public UIVertex[] drawnVertices = new UIVertex[0];
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; SetVerticesDirty(); } }
         public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
-        public virtual Material materialForRendering { get { return material; } }
         public virtual Material defaultMaterial { get { return defaultUI ?? (defaultUI = new Material(Shader.Find("UI/Default"))); } }
         static Material defaultUI;
         public virtual Texture mainTexture { get { return null; } }
@@ -188,13 +133,9 @@ namespace UnityEngine.UI
         public int depth { get { return 0; } }
 
         public virtual void SetVerticesDirty() { verticesDirty = true; }
-        public virtual void SetMaterialDirty() { }
-        public virtual void SetLayoutDirty() { }
         public virtual void SetAllDirty() { SetVerticesDirty(); }
         public virtual void SetNativeSize() { }
         public virtual void Rebuild(CanvasUpdate update) { Rebuild(); }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRenderer.SetAlpha(alpha); }
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { canvasRenderer.SetColor(targetColor); }
 
         internal void Rebuild()
         {
@@ -230,8 +171,6 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable = true;
-        public bool isMaskingGraphic;
     }
 
     public class Text : MaskableGraphic
@@ -242,10 +181,7 @@ namespace UnityEngine.UI
         public FontStyle fontStyle;
         public TextAnchor alignment;
         public float lineSpacing = 1f;
-        public bool supportRichText = true, resizeTextForBestFit, alignByGeometry;
-        public int resizeTextMinSize = 10, resizeTextMaxSize = 40;
-        public HorizontalWrapMode horizontalOverflow;
-        public VerticalWrapMode verticalOverflow;
+        public bool supportRichText = true;
 
         public virtual string text { get { return m_Text; } set { if (m_Text != value) { m_Text = value ?? ""; SetVerticesDirty(); } } }
         public Font font { get { return fontField; } set { fontField = value; SetVerticesDirty(); } }
@@ -256,36 +192,17 @@ namespace UnityEngine.UI
         // An estimate: half an em per character on the longest line, one line height per line.
         public virtual float preferredWidth { get { return PlainText.Split('\n').Max(l => l.Length) * fontSize * 0.5f; } }
         public virtual float preferredHeight { get { return PlainText.Split('\n').Length * fontSize * lineSpacing; } }
-        public float flexibleWidth { get { return -1f; } }
-        public float flexibleHeight { get { return -1f; } }
-        public TextGenerator cachedTextGenerator { get { return new TextGenerator { characterCount = PlainText.Length }; } }
     }
-
-    public class TextGenerator { public int characterCount; public int lineCount = 1; public int characterCountVisible { get { return characterCount; } } }
 
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
         Sprite spriteField;
-        public Sprite overrideSprite;
         public Type type;
-        public FillMethod fillMethod;
-        public float fillAmount = 1f;
-        public bool preserveAspect, fillCenter = true, fillClockwise = true, useSpriteMesh;
-        public int fillOrigin;
-        public float alphaHitTestMinimumThreshold;
 
         public Sprite sprite { get { return spriteField; } set { spriteField = value; SetVerticesDirty(); } }
         public override Texture mainTexture { get { return sprite != null ? sprite.texture : null; } }
         public override void SetNativeSize() { if (sprite != null && rectTransform != null) rectTransform.sizeDelta = sprite.rect.size; }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-        public Rect uvRect = new Rect(0, 0, 1, 1);
-        public override Texture mainTexture { get { return texture; } }
     }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
@@ -305,7 +222,6 @@ namespace UnityEngine.UI
         [SerializeField] bool m_UseGraphicAlpha = true;
         public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; if (graphic != null) graphic.SetVerticesDirty(); } }
         public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; if (graphic != null) graphic.SetVerticesDirty(); } }
-        public bool useGraphicAlpha { get { return m_UseGraphicAlpha; } set { m_UseGraphicAlpha = value; } }
 
         // A copy of the mesh in the effect colour, moved by the distance, under the original.
         protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
@@ -350,8 +266,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class PositionAsUV1 : BaseMeshEffect { public override void ModifyMesh(VertexHelper vh) { } }
-
     [Serializable]
     public struct ColorBlock
     {
@@ -378,26 +292,21 @@ namespace UnityEngine.UI
     {
         public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode;
-        public bool wrapAround;
         public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
         public static Navigation defaultNavigation { get { return new Navigation { mode = Mode.Automatic }; } }
     }
 
     public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, ISelectHandler, IDeselectHandler, IMoveHandler
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
         static readonly List<Selectable> all = new List<Selectable>();
         [SerializeField] bool m_Interactable = true;
         public Navigation navigation = Navigation.defaultNavigation;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
         public SpriteState spriteState;
-        public Transition transition = Transition.ColorTint;
         public Graphic targetGraphic;
-        public AnimationTriggers animationTriggers = new AnimationTriggers();
         protected bool isPointerInside, isPointerDown, hasSelection;
 
         public static Selectable[] allSelectablesArray { get { return all.Where(s => s != null && s.isActiveAndEnabled).ToArray(); } }
-        public static int allSelectableCount { get { return allSelectablesArray.Length; } }
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
@@ -445,7 +354,6 @@ namespace UnityEngine.UI
         public virtual Selectable FindSelectableOnDown() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnDown : (navigation.mode & Navigation.Mode.Vertical) != 0 ? FindInDirection(Vector3.down) : null; }
         public virtual Selectable FindSelectableOnLeft() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnLeft : (navigation.mode & Navigation.Mode.Horizontal) != 0 ? FindInDirection(Vector3.left) : null; }
         public virtual Selectable FindSelectableOnRight() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnRight : (navigation.mode & Navigation.Mode.Horizontal) != 0 ? FindInDirection(Vector3.right) : null; }
-        public Selectable FindSelectable(Vector3 dir) { return FindInDirection(dir); }
 
         public virtual void OnMove(AxisEventData eventData)
         {
@@ -468,9 +376,6 @@ namespace UnityEngine.UI
         public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; }
     }
 
-    [Serializable]
-    public class AnimationTriggers { public string normalTrigger = "Normal", highlightedTrigger = "Highlighted", pressedTrigger = "Pressed", selectedTrigger = "Selected", disabledTrigger = "Disabled"; }
-
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
@@ -486,16 +391,13 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
     {
-        public enum ToggleTransition { None, Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
         public Graphic graphic;
         public ToggleGroup group;
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
 
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
         void Set(bool value, bool notify)
         {
@@ -509,123 +411,16 @@ namespace UnityEngine.UI
         public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
 
-    public class Slider : Selectable
-    {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-        [Serializable] public class SliderEvent : UnityEvent<float> { }
-        [SerializeField] float m_Value;
-        public float minValue, maxValue = 1f;
-        public bool wholeNumbers;
-        public Direction direction;
-        public RectTransform fillRect, handleRect;
-        public SliderEvent onValueChanged = new SliderEvent();
-
-        public float value
-        {
-            get { return wholeNumbers ? Mathf.Round(m_Value) : m_Value; }
-            set { Set(value, true); }
-        }
-        public float normalizedValue { get { return Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value); } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
-
-        void Set(float input, bool notify)
-        {
-            float v = Mathf.Clamp(input, minValue, maxValue);
-            if (wholeNumbers) v = Mathf.Round(v);
-            if (m_Value == v) return;
-            m_Value = v;
-            if (notify) onValueChanged.Invoke(v);
-        }
-    }
-
-    public class Scrollbar : Selectable
-    {
-        [Serializable] public class ScrollEvent : UnityEvent<float> { }
-        public float value, size = 0.2f;
-        public int numberOfSteps;
-        public ScrollEvent onValueChanged = new ScrollEvent();
-    }
-
-    public class ScrollRect : UIBehaviour, IScrollHandler
-    {
-        public enum MovementType { Unrestricted, Elastic, Clamped }
-        [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
-        public RectTransform content, viewport;
-        public bool horizontal = true, vertical = true, inertia = true;
-        public MovementType movementType = MovementType.Elastic;
-        public float elasticity = 0.1f, decelerationRate = 0.135f, scrollSensitivity = 1f;
-        public Scrollbar horizontalScrollbar, verticalScrollbar;
-        public Vector2 velocity;
-        public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-        Vector2 normalized = new Vector2(0f, 1f);
-
-        public Vector2 normalizedPosition { get { return normalized; } set { normalized = value; onValueChanged.Invoke(value); } }
-        public float horizontalNormalizedPosition { get { return normalized.x; } set { normalizedPosition = new Vector2(value, normalized.y); } }
-        public float verticalNormalizedPosition { get { return normalized.y; } set { normalizedPosition = new Vector2(normalized.x, value); } }
-        public void StopMovement() { velocity = Vector2.zero; }
-        public virtual void OnScroll(PointerEventData data) { }
-    }
-
     public abstract class LayoutGroup : UIBehaviour
     {
         public RectOffset padding = new RectOffset();
-        public TextAnchor childAlignment;
-        public virtual void CalculateLayoutInputHorizontal() { }
-        public virtual void CalculateLayoutInputVertical() { }
-        public virtual void SetLayoutHorizontal() { }
-        public virtual void SetLayoutVertical() { }
     }
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
         public enum Axis { Horizontal, Vertical }
-        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
         public Vector2 cellSize = new Vector2(100f, 100f);
         public Vector2 spacing;
-        public Corner startCorner;
-        public Axis startAxis;
-        public Constraint constraint;
-        public int constraintCount = 2;
     }
 
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing;
-        public bool childForceExpandWidth = true, childForceExpandHeight = true, childControlWidth = true, childControlHeight = true, childScaleWidth, childScaleHeight;
-    }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-
-    public class ContentSizeFitter : UIBehaviour
-    {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
-        public FitMode horizontalFit, verticalFit;
-    }
-
-    public class LayoutElement : UIBehaviour
-    {
-        public bool ignoreLayout;
-        public float minWidth = -1, minHeight = -1, preferredWidth = -1, preferredHeight = -1, flexibleWidth = -1, flexibleHeight = -1;
-    }
-
-    public static class LayoutRebuilder
-    {
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
-        public static void MarkLayoutForRebuild(RectTransform rect) { }
-    }
-
-    public class Mask : UIBehaviour { public bool showMaskGraphic = true; }
-    public class RectMask2D : UIBehaviour { }
-
-    public class CanvasScaler : UIBehaviour
-    {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public ScaleMode uiScaleMode;
-        public Vector2 referenceResolution = new Vector2(800, 600);
-        public float matchWidthOrHeight, scaleFactor = 1f, referencePixelsPerUnit = 100f;
-    }
-
-    public class GraphicRaycaster : BaseRaycaster { public bool ignoreReversedGraphics = true; }
 }

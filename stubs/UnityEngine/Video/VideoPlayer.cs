@@ -19,18 +19,13 @@ namespace UnityEngine.Video
         public VideoSource source;
         public VideoRenderMode renderMode;
         public RenderTexture targetTexture;
-        public Camera targetCamera;
-        public bool playOnAwake = true, isLooping, waitForFirstFrame = true, skipOnDrop = true;
-        public float playbackSpeed = 1f;
+        public bool playOnAwake = true, isLooping;
         public double time;
         public long frame;
         bool playing, prepared;
         public event EventHandler loopPointReached, prepareCompleted, started;
 
         public bool isPlaying { get { return playing; } }
-        public bool isPrepared { get { return prepared; } }
-        public bool isPaused { get { return !playing && prepared; } }
-        public void Prepare() { prepared = true; prepareCompleted?.Invoke(this); }
         public void Play() { prepared = true; playing = true; started?.Invoke(this); }
         public void Pause() { playing = false; }
         public void Stop() { playing = false; time = 0; frame = 0; }
