@@ -73,11 +73,6 @@ namespace AC
             return isOn;
         }
 
-        public bool IsVisible()
-        {
-            return isOn;
-        }
-
         /// <summary>A locked menu stays off.</summary>
         public bool TurnOn(bool doFade = true)
         {

@@ -11,29 +11,14 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return gameObjectField; } }
         public Transform transform { get { return gameObjectField.transform; } }
-        public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
         public override string name { get { return gameObjectField != null ? gameObjectField.name : base.name; } set { if (gameObjectField != null) gameObjectField.name = value; else base.name = value; } }
 
-        public bool CompareTag(string tag) { return gameObjectField.tag == tag; }
         public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }
         public Component GetComponent(string type) { return gameObjectField.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return gameObjectField.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return gameObjectField.GetComponents(type); }
-        public T GetComponentInChildren<T>() { return gameObjectField.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return gameObjectField.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return gameObjectField.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectField.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObjectField.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>() { return gameObjectField.GetComponentsInParent<T>(); }
         public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObjectField.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectField.SendMessage(methodName, value, options); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObjectField.SendMessage(methodName, options); }
-        public void BroadcastMessage(string methodName) { gameObjectField.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { gameObjectField.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObjectField.BroadcastMessage(methodName, options); }
     }
 
     public class Behaviour : Component
@@ -83,7 +68,6 @@ namespace UnityEngine
             return null;
         }
 
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
@@ -92,7 +76,5 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }
 }

@@ -398,11 +398,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry i in invokes.Where(x => x.time <= Time.time + 1e-6f).ToList())
@@ -486,8 +481,6 @@ namespace UnityEngine
     {
         internal bool done;
         public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
-        public int priority;
         public event Action<AsyncOperation> completed;
         internal void Complete() { done = true; completed?.Invoke(this); }
     }

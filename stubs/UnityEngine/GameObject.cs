@@ -19,8 +19,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, true) { }
 
         public GameObject(string name, params Type[] components) : this(name, true)
@@ -37,7 +35,6 @@ namespace UnityEngine
 
         public Transform transform { get { return transformField; } }
         public GameObject gameObject { get { return this; } }
-        public Scene scene { get { return sceneField; } }
         public bool activeSelf { get { return activeSelfField; } }
 
         public bool activeInHierarchy
@@ -88,8 +85,6 @@ namespace UnityEngine
             Engine.ApplyActivation(before);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType)
@@ -124,12 +119,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>() { return components.Where(c => !IsNull(c) && c is T).Cast<T>().ToArray(); }
 
         public Component[] GetComponents(Type type) { return components.Where(c => !IsNull(c) && type.IsInstanceOfType(c)).ToArray(); }
@@ -141,8 +130,6 @@ namespace UnityEngine
             T[] all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default(T);
         }
-
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
@@ -162,26 +149,8 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transformField; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            var found = new List<T>();
-            for (Transform t = transformField; t != null; t = t.parent) found.AddRange(t.gameObject.GetComponents<T>());
-            return found.ToArray();
-        }
-
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -195,7 +164,6 @@ namespace UnityEngine
 
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {

@@ -278,8 +278,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && keysBefore.Contains(key); }
         public static bool GetKey(string name) { return GetKey(Parse(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
         public static bool GetButton(string name) { return buttons.Contains(name); }
         public static bool GetButtonDown(string name) { return buttons.Contains(name) && !buttonsBefore.Contains(name); }
         public static bool GetButtonUp(string name) { return !buttons.Contains(name) && buttonsBefore.Contains(name); }

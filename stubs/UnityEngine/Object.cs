@@ -73,14 +73,8 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, null, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Copy(original, parent, false, null, null); }
         public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Copy(original, parent, instantiateInWorldSpace, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy(original, null, false, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Copy(original, parent, false, position, rotation); }
-        public static Object Instantiate(Object original) { return Copy(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Copy(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Copy(original, parent, instantiateInWorldSpace, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, null, false, position, rotation); }
 
         static Object Copy(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
         {
@@ -196,13 +190,7 @@ namespace UnityEngine
             return value;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return (T)FindObjectOfType(typeof(T), includeInactive); }
-        public static Object FindObjectOfType(Type type) { return FindObjectOfType(type, false); }
-        public static Object FindObjectOfType(Type type, bool includeInactive) { return FindObjectsOfType(type, includeInactive).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T), false).Cast<T>().ToArray(); }
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object { return FindObjectsOfType(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfType(Type type) { return FindObjectsOfType(type, false); }
 
         public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {

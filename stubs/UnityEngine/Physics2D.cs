@@ -2,28 +2,18 @@
 // joints keep enabled and their fields.
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
 
     public sealed class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public float mass = 1f, gravityScale = 1f;
+        public float gravityScale = 1f;
 
         public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
-        public float rotation { get { return transform.eulerAngles.z; } set { transform.eulerAngles = new Vector3(0, 0, value); } }
 
         public void MovePosition(Vector2 p) { position = p; }
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-        public void AddForce(Vector2 force, ForceMode2D mode) { velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.fixedDeltaTime / mass; }
     }
-
-    public class PhysicsMaterial2D : Object { public float friction = 0.4f, bounciness; }
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
-        public PhysicsMaterial2D sharedMaterial;
-        public Bounds bounds { get { return new Bounds(transform.position + (Vector3)offset, Vector3.zero); } }
     }
 
     public sealed class CircleCollider2D : Collider2D { public float radius = 0.5f; }

@@ -7,12 +7,8 @@ using System.IO;
 namespace UnityEngine
 {
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBAFloat = 20 }
-    public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, Default = 7, DefaultHDR = 9 }
     public enum SpritePackingMode { Tight, Rectangle }
-    public enum LightType { Spot, Directional, Point, Area }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextAlignment { Left, Center, Right }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
     public class Texture : Object
     {
@@ -48,25 +44,15 @@ namespace UnityEngine
             return new Texture2D(width, height);
         }
 
-        public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
     }
 
     public class RenderTexture : Texture
     {
         public int depth;
-        public RenderTextureFormat format;
         bool created;
-        public static RenderTexture active { get; set; }
 
         public RenderTexture(int width, int height, int depth) { w = width; h = height; this.depth = depth; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
 
-        public bool Create() { created = true; return true; }
-        public void Release() { created = false; }
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
     }
 
     public sealed class Sprite : Object
@@ -88,8 +74,6 @@ namespace UnityEngine
         public Rect textureRect { get { return spriteRect; } }
         public Vector2 pivot { get { return spritePivot; } }
         public float pixelsPerUnit { get { return ppu; } }
-        public Bounds bounds { get { return new Bounds(new Vector3((spriteRect.width / 2f - spritePivot.x) / ppu, (spriteRect.height / 2f - spritePivot.y) / ppu, 0), new Vector3(spriteRect.width / ppu, spriteRect.height / ppu, 0)); } }
-        public Vector2[] uv { get { return new Vector2[0]; } }
         public bool packed { get { return false; } }
         public SpritePackingMode packingMode { get { return SpritePackingMode.Rectangle; } }
         public Vector2 textureRectOffset { get { return Vector2.zero; } }
@@ -100,8 +84,6 @@ namespace UnityEngine
 
         public static Shader Find(string name) { return new Shader { name = name }; }
 
-        public static void EnableKeyword(string keyword) { }
-        public static void DisableKeyword(string keyword) { }
     }
 
     public class Material : Object
@@ -120,23 +102,17 @@ namespace UnityEngine
             keywords.UnionWith(source.keywords);
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
         T Get<T>(string n, T fallback) { return properties.TryGetValue(n, out object v) && v is T t ? t : fallback; }
 
         public void SetFloat(string n, float v) { properties[n] = v; }
         public float GetFloat(string n) { return Get(n, 0f); }
         public void SetInt(string n, int v) { properties[n] = (float)v; }
-        public int GetInt(string n) { return (int)Get(n, 0f); }
         public void SetColor(string n, Color v) { properties[n] = v; }
         public Color GetColor(string n) { return Get(n, Color.white); }
         public void SetVector(string n, Vector4 v) { properties[n] = v; }
         public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
         public void SetMatrix(string n, Matrix4x4 v) { properties[n] = v; }
         public Matrix4x4 GetMatrix(string n) { return Get(n, Matrix4x4.identity); }
-        public void SetTexture(string n, Texture v) { properties[n] = v; }
-        public Texture GetTexture(string n) { return Get<Texture>(n, null); }
         public void EnableKeyword(string k) { keywords.Add(k); }
         public void DisableKeyword(string k) { keywords.Remove(k); }
         public bool IsKeywordEnabled(string k) { return keywords.Contains(k); }
@@ -147,10 +123,7 @@ namespace UnityEngine
         bool rendererEnabled = true;
         Material[] materials = new Material[1];
         public bool enabled { get { return rendererEnabled; } set { rendererEnabled = value; } }
-        public bool isVisible { get { return rendererEnabled && gameObject.activeInHierarchy; } }
         public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public int sortingLayerID;
 
         public Material sharedMaterial { get { return materials.Length > 0 ? materials[0] : null; } set { if (materials.Length == 0) materials = new Material[1]; materials[0] = value; } }
 
@@ -166,46 +139,29 @@ namespace UnityEngine
             set { sharedMaterial = value; }
         }
 
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public Vector2 size;
         public SpriteRenderer() { sharedMaterial = new Material(Shader.Find("Sprites/Default")); }
     }
-
-    public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; public Color[] colors = new Color[0]; public int[] triangles = new int[0]; public Vector2[] uv = new Vector2[0]; }
 
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1f;
-        public LightType type = LightType.Point;
     }
 
     public class Font : Object
     {
-        public Font() { }
         public Font(string name) { this.name = name; }
-        public Material material;
-        public int fontSize;
     }
 
     public sealed class TextMesh : Component
     {
-        public string text = "";
         public int fontSize;
         public float characterSize = 1f;
-        public float lineSpacing = 1f;
-        public TextAnchor anchor;
-        public TextAlignment alignment;
-        public Font font;
-        public Color color = Color.white;
-        public FontStyle fontStyle;
-        public bool richText = true;
     }
 
     public static class Graphics
@@ -214,23 +170,16 @@ namespace UnityEngine
         public static int blitCount { get; private set; }
         public static void Blit(Texture source, RenderTexture dest) { blitCount++; }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { blitCount++; }
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { blitCount++; }
-        public static void Blit(Texture source, Material mat) { blitCount++; }
-        public static void DrawTexture(Rect screenRect, Texture texture) { }
-        public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public float depth;
-        public Color backgroundColor = Color.black;
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera main { get { GameObject g = GameObject.FindWithTag("MainCamera"); return g != null ? g.GetComponent<Camera>() : null; } }
-        public static Camera current { get { return main; } }
 
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); } }
         public int pixelHeight { get { return targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); } }
@@ -267,12 +216,6 @@ namespace UnityEngine
             return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
         }
 
-    }
-
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
     }
 
 }

@@ -1,7 +1,6 @@
-// Stand-in for UnityEngine.Resources, ScriptableObject and TextAsset: loads the project's Resources folder, copied beside the build.
-// Files: .png/.jpg a Sprite (or Texture2D), .asset a JSON ScriptableObject with its class in "type", .prefab a JSON GameObject
-// {"name", "components": [{"type", fields...}]}, .controller a RuntimeAnimatorController, .mixer an AudioMixer,
-// .txt/.json/.bytes a TextAsset, .wav/.ogg an AudioClip.
+// Stand-in for UnityEngine.Resources and ScriptableObject: loads the project's Resources folder, copied beside the build.
+// Files: .png a Sprite, .asset a JSON ScriptableObject with its class in "type", .prefab a JSON GameObject
+// {"name", "components": [{"type", fields...}]}, .controller a RuntimeAnimatorController, .mixer an AudioMixer.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,23 +21,6 @@ namespace UnityEngine
             Engine.CallAssetMessage(so, "OnEnable");
             return so;
         }
-    }
-
-    public class TextAsset : Object
-    {
-        readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(byte[] bytes) { data = bytes; }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
-        public byte[] bytes { get { return data; } }
-        public override string ToString() { return text; }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object result;
-        public Object asset { get { return result; } }
     }
 
     public static class Resources
@@ -69,17 +51,6 @@ namespace UnityEngine
             return Files(path, true).Select(f => LoadFile(f, systemTypeInstance)).Where(o => o != null).ToArray();
         }
 
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { result = Load(path, type) };
-            r.Complete();
-            return r;
-        }
-
-
         static string Relative(string file)
         {
             string rel = Path.GetRelativePath(RootFolder, file).Replace('\\', '/');
@@ -106,41 +77,29 @@ namespace UnityEngine
 
         static Object LoadFile(string file, Type wanted)
         {
-            string ext = Path.GetExtension(file).ToLowerInvariant();
-            bool image = ext == ".png" || ext == ".jpg" || ext == ".jpeg";
-            string key = file + "|" + (image && typeof(Texture).IsAssignableFrom(wanted) ? "texture" : "asset");
-            if (!cache.TryGetValue(key, out Object o))
+            if (!cache.TryGetValue(file, out Object o))
             {
-                o = Read(file, ext, image && typeof(Texture).IsAssignableFrom(wanted));
+                o = Read(file, Path.GetExtension(file).ToLowerInvariant());
                 if (o == null) return null;
                 o.name = Path.GetFileNameWithoutExtension(file);
-                cache[key] = o;
+                cache[file] = o;
             }
             return wanted.IsInstanceOfType(o) ? o : null;
         }
 
-        static Object Read(string file, string ext, bool asTexture)
+        static Object Read(string file, string ext)
         {
             switch (ext)
             {
                 case ".png":
-                case ".jpg":
-                case ".jpeg":
                     {
                         var texture = Texture2D.FromFile(file);
-                        if (asTexture) return texture;
                         return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
                     }
                 case ".asset": return ReadScriptableObject(File.ReadAllText(file));
                 case ".prefab": return ReadPrefab(File.ReadAllText(file));
                 case ".controller": return new RuntimeAnimatorController();
                 case ".mixer": return new Audio.AudioMixer();
-                case ".txt":
-                case ".json":
-                case ".bytes": return new TextAsset(File.ReadAllBytes(file));
-                case ".wav":
-                case ".ogg":
-                case ".mp3": return AudioClip.Create(Path.GetFileNameWithoutExtension(file), 44100, 1, 44100, false);
                 default: return null;
             }
         }

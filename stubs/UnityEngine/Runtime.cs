@@ -53,15 +53,7 @@ namespace UnityEngine
         public static void LogWarning(object message) { Write(LogType.Warning, message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write(LogType.Error, message == null ? "Null" : message.ToString()); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public static class PlayerPrefs
@@ -69,16 +61,12 @@ namespace UnityEngine
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public enum RuntimePlatform
@@ -100,7 +88,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isPlaying { get { return true; } }
-        public static string version { get; set; } = "1.0";
         /// <summary>The URLs that OpenURL was asked to open, in order.</summary>
         public static readonly List<string> openedURLs = new List<string>();
         /// <summary>How many times Quit was called.</summary>
@@ -113,7 +100,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { openedURLs.Add(url); }
         public static void Quit() { quitCount++; }
-        public static void Quit(int exitCode) { quitCount++; }
 
         internal static void ResetState()
         {
@@ -144,7 +130,6 @@ namespace UnityEngine
         public static Resolution[] resolutions { get; set; } = { new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
 
         public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 
         internal static void ResetState()
         {

@@ -28,7 +28,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentField; } set { SetParent(value, true); } }
-        public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
         public int childCount { get { return children.Count; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -74,12 +73,7 @@ namespace UnityEngine
 
         public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
@@ -88,21 +82,7 @@ namespace UnityEngine
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
@@ -110,9 +90,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) localRotation = localRotation * r;
             else rotation = r * rotation;
         }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
         public Transform GetChild(int index) { return children[index]; }
 

@@ -13,8 +13,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal AsyncOperationHandle(TObject result, bool found) { this.result = result; this.found = found; }
 
         public TObject Result { get { return result; } }
-        public bool IsValid() { return true; }
-        public System.Threading.Tasks.Task<TObject> Task { get { return System.Threading.Tasks.Task.FromResult(result); } }
 
         // The load is done at once, so a handler added now is called now.
         public event Action<AsyncOperationHandle<TObject>> Completed
@@ -40,7 +38,5 @@ namespace UnityEngine.AddressableAssets
             return new AsyncOperationHandle<TObject>(asset is TObject t ? t : default(TObject), asset != null);
         }
 
-        public static void Release<TObject>(TObject obj) { }
-        public static void Release<TObject>(AsyncOperationHandle<TObject> handle) { }
     }
 }

@@ -13,12 +13,6 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
         internal int index;
         public string name { get { return sceneName; } }
-        public bool IsValid() { return sceneName != null; }
-        public string path { get { return "Assets/Scenes/" + sceneName + ".unity"; } }
-        public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
-        public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
-        public override bool Equals(object o) { return o is Scene s && s == this; }
-        public override int GetHashCode() { return (sceneName ?? "").GetHashCode(); }
     }
 
     public static class SceneManager
@@ -34,8 +28,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() { return active; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(NameOf(sceneBuildIndex), mode); }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
@@ -53,7 +45,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {

@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public class RectTransform : Transform
     {
@@ -41,10 +40,7 @@ namespace UnityEngine
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode;
         public Camera worldCamera;
-        public int sortingOrder, sortingLayerID;
-        public string sortingLayerName = "Default";
 
         public static event Action willRenderCanvases;
 
@@ -59,15 +55,12 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
+        public bool interactable = true, blocksRaycasts = true;
     }
 
     public sealed class CanvasRenderer : Component
     {
-        public Color color = Color.white;
         public float alpha = 1f;
-        public void SetColor(Color c) { color = c; }
-        public Color GetColor() { return color; }
         public void SetAlpha(float a) { alpha = a; }
     }
 
@@ -86,13 +79,12 @@ namespace UnityEngine.UI
 {
     public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
 
-    public class VertexHelper : IDisposable
+    public class VertexHelper
     {
         readonly List<UIVertex> verts = new List<UIVertex>();
         readonly List<int> indices = new List<int>();
 
         public void Clear() { verts.Clear(); indices.Clear(); }
-        public void AddVert(UIVertex v) { verts.Add(v); }
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0) { var v = UIVertex.simpleVert; v.position = position; v.color = color; v.uv0 = uv0; verts.Add(v); }
         public void AddTriangle(int a, int b, int c) { indices.Add(a); indices.Add(b); indices.Add(c); }
 
@@ -109,7 +101,6 @@ namespace UnityEngine.UI
             foreach (int i in indices) stream.Add(verts[i]);
         }
 
-        public void Dispose() { }
     }
 
     [DisallowMultipleComponent]
@@ -126,16 +117,10 @@ namespace UnityEngine.UI
         public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
         public virtual Material defaultMaterial { get { return defaultUI ?? (defaultUI = new Material(Shader.Find("UI/Default"))); } }
         static Material defaultUI;
-        public virtual Texture mainTexture { get { return null; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
         public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
-        public int depth { get { return 0; } }
 
         public virtual void SetVerticesDirty() { verticesDirty = true; }
-        public virtual void SetAllDirty() { SetVerticesDirty(); }
-        public virtual void SetNativeSize() { }
-        public virtual void Rebuild(CanvasUpdate update) { Rebuild(); }
 
         internal void Rebuild()
         {
@@ -163,11 +148,8 @@ namespace UnityEngine.UI
             vh.AddTriangle(2, 3, 0);
         }
 
-        protected virtual void OnEnable() { SetAllDirty(); }
-        protected virtual void OnDisable() { }
+        protected virtual void OnEnable() { SetVerticesDirty(); }
     }
-
-    public enum CanvasUpdate { Prelayout, Layout, PostLayout, PreRender, LatePreRender, MaxUpdateValue }
 
     public abstract class MaskableGraphic : Graphic
     {
@@ -178,8 +160,6 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = "";
         Font fontField;
         int fontSizeField = 14;
-        public FontStyle fontStyle;
-        public TextAnchor alignment;
         public float lineSpacing = 1f;
         public bool supportRichText = true;
 
@@ -196,13 +176,9 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         Sprite spriteField;
-        public Type type;
 
         public Sprite sprite { get { return spriteField; } set { spriteField = value; SetVerticesDirty(); } }
-        public override Texture mainTexture { get { return sprite != null ? sprite.texture : null; } }
-        public override void SetNativeSize() { if (sprite != null && rectTransform != null) rectTransform.sizeDelta = sprite.rect.size; }
     }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
@@ -210,7 +186,6 @@ namespace UnityEngine.UI
         Graphic graphicField;
         protected Graphic graphic { get { return graphicField ?? (graphicField = GetComponent<Graphic>()); } }
         public abstract void ModifyMesh(VertexHelper vh);
-        public virtual void ModifyMesh(Mesh mesh) { }
         protected virtual void OnEnable() { if (graphic != null) graphic.SetVerticesDirty(); }
         protected virtual void OnDisable() { if (graphic != null) graphic.SetVerticesDirty(); }
     }
@@ -292,40 +267,22 @@ namespace UnityEngine.UI
     {
         public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode;
-        public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
+        public Selectable selectOnUp, selectOnDown;
         public static Navigation defaultNavigation { get { return new Navigation { mode = Mode.Automatic }; } }
     }
 
-    public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, ISelectHandler, IDeselectHandler, IMoveHandler
+    public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler
     {
-        static readonly List<Selectable> all = new List<Selectable>();
         [SerializeField] bool m_Interactable = true;
         public Navigation navigation = Navigation.defaultNavigation;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
         public SpriteState spriteState;
         public Graphic targetGraphic;
-        protected bool isPointerInside, isPointerDown, hasSelection;
-
-        public static Selectable[] allSelectablesArray { get { return all.Where(s => s != null && s.isActiveAndEnabled).ToArray(); } }
+        protected bool isPointerInside;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
-        public Animator animator { get { return GetComponent<Animator>(); } }
-
-        public virtual bool IsInteractable()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                CanvasGroup g = t.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled && !g.interactable) return false;
-                if (g != null && g.ignoreParentGroups) break;
-            }
-            return m_Interactable;
-        }
 
         protected virtual void Awake() { if (targetGraphic == null) targetGraphic = GetComponent<Graphic>(); }
-        protected virtual void OnEnable() { all.Add(this); }
-        protected virtual void OnDisable() { all.Remove(this); }
 
         public virtual void Select()
         {
@@ -333,69 +290,24 @@ namespace UnityEngine.UI
             EventSystem.current.SetSelectedGameObject(gameObject);
         }
 
-        Selectable FindInDirection(Vector3 dir)
-        {
-            Vector3 here = transform.position;
-            Selectable best = null;
-            float bestScore = float.NegativeInfinity;
-            foreach (Selectable s in allSelectablesArray)
-            {
-                if (s == this || !s.IsInteractable() || s.navigation.mode == Navigation.Mode.None) continue;
-                Vector3 d = s.transform.position - here;
-                float dot = Vector3.Dot(dir, d);
-                if (dot <= 0f) continue;
-                float score = dot / d.sqrMagnitude;
-                if (score > bestScore) { bestScore = score; best = s; }
-            }
-            return best;
-        }
-
-        public virtual Selectable FindSelectableOnUp() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnUp : (navigation.mode & Navigation.Mode.Vertical) != 0 ? FindInDirection(Vector3.up) : null; }
-        public virtual Selectable FindSelectableOnDown() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnDown : (navigation.mode & Navigation.Mode.Vertical) != 0 ? FindInDirection(Vector3.down) : null; }
-        public virtual Selectable FindSelectableOnLeft() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnLeft : (navigation.mode & Navigation.Mode.Horizontal) != 0 ? FindInDirection(Vector3.left) : null; }
-        public virtual Selectable FindSelectableOnRight() { return navigation.mode == Navigation.Mode.Explicit ? navigation.selectOnRight : (navigation.mode & Navigation.Mode.Horizontal) != 0 ? FindInDirection(Vector3.right) : null; }
-
-        public virtual void OnMove(AxisEventData eventData)
-        {
-            Selectable next = null;
-            switch (eventData.moveDir)
-            {
-                case MoveDirection.Up: next = FindSelectableOnUp(); break;
-                case MoveDirection.Down: next = FindSelectableOnDown(); break;
-                case MoveDirection.Left: next = FindSelectableOnLeft(); break;
-                case MoveDirection.Right: next = FindSelectableOnRight(); break;
-            }
-            if (next != null && next.IsActive()) next.Select();
-        }
-
         public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; }
         public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; }
-        public virtual void OnPointerDown(PointerEventData eventData) { isPointerDown = true; if (IsInteractable() && navigation.mode != Navigation.Mode.None) Select(); }
-        public virtual void OnPointerUp(PointerEventData eventData) { isPointerDown = false; }
-        public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; }
-        public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
 
-        void Press() { if (IsActive() && IsInteractable()) m_OnClick.Invoke(); }
-        public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) Press(); }
-        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 
-    public class ToggleGroup : UIBehaviour { public bool allowSwitchOff; }
-
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
         public Graphic graphic;
-        public ToggleGroup group;
 
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
 
@@ -407,13 +319,10 @@ namespace UnityEngine.UI
             if (notify) onValueChanged.Invoke(value);
         }
 
-        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
-        public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
 
     public abstract class LayoutGroup : UIBehaviour
     {
-        public RectOffset padding = new RectOffset();
     }
 
     public class GridLayoutGroup : LayoutGroup
