@@ -212,6 +212,5 @@ namespace UnityEngine
         {
             return Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
-
     }
 }

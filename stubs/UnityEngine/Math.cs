@@ -304,6 +304,5 @@ namespace UnityEngine
             double t = generator.Next(0, (1 << 24) + 1) / (double)(1 << 24);
             return (float)(min + (max - min) * Math.Min(t, 1.0));
         }
-
     }
 }

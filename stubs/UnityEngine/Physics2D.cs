@@ -2,7 +2,6 @@
 // joints keep enabled and their fields.
 namespace UnityEngine
 {
-
     public sealed class Rigidbody2D : Component
     {
         public float gravityScale = 1f;
@@ -38,5 +37,4 @@ namespace UnityEngine
     public sealed class DistanceJoint2D : AnchoredJoint2D { public float distance = 1f; public bool autoConfigureDistance = true, maxDistanceOnly; }
     public sealed class SpringJoint2D : AnchoredJoint2D { public float distance = 1f, frequency, dampingRatio; public bool autoConfigureDistance = true; }
     public sealed class FixedJoint2D : AnchoredJoint2D { public float frequency, dampingRatio; }
-
 }

@@ -43,16 +43,13 @@ namespace UnityEngine
             }
             return new Texture2D(width, height);
         }
-
     }
 
     public class RenderTexture : Texture
     {
         public int depth;
-        bool created;
 
         public RenderTexture(int width, int height, int depth) { w = width; h = height; this.depth = depth; }
-
     }
 
     public sealed class Sprite : Object
@@ -81,9 +78,7 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-
         public static Shader Find(string name) { return new Shader { name = name }; }
-
     }
 
     public class Material : Object
@@ -138,7 +133,6 @@ namespace UnityEngine
             }
             set { sharedMaterial = value; }
         }
-
     }
 
     public sealed class SpriteRenderer : Renderer
@@ -215,7 +209,5 @@ namespace UnityEngine
             Rect r = pixelRect;
             return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
         }
-
     }
-
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-
         static void Write(LogType type, string text)
         {
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);

@@ -4,7 +4,6 @@ using UnityEngine.ResourceManagement.AsyncOperations;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-
     public struct AsyncOperationHandle<TObject>
     {
         readonly TObject result;
@@ -37,6 +36,5 @@ namespace UnityEngine.AddressableAssets
             if (asset == null) Debug.LogError("InvalidKeyException: No Location found for Key=" + k);
             return new AsyncOperationHandle<TObject>(asset is TObject t ? t : default(TObject), asset != null);
         }
-
     }
 }

@@ -69,7 +69,6 @@ namespace UnityEngine.EventSystems
             }
             selecting = false;
         }
-
     }
 
     public static class ExecuteEvents
@@ -95,6 +94,5 @@ namespace UnityEngine.EventSystems
             }
             return handled;
         }
-
     }
 }

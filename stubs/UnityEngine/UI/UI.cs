@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-
     public class RectTransform : Transform
     {
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f);
@@ -34,7 +33,6 @@ namespace UnityEngine
                 return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
             }
         }
-
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -72,7 +70,6 @@ namespace UnityEngine
         public Vector4 uv0;
         public static UIVertex simpleVert { get { return new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) }; } }
     }
-
 }
 
 namespace UnityEngine.UI
@@ -100,7 +97,6 @@ namespace UnityEngine.UI
             stream.Clear();
             foreach (int i in indices) stream.Add(verts[i]);
         }
-
     }
 
     [DisallowMultipleComponent]
@@ -299,7 +295,6 @@ namespace UnityEngine.UI
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
-
     }
 
     public class Toggle : Selectable
@@ -318,7 +313,6 @@ namespace UnityEngine.UI
             if (graphic != null) graphic.canvasRenderer.SetAlpha(value ? 1f : 0f);
             if (notify) onValueChanged.Invoke(value);
         }
-
     }
 
     public abstract class LayoutGroup : UIBehaviour
@@ -331,5 +325,4 @@ namespace UnityEngine.UI
         public Vector2 cellSize = new Vector2(100f, 100f);
         public Vector2 spacing;
     }
-
 }
