@@ -194,17 +194,15 @@ public class ClubMusicTests : GameTest
         });
         canvas.ShowMainMenu();
         Assert.False(canvas.PleaseConnectLabel.activeSelf);
-        Assert.Equal("Upload text", Text("UploadLabel"));
-        Assert.Equal("Ready text", Text("ReadyLabel"));
+        Assert.Equal("Upload text", TextOf("UploadLabel"));
+        Assert.Equal("Ready text", TextOf("ReadyLabel"));
 
         Options.SetLanguage(1);
         KickStarter.runtimeLanguages.SetTranslation("PleaseConnect".Length, 1, "Bitte verbinden");
         canvas.ShowUploadMenu();
         Assert.False(canvas.ReadyLabel.activeSelf);
-        Assert.Equal("Bitte verbinden", Text("PleaseConnectLabel"));
+        Assert.Equal("Bitte verbinden", TextOf("PleaseConnectLabel"));
     }
-
-    private static string Text(string label) => GameObject.Find(label).GetComponent<UnityEngine.UI.Text>().text;
 
     private static WhoreMachineController SkinMachine()
     {

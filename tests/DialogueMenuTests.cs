@@ -12,11 +12,6 @@ public class DialogueMenuTests : GameTest
     private static readonly Color Highlight = new Color32(0x23, 0xa9, 0xbc, 255);
     private static readonly Color Chosen = new Color32(0x73, 0x73, 0x73, 255);
 
-    private static EventSystem Events()
-    {
-        return Obj("EventSystem", null, typeof(EventSystem)).GetComponent<EventSystem>();
-    }
-
     private static ActionListAsset Asset()
     {
         return ScriptableObject.CreateInstance<ActionListAsset>();

@@ -63,19 +63,19 @@ public class InventoryJournalTests : GameTest
         var wheel = Make<InventoryJoypadScroller>("Inventory", s => s.waitForNextScrollTime = 0.5f).gameObject.AddComponent<MousewheelInventoryScroll>();
         wheel.ShiftUpButton = Button("Up", () => clicks[0]++).gameObject;
         wheel.ShiftDownButton = Button("Down", () => clicks[1]++).gameObject;
-        Pad().SetButton("Move Vertical", true);
+        Pad.SetButton("Move Vertical", true);
         Frames(0.6f); // the 0.5 s repeat
         Assert.Equal(2, clicks[0]);
-        Pad().SetNegativeButton("Move Vertical", true); // wins over up
+        Pad.SetNegativeButton("Move Vertical", true); // wins over up
         Frames(0.5f);
-        Pad().SetButton("Move Vertical", false);
-        Pad().SetNegativeButton("Move Vertical", false);
+        Pad.SetButton("Move Vertical", false);
+        Pad.SetNegativeButton("Move Vertical", false);
         Frame();
-        Pad().SetAxis("Move Vertical", -0.5f); // steps at once after centring
+        Pad.SetAxis("Move Vertical", -0.5f); // steps at once after centring
         Frame();
         Assert.Equal(new[] { 2, 2 }, clicks);
         wheel.ShiftDownButton.SetActive(false);
-        Pad().SetAxis("Move Vertical", -1f);
+        Pad.SetAxis("Move Vertical", -1f);
         Frames(0.6f);
         Assert.Equal(new[] { 2, 2 }, clicks);
     }
@@ -163,10 +163,10 @@ public class InventoryJournalTests : GameTest
         pager.MapController = map.gameObject;
         pager.scrollLeftButton = Button("Left", () => clicks[0]++).gameObject;
         pager.scrollRightButton = Button("Right", () => clicks[1]++).gameObject;
-        Pad().SetAxis("Move Horizontal", 1f);
+        Pad.SetAxis("Move Horizontal", 1f);
         Frames(0.6f); // the 0.5 s repeat
         Assert.Equal(new[] { 0, 2 }, clicks);
-        Pad().SetAxis("Move Horizontal", 0.3f);
+        Pad.SetAxis("Move Horizontal", 0.3f);
         foreach (float axis in new[] { 0f, -1.5f, 0f, 0.3f }) // Unity's axis is added: 0.3 is centred, 0.6 pushed
         {
             Input.SetAxis("Horizontal", axis);
@@ -286,8 +286,6 @@ public class InventoryJournalTests : GameTest
     }
 
     private static string Shown(string key) { return "Press <color=green>" + key + "</color>\nnow"; }
-
-    private static Rewired.Player Pad() { return Rewired.ReInput.players.GetPlayer(0); }
 
     private static string State(GameObject go) { return go.GetComponent<Animator>().currentState; }
 

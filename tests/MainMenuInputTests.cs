@@ -9,18 +9,9 @@ using Xunit;
 // Main menu, options, languages and input.
 public class MainMenuInputTests : GameTest
 {
-    private static Rewired.Player Pad => Rewired.ReInput.players.GetPlayer(0);
-
     private static GameObject Selected => EventSystem.current.currentSelectedGameObject;
 
     private static void Select(GameObject go) => EventSystem.current.SetSelectedGameObject(go);
-
-    private static void Sys()
-    {
-        if (EventSystem.current == null) Make<EventSystem>("EventSystem");
-    }
-
-    private static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
     private static void Press()
     {
@@ -63,7 +54,7 @@ public class MainMenuInputTests : GameTest
     {
         Managers();
         KickStarter.saveSystem = new SaveSystem { numSaves = saves };
-        Sys();
+        Events();
         return Make<MainMenuController>("MainMenuController", m =>
         {
             m.MainMenuCanvas = Obj("MainMenuCanvas");
@@ -246,7 +237,7 @@ public class MainMenuInputTests : GameTest
     private static DifficultyScreenController Difficulty()
     {
         Managers();
-        Sys();
+        Events();
         Label("TitleText");
         Label("DescriptionText");
         Line("DifficultyScreen_HardTitle", "Hard");
@@ -450,7 +441,7 @@ public class MainMenuInputTests : GameTest
     {
         SceneManager.LoadScene("MainMenu");
         Managers();
-        Sys();
+        Events();
         int clicks = 0;
         Button start = Button("ButtonStart", () => clicks++);
         Toggle toggle = Obj("SubtitlesToggle", null, typeof(Toggle)).GetComponent<Toggle>();
@@ -468,7 +459,7 @@ public class MainMenuInputTests : GameTest
     public void SubmitWorksElsewhereOnlyWhilePausedAndNeverOnConsole()
     {
         Managers();
-        Sys();
+        Events();
         int clicks = 0;
         Select(Button("ResumeButton", () => clicks++).gameObject);
         Make<SubmitEventHandler>("Submit");
@@ -486,7 +477,7 @@ public class MainMenuInputTests : GameTest
     public void FirstElementReselectedUnderDirectUnlessAMenuCoversIt()
     {
         Managers();
-        Sys();
+        Events();
         GameObject first = Button("ResumeButton").gameObject;
         Make<SelectFirstElement>("PauseMenu", s =>
         {
@@ -509,7 +500,7 @@ public class MainMenuInputTests : GameTest
     [Fact]
     public void HoverSelectsTheButtonAndLosingSelectionDropsItsHover()
     {
-        Sys();
+        Events();
         Button load = Button("LoadButton");
         load.gameObject.AddComponent<HighlightFix>();
         Hover(load);
@@ -523,7 +514,7 @@ public class MainMenuInputTests : GameTest
     public void ClosingMainMenuPanelsGivesFocusBackToTheirButtons()
     {
         SceneManager.LoadScene("MainMenu");
-        Sys();
+        Events();
         GameObject start = Button("ButtonStart").gameObject, load = Button("ButtonLoad").gameObject, quit = Button("ButtonQuit").gameObject;
         Make<LoadMenuSelectButtonOnDisable>("LoadMenu").gameObject.SetActive(false);
         Assert.Same(load, Selected);
@@ -536,7 +527,7 @@ public class MainMenuInputTests : GameTest
     [Fact]
     public void ClosingPausePanelsFocusesResumeExceptOnSwitch()
     {
-        Sys();
+        Events();
         GameObject resume = Button("ResumeButton").gameObject;
         Button("ButtonStart");
         var load = Make<LoadMenuSelectButtonOnDisable>("LoadMenu").gameObject;
@@ -596,7 +587,7 @@ public class MainMenuInputTests : GameTest
     [Fact]
     public void SaveButtonShowsWhileSavingIsUnlockedElseNavigationSkipsIt()
     {
-        Sys();
+        Events();
         Button resume = Button("ResumeButton"), save = Button("SaveButton"), load = Button("LoadButton");
         GameObject stray = Obj("Hotspot");
         save.gameObject.SetActive(false);
@@ -623,7 +614,7 @@ public class MainMenuInputTests : GameTest
 
     private static QuitToMainMenuJoypadControl QuitPrompt()
     {
-        Sys();
+        Events();
         return Make<QuitToMainMenuJoypadControl>("QuitPrompt", q =>
         {
             q.QuitToMainMenuYes = Button("QuitToMainMenuYes").gameObject;
@@ -749,7 +740,7 @@ public class MainMenuInputTests : GameTest
     [Fact]
     public void SliderColoursFollowItsSelection()
     {
-        Sys();
+        Events();
         var slider = Make<JoypadSliderColorSelector>("MusicSlider", s =>
         {
             s.Background = Obj("Background", null, typeof(Image));
@@ -946,7 +937,7 @@ public class MainMenuInputTests : GameTest
     [Fact]
     public void GamerTagCanvasFocusesStartAndHidesItself()
     {
-        Sys();
+        Events();
         GameObject start = Button("ButtonStart").gameObject;
         var canvas = Make<XboxOneMainMenuGamerTagCanvas>("GamerTagCanvas");
         Frame();
