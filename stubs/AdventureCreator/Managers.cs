@@ -60,13 +60,11 @@ namespace AC
         }
     }
 
-    /// <summary>The player's options: language (0 is the original one), volumes (0 to 1) and subtitles.</summary>
+    /// <summary>The player's options: language (0 is the original one), music volume (0 to 1) and subtitles.</summary>
     public static class Options
     {
         static int language;
         static float musicVolume = 1f;
-        static float sfxVolume = 1f;
-        static float speechVolume = 1f;
         static bool showSubtitles;
 
         public static int GetLanguage() => language;
@@ -75,8 +73,6 @@ namespace AC
         public static float GetMusicVolume() => musicVolume;
         public static void SetMusicVolume(float volume) => musicVolume = volume;
 
-
-
         public static bool GetSubtitles() => showSubtitles;
         public static void SetSubtitles(bool show) => showSubtitles = show;
 
@@ -84,8 +80,6 @@ namespace AC
         {
             language = 0;
             musicVolume = 1f;
-            sfxVolume = 1f;
-            speechVolume = 1f;
             showSubtitles = false;
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI and the canvas types: graphics keep their colour, text and sprite; selectables keep
-// interactable, navigation and colours; Button, Toggle and Slider run their listeners; the mesh of a dirty graphic is
+// interactable, navigation and colours; Button and Toggle run their listeners; the mesh of a dirty graphic is
 // rebuilt before each frame is drawn and passed through its mesh effects (IMeshModifier). Nothing is drawn.
 using System;
 using System.Collections.Generic;
