@@ -58,7 +58,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            object result = Engine.CallByName(this, methodName, value, true);
+            object result = Engine.CallByName(this, methodName, value);
             if (result is IEnumerator routine)
             {
                 if (!isActiveAndEnabled) return null;

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static void RunFrame(float deltaTime)
         {
             Time.BeginFrame(deltaTime);
-            Input.BeginFrame();
             RunStarts();
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
@@ -297,7 +296,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static object CallByName(MonoBehaviour mb, string name, object arg, bool throwErrors)
+        internal static object CallByName(MonoBehaviour mb, string name, object arg)
         {
             MethodInfo m = Pick(Methods(mb.GetType(), name), arg, arg != null);
             if (m == null)
@@ -404,7 +403,7 @@ namespace UnityEngine
             {
                 if (Object.IsNull(i.owner)) { invokes.Remove(i); continue; }
                 if (i.repeat > 0f) i.time += i.repeat; else invokes.Remove(i);
-                if (i.owner.gameObject.activeInHierarchy) CallByName(i.owner, i.method, null, false);
+                if (i.owner.gameObject.activeInHierarchy) CallByName(i.owner, i.method, null);
             }
         }
     }

@@ -291,8 +291,6 @@ namespace UnityEngine
             throw new System.ArgumentException("Input Key named: " + name + " is unknown");
         }
 
-        internal static void BeginFrame() { }
-
         // What is held now is what the next frame compares against.
         internal static void EndFrame()
         {
