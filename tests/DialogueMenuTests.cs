@@ -100,6 +100,7 @@ public class DialogueMenuTests : GameTest
         option.OnPointerEnter(null);
         Assert.Equal(Chosen, TextColour(option));
         events.SetSelectedGameObject(option.gameObject);
+        Frame(0.02f);
         Assert.Equal(Highlight, TextColour(option));
         Assert.Same(option.gameObject, scroller.selectedButton);
         events.SetSelectedGameObject(null);
@@ -134,9 +135,12 @@ public class DialogueMenuTests : GameTest
         Assert.Equal(0, downs);
         Frames(0.3f);
         Assert.Equal(1, downs);
+        Stick("Move Vertical", 1);
+        Frames(0.3f);
+        Assert.Equal("ButtonDialogueOption1", Selected());
         Input.SetButton("InteractionA", true);
         Frame();
-        Assert.Equal(new[] { 2 }, clicks);
+        Assert.Equal(new[] { 1 }, clicks);
     }
 
     [Fact]
