@@ -36,6 +36,20 @@ public class StartupTests : GameTest
     }
 
     [Fact]
+    public void PlatformConnectorForcesTheLargestResolutionOnATinyLinuxWindow()
+    {
+        AC.KickStarter.music = new AC.Music();
+        Application.platform = RuntimePlatform.LinuxPlayer;
+        Screen.resolutions = new[] { new Resolution { width = 800, height = 600 }, new Resolution { width = 1280, height = 720 } };
+        Screen.SetResolution(200, 600, FullScreenMode.Windowed);
+        Make<PlatformConnector>("PlatformConnector", c => c.PreventGameStart = true);
+
+        Frame();
+        Assert.Equal(1280, Screen.width);
+        Assert.Equal(FullScreenMode.FullScreenWindow, Screen.fullScreenMode);
+    }
+
+    [Fact]
     public void BundledObjectLoaderSpawnsResourceLoaderThenStartsGameEngineAndConsoleSplash()
     {
         var engine = Obj("GameEngine");

@@ -116,24 +116,21 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-        public int refreshRate;
-        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static bool fullScreen { get; set; } = true;
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
-        public static Resolution[] resolutions { get; set; } = { new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
+        public static Resolution[] resolutions { get; set; } = { new Resolution { width = 1920, height = 1080 } };
 
         public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; }
 
         internal static void ResetState()
         {
-            width = 1920; height = 1080; fullScreen = true; fullScreenMode = FullScreenMode.FullScreenWindow;
-            resolutions = new[] { new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
+            width = 1920; height = 1080; fullScreenMode = FullScreenMode.FullScreenWindow;
+            resolutions = new[] { new Resolution { width = 1920, height = 1080 } };
         }
     }
 }
