@@ -304,17 +304,17 @@ public class EffectsTests : GameTest
     [Fact]
     public void TricuspoidBobsSitOnCurveRiseLeaveAndStop()
     {
-        var mover = Make<TricuspoidBobMover>("Bobs", b => { b.bob = Obj("Bob"); b.bobNumber = 3; b.a = 1; b.xCenter = 2; b.appearSpeed = 5; });
+        var mover = Make<TricuspoidBobMover>("Bobs", b => { b.bob = Obj("Bob"); b.bobNumber = 3; b.a = 1; b.xCenter = 2; b.yCenter = 5; b.appearSpeed = 5; });
         mover.tIncrements = new[] { 0.5f };
         Frame();
         mover.StartFx();
         Frame();
-        // t 0, a 1: x = xCenter + 3; y starts at -20, below the resting height.
+        // t 0, a 1: x = xCenter + 3; y starts at -20, below the resting height 5.
         Assert.Equal(new Vector3(5, -20, 0), mover.transform.GetChild(0).position);
         mover.Appear();
         Frames(0.1f);
-        // Rises 5 a frame to rest at 0; leaves upward, then resets to -20.
-        Assert.Equal(0f, mover.transform.GetChild(0).position.y);
+        // Rises 5 a frame to rest at 5; leaves upward, then resets to -20.
+        Assert.Equal(5f, mover.transform.GetChild(0).position.y);
         mover.Disappear();
         Frames(0.1f);
         Assert.Equal(-20f, mover.transform.GetChild(0).position.y);

@@ -89,7 +89,7 @@ public class InventoryJournalTests : GameTest
         var wheel = Make<ScrollWheelScroller>("Wheel");
         wheel.UpButton = "Up";
         wheel.DownButton = "Down";
-        foreach (float scroll in new[] { 0.1f, -0.1f, 0f })
+        foreach (float scroll in new[] { 0f, 0.1f, -0.1f, 0f })
         {
             Input.SetAxis("Mouse ScrollWheel", scroll);
             Frame();
