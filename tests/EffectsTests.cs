@@ -47,13 +47,17 @@ public class EffectsTests : GameTest
             s.gameObject.AddComponent<SpriteRenderer>();
             s.xDirection = 1;
             s.xMultiplier = 1;
+            s.xCompensation = 1;
+            s.zCompensation = 2;
+            s.zOnXInfluence = 0.5f;
             s.offsetFineTuning = new Vector3(0, 0, 10);
             typeof(T).GetField("yDirection").SetValue(s, 1);
             typeof(T).GetField("yCompensation").SetValue(s, 1f);
         });
     }
 
-    // Player y goes to the shadow's x, player x to its z; fine-tuning adds 10/10 to z where used.
+    // Player y goes to the shadow's x; player x, less x times xCompensation, plus zCompensation times
+    // zOnXInfluence, to its z (2 - 2 + 1); fine-tuning adds 10/10 to z where used.
     private static void AssertFollows(MoveableShadow s, float z)
     {
         Frame();
@@ -111,7 +115,7 @@ public class EffectsTests : GameTest
         var s = Shadow<MoveableShadow_Apartment>();
         s.shrinkSpeed = s.enlargeSpeed = 6;
         s.enlargedSize = new Vector3(2, 2, 2);
-        AssertFollows(s, 3);
+        AssertFollows(s, 2);
         s.TriggerShrink();
         Frame();
         // Lerp by 6/60 toward 0: 1 -> 0.9, then toward 2: 0.9 -> 1.01
@@ -127,7 +131,7 @@ public class EffectsTests : GameTest
         var s = Shadow<MoveableShadow_Backyard>();
         s.xRotation = 30;
         s.rotationSpeed = 60;
-        AssertFollows(s, 3);
+        AssertFollows(s, 2);
         s.TriggerRotation();
         Frame();
         Assert.Equal(1f, s.transform.eulerAngles.x, 3);
@@ -145,9 +149,9 @@ public class EffectsTests : GameTest
         foreach (var s in shadows) Assert.Equal(Vector3.zero, s.transform.localPosition);
         AC.GlobalVariables.SetBooleanValue(75, true);
         // Bike and PillStreet add no fine-tuning.
-        AssertFollows(shadows[0], 2);
-        AssertFollows(shadows[1], 3);
-        AssertFollows(shadows[2], 2);
+        AssertFollows(shadows[0], 1);
+        AssertFollows(shadows[1], 2);
+        AssertFollows(shadows[2], 1);
     }
 
     [Fact]
