@@ -94,8 +94,9 @@ public class FilterTests : GameTest
         Assert.Equal(1f, mat.GetFloat("_Offset_G"));
         Assert.Equal(new Vector4(0, 0, 0, 1), mat.GetVector("_MatA"));
 
-        Apply(filter, Adj(Kind.SATURATION, -1f));
-        Assert.Equal(new Vector4(0.213f, 0.715f, 0.072f, 0), mat.GetVector("_MatB"));
+        // Saturation 1 doubles it: each row moves twice as far from grey (0.213, 0.715, 0.072).
+        Apply(filter, Adj(Kind.SATURATION, 1f));
+        Near(new Vector4(-0.213f, 1.285f, -0.072f, 0), mat.GetVector("_MatG"));
         Apply(filter, Adj(Kind.HUE, 180f));
         Near(new Vector4(-0.574f, 1.43f, 0.144f, 0), mat.GetVector("_MatR"));
         Apply(filter, Adj(Kind.TINT, 0, new Color(0.5f, 1, 1, 0.25f)));
