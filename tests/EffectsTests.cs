@@ -288,6 +288,14 @@ public class EffectsTests : GameTest
     }
 
     [Fact]
+    public void RasterbarSwingsAroundItsStartPlusWobBase()
+    {
+        var bar = Bar(r => { r.moveOnY = true; r.moveDirection = true; r.height = 2; r.wobBase = 1; r.transform.position = new Vector3(0, 3, 0); });
+        Frames(0.5f);
+        Assert.Equal(4 + 2 * Mathf.Sin(Time.time), bar.transform.position.y, 4);
+    }
+
+    [Fact]
     public void RasterbarFlasherFlashesAfterStart()
     {
         var bar = Bar();
