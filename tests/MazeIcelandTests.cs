@@ -69,6 +69,8 @@ public class MazeIcelandTests : GameTest
             // Drawn in front of the player (order 0) when lower, behind when higher.
             Assert.Equal(p.y <= 0f ? 2 : -2, Part<SpriteRenderer>(letter).sortingOrder);
         }
+        // Past the radius of 1, which only the doubled x offset reaches.
+        Assert.Contains(circle.Letters, l => Mathf.Abs(l.transform.position.x - 10) > 1.1f);
     }
 
     [Fact]
@@ -256,6 +258,9 @@ public class MazeIcelandTests : GameTest
             Assert.InRange(row.x, -0.125f, 0.125f);
             Assert.NotEqual(row.x, wob.tokens[(i + 1) % 4].transform.position.x);
         }
+        Part<SpriteRenderer>(wob.tokens[3]).sprite = null;
+        wob.ShowImage();
+        Assert.Equal("ar_northern_light_3", Part<SpriteRenderer>(wob.tokens[3]).sprite.name);
     }
 
     [Fact]
