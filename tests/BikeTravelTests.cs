@@ -442,6 +442,8 @@ public class BikeTravelTests : GameTest
         Frame();
         GameObject[] nodes = rope.nodes;
         Assert.Same(rope.RopeStart.GetComponent<Rigidbody2D>(), nodes[0].GetComponent<FixedJoint2D>().connectedBody);
+        // The first node is pinned, not sprung.
+        Assert.True(nodes[0].GetComponent<FixedJoint2D>().enabled && !nodes[0].GetComponent<SpringJoint2D>().enabled);
         Assert.Same(nodes[0].GetComponent<Rigidbody2D>(), nodes[1].GetComponent<SpringJoint2D>().connectedBody);
         Assert.Same(rope.RopeAnchor.GetComponent<Rigidbody2D>(), nodes[2].GetComponent<FixedJoint2D>().connectedBody);
         Assert.Equal(0.8f, nodes[2].GetComponent<Rigidbody2D>().gravityScale, 3);
