@@ -1,6 +1,5 @@
 using AC;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -11,13 +10,6 @@ public class BikeTravelTests : GameTest
     private static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True((expected - actual).sqrMagnitude < 1e-6f, "" + actual);
-    }
-
-    private static GameObject At(string name, float x, float y, params System.Type[] components)
-    {
-        GameObject go = Obj(name, null, components);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
     }
 
     private static string Destination => LocalVariables.GetStringValue(0);
@@ -122,7 +114,7 @@ public class BikeTravelTests : GameTest
     [Fact]
     public void ConsoleOverrideLogsTheSelectedButton()
     {
-        var events = Make<EventSystem>("EventSystem");
+        var events = Events();
         Make<BikeMenuConsoleButtonOverride>("Override");
         Frame();
         Assert.Equal("NULL", Log[Log.Count - 1]);

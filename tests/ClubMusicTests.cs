@@ -118,10 +118,8 @@ public class ClubMusicTests : GameTest
         Player(new Vector3(-5f, 0f, 0f));
         var mixer = Make<SlumsMusicMixer>("Mixer", m =>
         {
-            m.LeftMarker = Obj("Left");
-            m.RightMarker = Obj("Right");
-            m.LeftMarker.transform.position = new Vector3(-10f, 0f, 0f);
-            m.RightMarker.transform.position = new Vector3(10f, 0f, 0f);
+            m.LeftMarker = At("Left", -10f, 0f);
+            m.RightMarker = At("Right", 10f, 0f);
         });
         // Local bool 18 holds the volume while a scene runs.
         LocalVariables.SetBooleanValue(18, true);

@@ -24,7 +24,7 @@ public class DialogueMenuTests : GameTest
 
     private static void Stick(string axis, float value)
     {
-        Rewired.ReInput.players.GetPlayer(0).SetAxis(axis, value);
+        Pad.SetAxis(axis, value);
     }
 
     private static Color TextColour(Component option)

@@ -15,13 +15,6 @@ public class DroneTests : GameTest
         }
     }
 
-    private static GameObject At(string name, float x, float y)
-    {
-        var go = Obj(name);
-        go.transform.position = new Vector3(x, y, 0f);
-        return go;
-    }
-
     private static void Toggle(DroneJumpers board, int pair)
     {
         LocalVariables.SetIntegerValue(6, pair);

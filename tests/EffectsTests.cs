@@ -7,12 +7,7 @@ public class EffectsTests : GameTest
 {
     private const float Px = PixelTools.PIXEL_SIZE;
 
-    private static GameObject At(float x, float y = 0, float z = 0)
-    {
-        var marker = Obj("Marker");
-        marker.transform.position = new Vector3(x, y, z);
-        return marker;
-    }
+    private static GameObject At(float x, float y = 0, float z = 0) => At("Marker", x, y, z);
 
     private static Sprite Spr()
     {
@@ -243,7 +238,7 @@ public class EffectsTests : GameTest
     {
         var table = Table();
         table.waitForNextScrollTime = 0.3f;
-        var stick = Rewired.ReInput.players.GetPlayer(0);
+        var stick = Pad;
         stick.SetAxis("Move Vertical", -1);
         Frames(0.1f);
         Assert.Equal(0, table.scrolledPixels);

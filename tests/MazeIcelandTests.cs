@@ -97,8 +97,7 @@ public class MazeIcelandTests : GameTest
         var doors = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            var marker = Obj("DoorMarker" + i);
-            marker.transform.position = new Vector3(i * 4f, 3f, 0f);
+            var marker = At("DoorMarker" + i, i * 4f, 3f);
             doors[i] = Make<MazeDoor>("Door" + i, d => { d.DoorMarker = marker; d.DoorID = 10 + i; }).gameObject;
         }
         doors[1].SetActive(false);
@@ -135,8 +134,8 @@ public class MazeIcelandTests : GameTest
     {
         var circle = Circle(2);
         GlobalVariables.SetIntegerValue(186, 7);
-        Obj("Marker2D: SymbolAppear").transform.position = new Vector3(1f, 1f, 0f);
-        Obj("Marker2D: SymbolDisappear").transform.position = new Vector3(3f, 1f, 0f);
+        At("Marker2D: SymbolAppear", 1f, 1f);
+        At("Marker2D: SymbolDisappear", 3f, 1f);
         circle.AppearSingle();
         var single = circle.Letters[0];
         Assert.Equal("codepage_chars_7", Part<SpriteRenderer>(single).sprite.name);

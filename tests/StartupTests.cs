@@ -477,7 +477,7 @@ public class StartupTests : GameTest
     {
         Make<Timer>("Timer", t => t.timerLabel = Label("Time"));
         Frame(125.437f);
-        Assert.Equal("02 : 05 : 043", GameObject.Find("Time").GetComponent<Text>().text);
+        Assert.Equal("02 : 05 : 043", TextOf("Time"));
     }
 
     [Fact]
