@@ -18,8 +18,7 @@ public class RotatingLetter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
-
+        WobY();
     }
 
     void WobY()

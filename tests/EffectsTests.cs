@@ -377,11 +377,9 @@ public class EffectsTests : GameTest
     [Fact]
     public void RotatingLetterWobsAroundItsStart()
     {
-        var letter = Make<RotatingLetter>("Letter", r => { r.wobYAmount = 2; r.transform.position = new Vector3(1, 3, 0); });
-        Frame();
-        letter.transform.position = new Vector3(1, 9, 0);
-        Call(letter, "WobY");
-        Assert.Equal(3 + 2 * Mathf.Sin(Time.time), letter.transform.position.y, 4);
+        var letter = Make<RotatingLetter>("Letter", r => { r.wobYAmount = 0.5f; r.transform.position = new Vector3(1, 2, 0); });
+        Frames(3f);
+        Assert.Equal(2 + 0.5f * Mathf.Sin(Time.time), letter.transform.position.y, 4);
     }
 
     [Fact]
