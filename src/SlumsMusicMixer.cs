@@ -4,7 +4,7 @@ using UnityEngine.Audio;
 
 
 /// <summary>
-/// Works out a music volume from the player's x position between two markers.
+/// Sets the music volume from the player's x position between two markers.
 /// </summary>
 public class SlumsMusicMixer : MonoBehaviour
 {
@@ -54,8 +54,6 @@ public class SlumsMusicMixer : MonoBehaviour
             //backup current music volume
             initialMusicVolume = Options.GetMusicVolume();
 
-            // The volume is only worked out into positionalMusicVolume; nothing here applies it to
-            // the music.
             RecalcPunkVolume();
         }
 
@@ -78,6 +76,7 @@ public class SlumsMusicMixer : MonoBehaviour
             // Maps distances in the range from leftPos.x to rightPos.x onto 0 up to the full music
             // volume; equal marker x values would divide by zero.
             positionalMusicVolume = map(xDistance, leftPos.x, rightPos.x, 0, initialMusicVolume);
+            KickStarter.music.SetVolume(positionalMusicVolume);
 
         }
 
