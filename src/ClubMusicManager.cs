@@ -123,6 +123,7 @@ public class ClubMusicManager : MonoBehaviour
         float cutoffFrequency = AC.GlobalVariables.GetFloatValue(128);
         float lowPassResonanceQ = AC.GlobalVariables.GetFloatValue(129);
         AudioLowPassFilter audioLowPassFilter = GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>();
+        audioLowPassFinishedInterpolating = false;
         while (!audioLowPassFinishedInterpolating)
         {
             if (audioLowPassFilter.isActiveAndEnabled && !audioLowPassFinishedInterpolating)
@@ -131,12 +132,10 @@ public class ClubMusicManager : MonoBehaviour
                 // fps that is about 6 percent.
                 audioLowPassFilter.cutoffFrequency = Mathf.Lerp(audioLowPassFilter.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
                 audioLowPassFilter.lowpassResonanceQ = Mathf.Lerp(audioLowPassFilter.lowpassResonanceQ, lowPassResonanceQ, waitTime * Time.deltaTime);
-                // Ends only when both values exactly equal their targets, which repeated lerping
-                // may take many frames to reach.
-                if (audioLowPassFilter.cutoffFrequency == cutoffFrequency && audioLowPassFilter.lowpassResonanceQ == lowPassResonanceQ)
+                // Ends within a hertz and a hundredth of Q: repeated lerping stalls just short of
+                // the targets.
+                if (Mathf.Abs(audioLowPassFilter.cutoffFrequency - cutoffFrequency) < 1f && Mathf.Abs(audioLowPassFilter.lowpassResonanceQ - lowPassResonanceQ) < 0.01f)
                 {
-                    // The flag is never reset here, so a second crossfade on this component
-                    // returns at once.
                     audioLowPassFinishedInterpolating = true;
                 }
             }
@@ -153,13 +152,14 @@ public class ClubMusicManager : MonoBehaviour
         float cutoffFrequency = AC.GlobalVariables.GetFloatValue(130);
         float highpassResonanceQ = AC.GlobalVariables.GetFloatValue(131);
         AudioHighPassFilter audioHighPassFilter = GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>();
+        audioHighPassFinishedInterpolating = false;
         while (!audioHighPassFinishedInterpolating)
         {
             if (audioHighPassFilter.isActiveAndEnabled && !audioHighPassFinishedInterpolating)
             {
                 audioHighPassFilter.cutoffFrequency = Mathf.Lerp(audioHighPassFilter.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
                 audioHighPassFilter.highpassResonanceQ = Mathf.Lerp(audioHighPassFilter.highpassResonanceQ, highpassResonanceQ, waitTime * Time.deltaTime);
-                if (audioHighPassFilter.cutoffFrequency == cutoffFrequency && audioHighPassFilter.highpassResonanceQ == highpassResonanceQ)
+                if (Mathf.Abs(audioHighPassFilter.cutoffFrequency - cutoffFrequency) < 1f && Mathf.Abs(audioHighPassFilter.highpassResonanceQ - highpassResonanceQ) < 0.01f)
                 {
                     audioHighPassFinishedInterpolating = true;
                 }
