@@ -72,15 +72,15 @@ namespace TORTEVIO.Filters2D
         }
 
         /// <summary>
-        /// Pre-multiplies a hue rotation into the current matrix; the next UpdateShader rebuilds
-        /// the matrix from adjustments and drops it.
+        /// Pre-multiplies a hue rotation into the current matrix and sends it; a later rebuild from
+        /// adjustments replaces it.
         /// </summary>
         public void ApplyHue(float value = 0f)
         {
             ColorMatrix4x5 hueMatrix = ColorMatrix4x5.Identity();
             ColorMatrix4x5.createHueMatrix(value, hueMatrix);
             ColorMatrix4x5.Multiply(hueMatrix, colorMatrix, null);
-            _isDirty = true;
+            SetShaderMatrix(colorMatrix, _isCameraFilter ? _cameraMaterial : _customMaterial);
         }
 
         public void ApplyContrast(float value = 0f)
@@ -88,7 +88,7 @@ namespace TORTEVIO.Filters2D
             ColorMatrix4x5 contrastMatrix = ColorMatrix4x5.Identity();
             ColorMatrix4x5.createContrastMatrix(value, contrastMatrix);
             ColorMatrix4x5.Multiply(contrastMatrix, colorMatrix, null);
-            _isDirty = true;
+            SetShaderMatrix(colorMatrix, _isCameraFilter ? _cameraMaterial : _customMaterial);
         }
 
         public void ForceUpdate()
