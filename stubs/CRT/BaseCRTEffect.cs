@@ -31,7 +31,7 @@ public class BaseCRTEffect : MonoBehaviour
     {
     }
 
-    // Unity renders cameras after LateUpdate; the engine stand-in sends no camera messages, so the steps run here.
+    // Unity renders cameras after LateUpdate; the engine stand-in sends only OnWillRenderObject and OnRenderImage, so these steps run here.
     void LateUpdate()
     {
         PrepareCameraTexture();

@@ -20,7 +20,7 @@ namespace UnityEngine
         class InvokeEntry { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
         /// <summary>Runs one frame of deltaTime seconds: pending Starts, FixedUpdate, Update, Invokes, coroutines,
-        /// LateUpdate, OnGUI, end-of-frame coroutines, then the pending destroys.</summary>
+        /// LateUpdate, the cameras' render messages, OnGUI, end-of-frame coroutines, then the pending destroys.</summary>
         public static void RunFrame(float deltaTime)
         {
             Time.BeginFrame(deltaTime);
@@ -39,6 +39,7 @@ namespace UnityEngine
             ResumeCoroutines(c => c.ReadyAfterUpdate());
             Broadcast("LateUpdate");
             Canvas.SendWillRenderCanvases();
+            RenderCameras();
             GUI.BeginFrame();
             Broadcast("OnGUI");
             ResumeCoroutines(c => c.waitFor is WaitForEndOfFrame);
@@ -107,6 +108,23 @@ namespace UnityEngine
                     any = true;
                     Message(b, "Start");
                 }
+            }
+        }
+
+        // Each enabled camera renders: OnWillRenderObject to the objects with an enabled Renderer, then
+        // OnRenderImage(a screen-sized source, the camera's target texture or null) on the camera's object. Nothing is drawn.
+        static void RenderCameras()
+        {
+            foreach (Camera cam in LiveBehaviours().OfType<Camera>().Where(c => c.started).ToList())
+            {
+                foreach (Behaviour b in LiveBehaviours())
+                {
+                    Renderer r = b.GetComponent<Renderer>();
+                    if (b.started && b.isActiveAndEnabled && r != null && r.enabled) Message(b, "OnWillRenderObject");
+                }
+                var source = new RenderTexture(Screen.width, Screen.height, 24);
+                foreach (Behaviour b in cam.GetComponents<Behaviour>())
+                    if (b.started && b.isActiveAndEnabled) Message(b, "OnRenderImage", source, cam.targetTexture);
             }
         }
 
@@ -261,14 +279,14 @@ namespace UnityEngine
             return new[] { arg };
         }
 
-        // A Unity message: no argument; an IEnumerator result runs as a coroutine; exceptions are logged.
-        internal static void Message(Component c, string name)
+        // A Unity message: no argument unless given; an IEnumerator result runs as a coroutine; exceptions are logged.
+        internal static void Message(Component c, string name, params object[] args)
         {
-            MethodInfo m = Pick(Methods(c.GetType(), name), null, false);
+            MethodInfo m = Methods(c.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == args.Length);
             if (m == null) return;
             try
             {
-                object result = m.Invoke(m.IsStatic ? null : c, new object[0]);
+                object result = m.Invoke(m.IsStatic ? null : c, args);
                 if (result is IEnumerator routine && c is MonoBehaviour mb && mb.isActiveAndEnabled) StartCoroutine(mb, routine, name);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
