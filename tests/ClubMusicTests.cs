@@ -14,11 +14,11 @@ public class ClubMusicTests : GameTest
         return source;
     }
 
-    private static ClubMusicManager EqManager(float lowCutoff, float highCutoff)
+    private static ClubMusicManager EqManager(float lowCutoff, float highCutoff, float lowQ = 2f)
     {
         var go = Obj("ClubMusic", null, typeof(AudioLowPassFilter), typeof(AudioHighPassFilter));
         go.GetComponent<AudioLowPassFilter>().cutoffFrequency = lowCutoff;
-        go.GetComponent<AudioLowPassFilter>().lowpassResonanceQ = 2f;
+        go.GetComponent<AudioLowPassFilter>().lowpassResonanceQ = lowQ;
         go.GetComponent<AudioHighPassFilter>().cutoffFrequency = highCutoff;
         return go.AddComponent<ClubMusicManager>();
     }
@@ -74,19 +74,32 @@ public class ClubMusicTests : GameTest
     }
 
     [Fact]
-    public void ApplyEqCrossfades()
+    public void ApplyEqCrossfadesToEachZoneInTurn()
     {
         var music = MusicEngine().gameObject;
-        var club = EqManager(1000f, 200f);
-        Call(club, "ApplyEq");
+        var zoneA = EqManager(1200f, 200f, 1f);
+        var zoneB = EqManager(400f, 200f, 1.5f);
+        Call(zoneA, "ApplyEq");
         var low = music.GetComponent<AudioLowPassFilter>();
         var high = music.GetComponent<AudioHighPassFilter>();
         Frames(0.3f);
         // New filters start at 5000 Hz and close about 6 percent of the gap each frame.
-        Assert.InRange(low.cutoffFrequency, 1100f, 4900f);
-        Frames(4f);
-        Assert.InRange(low.cutoffFrequency, 1000f, 1001f);
-        Assert.InRange(high.cutoffFrequency, 200f, 201f);
+        Assert.InRange(low.cutoffFrequency, 1300f, 4900f);
+        Frames(10f);
+
+        // Each fade ends at its own zone's values, so the next zone's fade is not pulled back.
+        foreach (float fps in new[] { 60f, 144f })
+        {
+            foreach (var zone in new[] { zoneB, zoneA })
+            {
+                Call(zone, "ApplyEq");
+                Engine.RunFrames(10f, 1f / fps);
+                var target = zone.GetComponent<AudioLowPassFilter>();
+                Assert.InRange(low.cutoffFrequency, target.cutoffFrequency - 1f, target.cutoffFrequency + 1f);
+                Assert.InRange(low.lowpassResonanceQ, target.lowpassResonanceQ - 0.01f, target.lowpassResonanceQ + 0.01f);
+                Assert.InRange(high.cutoffFrequency, 199f, 201f);
+            }
+        }
     }
 
     [Fact]
@@ -124,10 +137,17 @@ public class ClubMusicTests : GameTest
         // Local bool 18 holds the volume while a scene runs.
         LocalVariables.SetBooleanValue(18, true);
         Frame();
-        Assert.Equal(0f, mixer.positionalMusicVolume);
+        Assert.Equal(1f, KickStarter.music.volume);
         LocalVariables.SetBooleanValue(18, false);
         Frame();
-        Assert.Equal(0.6f, mixer.positionalMusicVolume, 4);
+        Assert.Equal(0.6f, KickStarter.music.volume, 4);
+        KickStarter.player.transform.position = new Vector3(5f, 0f, 0f);
+        Frame();
+        Assert.Equal(0.2f, KickStarter.music.volume, 4);
+        LocalVariables.SetBooleanValue(18, true);
+        KickStarter.player.transform.position = new Vector3(-5f, 0f, 0f);
+        Frame();
+        Assert.Equal(0.2f, KickStarter.music.volume, 4);
 
         KickStarter.music.SetVolume(0f);
         Call(mixer, "ResetVolume");

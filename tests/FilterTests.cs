@@ -8,6 +8,9 @@ using Outline = TORTEVIO.Filters2D.Outline;
 // The 2D shader filters on sprites, UI images and cameras.
 public class FilterTests : GameTest
 {
+    // The scene's camera: each frame sends the sprite filters OnWillRenderObject.
+    public FilterTests() { Obj("Main Camera", null, typeof(Camera)); }
+
     [Fact]
     public void BlurOnSpriteSwapsInItsMaterialAndGivesTheOldOneBack()
     {
@@ -24,7 +27,7 @@ public class FilterTests : GameTest
         Assert.True(mat.IsKeywordEnabled("_ENLARGE_RENDER_AREA_ON"));
 
         blur.Intensity = 0.6f;
-        Call(blur, "OnWillRenderObject");
+        Frame();
         Assert.Equal(0.6f, mat.GetFloat("_Intensity"));
         blur.enabled = false;
         Assert.Same(old, renderer.sharedMaterial);
@@ -47,7 +50,7 @@ public class FilterTests : GameTest
         Assert.Same(image.defaultMaterial, image.material);
 
         int blits = Graphics.blitCount;
-        Call(camera, "OnRenderImage", null, null);
+        Frame();
         Material mat = Field<Material>(camera, "_cameraMaterial");
         Assert.Equal(blits + 1, Graphics.blitCount);
         Assert.Equal("Filters2D/Camera/Blur", mat.shader.name);
@@ -62,7 +65,7 @@ public class FilterTests : GameTest
         var renderer = blur.GetComponent<SpriteRenderer>();
         renderer.sprite = Sprite.Create(renderer.sprite.texture, new Rect(0, 64, 128, 64), Vector2.zero);
         renderer.sprite.name = "walk_2";
-        Call(blur, "OnWillRenderObject");
+        Frame();
         Assert.Equal(new Vector4(0, 0.25f, 0.5f, 0.25f), renderer.sharedMaterial.GetVector("_Rect"));
     }
 
@@ -74,6 +77,19 @@ public class FilterTests : GameTest
         Material mat = filter.GetComponent<SpriteRenderer>().sharedMaterial;
         Assert.Equal("Filters2D/Sprite/ColorMatrix", mat.shader.name);
         Assert.Equal(Matrix4x4.identity, mat.GetMatrix("_ColorMatrix"));
+
+        // ApplyHue and ApplyContrast multiply onto the current matrix; a change to the list rebuilds it.
+        var expected = ColorMatrix4x5.Identity();
+        ColorMatrix4x5.createHueMatrix(90f, expected);
+        filter.ApplyHue(90f);
+        Frame();
+        Assert.Equal(ColorMatrix4x5.CropTo44(expected), mat.GetMatrix("_ColorMatrix"));
+        var contrast = ColorMatrix4x5.Identity();
+        ColorMatrix4x5.createContrastMatrix(0.5f, contrast);
+        ColorMatrix4x5.Multiply(contrast, expected, null);
+        filter.ApplyContrast(0.5f);
+        Frame();
+        Assert.Equal(ColorMatrix4x5.CropTo44(expected), mat.GetMatrix("_ColorMatrix"));
 
         // Brightness 0.1, then contrast x2 around 0.5: 2 * 0.1 - 0.5.
         Apply(filter, Adj(Kind.BRIGHTNESS, 0.1f), Adj(Kind.CONTRAST, 1f), new ColorMatrixAdjustment { enabled = false, type = Kind.INVERT });
@@ -122,13 +138,13 @@ public class FilterTests : GameTest
         Frame();
         filter.SetPreset(preset);
         filter.adjustments[0].floatValue = 0.5f;
-        Call(filter, "OnRenderImage", null, null);
+        Frame();
         Material mat = Field<Material>(filter, "_cameraMaterial");
         Assert.Equal(0.5f, mat.GetFloat("_Offset_R"));
         Assert.Equal(0.2f, preset.Adjustments[0].floatValue);
 
         filter.Clear();
-        Call(filter, "OnRenderImage", null, null);
+        Frame();
         Assert.Equal(0f, mat.GetFloat("_Offset_R"));
     }
 
@@ -161,7 +177,7 @@ public class FilterTests : GameTest
         from.Shifting = new Vector2(1, -1);
         Frame();
         to.CopyEffect(from);
-        Call(to, "OnWillRenderObject");
+        Frame();
 
         Material mat = to.GetComponent<SpriteRenderer>().sharedMaterial;
         Assert.Equal("Filters2D/Sprite/Outline", mat.shader.name);
@@ -190,7 +206,6 @@ public class FilterTests : GameTest
             filter.PixelSize = new Vector2(4, 2);
         }
         Frame();
-        Call(camera, "OnRenderImage", null, null);
 
         Vector4 size = new Vector4(4, 2, 0, 0);
         Assert.Equal(size, sprite.GetComponent<SpriteRenderer>().sharedMaterial.GetVector("_PixelSize"));
@@ -246,7 +261,7 @@ public class FilterTests : GameTest
         filter.adjustments.Clear();
         filter.adjustments.AddRange(list);
         filter.ForceUpdate();
-        Call(filter, "OnWillRenderObject");
+        Frame();
         return filter.GetComponent<SpriteRenderer>().sharedMaterial;
     }
 

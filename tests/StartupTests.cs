@@ -405,11 +405,15 @@ public class StartupTests : GameTest
     [Fact]
     public void CrtEffectProcessesTheCameraImage()
     {
-        var crt = Make<CRTEffect>("Camera", c => c.gameObject.AddComponent<Camera>());
-        RenderTexture src = new RenderTexture(320, 200, 0), dest = new RenderTexture(320, 200, 0);
-        Call(crt, "OnRenderImage", src, dest);
-        Assert.Equal(1, crt.processedCount);
-        Assert.Same(src, crt.lastSource);
+        var crt = Make<CRTEffect>("Main Camera", c => c.gameObject.AddComponent<Camera>());
+        Frames(0.1f);
+        Assert.Equal(6, crt.processedCount);
+        Assert.Equal(1920, crt.lastSource.width);
+        Assert.Null(crt.lastDestination);
+
+        // A camera that renders into a texture hands it on as the destination.
+        RenderTexture dest = crt.GetComponent<Camera>().targetTexture = new RenderTexture(320, 200, 0);
+        Frame();
         Assert.Same(dest, crt.lastDestination);
     }
 
