@@ -117,21 +117,16 @@ namespace UnityEngine
         {
             foreach (Camera cam in LiveBehaviours().OfType<Camera>().Where(c => c.started).ToList())
             {
-                foreach (Behaviour b in LiveBehaviours())
-                {
-                    Renderer r = b.GetComponent<Renderer>();
-                    if (b.started && b.isActiveAndEnabled && r != null && r.enabled) Message(b, "OnWillRenderObject");
-                }
-                var source = new RenderTexture(Screen.width, Screen.height, 24);
-                foreach (Behaviour b in cam.GetComponents<Behaviour>())
-                    if (b.started && b.isActiveAndEnabled) Message(b, "OnRenderImage", source, cam.targetTexture);
+                Broadcast("OnWillRenderObject", b => b.GetComponent<Renderer>() is Renderer r && r.enabled);
+                Broadcast("OnRenderImage", b => b.gameObject == cam.gameObject, new RenderTexture(Screen.width, Screen.height, 24), cam.targetTexture);
             }
         }
 
-        static void Broadcast(string message)
+        // A message to every started, enabled behaviour, or only to those that the filter lets through.
+        static void Broadcast(string message, Func<Behaviour, bool> filter = null, params object[] args)
         {
             foreach (Behaviour b in LiveBehaviours())
-                if (b.started && !b.destroyed && b.isActiveAndEnabled) Message(b, message);
+                if (b.started && !b.destroyed && b.isActiveAndEnabled && (filter == null || filter(b))) Message(b, message, args);
         }
 
         // Awake (once) and OnEnable for a component whose object is active.
