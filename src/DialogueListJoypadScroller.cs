@@ -79,7 +79,8 @@ public class DialogueListJoypadScroller: MonoBehaviour
 			// do this only if game is in "use joypad mode" (in reality it's use keyboard mouse methode)
 			if (KickStarter.settingsManager.movementMethod == MovementMethod.Direct) {
 				// on click joypad button
-				if (selectedButton != null && KickStarter.playerInput.InputGetButtonDown ("InteractionA", false, false)) {
+				// Once a frame: the button-down lasts the whole frame, through every GUI event.
+				if (selectedButton != null && Event.current.type == EventType.Repaint && KickStarter.playerInput.InputGetButtonDown ("InteractionA", false, false)) {
 					selectedButton.transform.GetComponent<Button>().onClick.Invoke();
 				}
 			}
@@ -158,18 +159,19 @@ public class DialogueListJoypadScroller: MonoBehaviour
 
 	private GameObject GetBottomSibling(GameObject selectedObject) {
 
-		// Buttons are matched by name, so names must be unique. The list must be non-empty, and
-		// the selection must be in it; otherwise the unbounded loop indexes past the end.
+		// Buttons are matched by name, so names must be unique. The list must be non-empty; a
+		// selection that is not in it stays put.
 		if (selectedObject.name == activeButtonsList.Last().name) {
 			return selectedObject;
 		}
 
 		int i = 0;
-		for (; ; i++) {
+		for (; i < activeButtonsList.Count; i++) {
 			
 			if (activeButtonsList[i].name == selectedObject.name)
 				return this.activeButtonsList[i + 1];
 		}
+		return selectedObject;
 	}
 
 	private GameObject GetUpSibling(GameObject selectedObject) {
@@ -180,10 +182,11 @@ public class DialogueListJoypadScroller: MonoBehaviour
 		}
 
 		int i = 0;
-		for (; ; i++) {
+		for (; i < activeButtonsList.Count; i++) {
 
 			if (activeButtonsList[i].name == selectedObject.name)
 				return this.activeButtonsList[i - 1];
 		}
+		return selectedObject;
 	}
 }

@@ -92,7 +92,8 @@ public class InteractionMenuBrowse : MonoBehaviour
 			{
 				// The current selection is remembered so it can be restored if focus is lost.
 				previousSelectedItem = EventSystem.current.currentSelectedGameObject;
-				if (KickStarter.playerInput.InputGetButtonDown("InteractionA"))
+				// Once a frame: the button-down lasts the whole frame, through every GUI event.
+				if (Event.current.type == EventType.Repaint && KickStarter.playerInput.InputGetButtonDown("InteractionA"))
 				{
 					selectedItem.transform.GetComponent<Button>().onClick.Invoke();
 				}

@@ -141,6 +141,10 @@ public class DialogueMenuTests : GameTest
         Input.SetButton("InteractionA", true);
         Frame();
         Assert.Equal(new[] { 1 }, clicks);
+        // An option shown after enable is not in the list: the stick leaves it selected.
+        EventSystem.current.SetSelectedGameObject(Option(3, scroller.gameObject).gameObject);
+        Frames(0.3f);
+        Assert.Equal("ButtonDialogueOption3", Selected());
     }
 
     [Fact]

@@ -20,7 +20,7 @@ namespace UnityEngine
         class InvokeEntry { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
         /// <summary>Runs one frame of deltaTime seconds: pending Starts, FixedUpdate, Update, Invokes, coroutines,
-        /// LateUpdate, the cameras' render messages, OnGUI, end-of-frame coroutines, then the pending destroys.</summary>
+        /// LateUpdate, the cameras' render messages, OnGUI (Layout, then Repaint), end-of-frame coroutines, then the pending destroys.</summary>
         public static void RunFrame(float deltaTime)
         {
             Time.BeginFrame(deltaTime);
@@ -40,8 +40,14 @@ namespace UnityEngine
             Broadcast("LateUpdate");
             Canvas.SendWillRenderCanvases();
             RenderCameras();
-            GUI.BeginFrame();
-            Broadcast("OnGUI");
+            // OnGUI runs once per GUI event: a Layout, then the Repaint.
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current = new Event { type = type };
+                GUI.BeginFrame();
+                Broadcast("OnGUI");
+            }
+            Event.current = null;
             ResumeCoroutines(c => c.waitFor is WaitForEndOfFrame);
             RunDestroys();
             Input.EndFrame();

@@ -1,9 +1,18 @@
 // Stand-in for UnityEngine's immediate-mode GUI: nothing is drawn and no button is ever clicked; the labels, boxes and
-// buttons drawn in the current frame's OnGUI are recorded in GUI.drawn.
+// buttons drawn in the current frame's last OnGUI pass (the Repaint) are recorded in GUI.drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    public enum EventType { Repaint = 7, Layout = 8 }
+
+    /// <summary>The GUI event that the current OnGUI call handles.</summary>
+    public sealed class Event
+    {
+        public EventType type;
+        public static Event current;
+    }
+
     public class GUIStyle
     {
         public string name = "";
