@@ -38,7 +38,7 @@ public class BusExitHotspotSelector : MonoBehaviour
 		{
 			// Moves the simulated cursor onto the hotspot and clears clicks before selecting it,
 			// so its interaction menu opens as if it had been pointed at.
-			KickStarter.playerInput.SetSimulatedCursorPosition(KickStarter.mainCamera.Camera.WorldToScreenPoint(BusHotspot.transform.localPosition));
+			KickStarter.playerInput.SetSimulatedCursorPosition(KickStarter.mainCamera.Camera.WorldToScreenPoint(BusHotspot.transform.position));
 			KickStarter.playerInput.ResetMouseClick();
 			KickStarter.playerMenus.EnableInteractionMenus(BusHotspot);
 			// Deselecting first makes the next Select a fresh selection.

@@ -86,9 +86,9 @@ public class DifficultyScreenController : MonoBehaviour {
                 }
             }
 
-            // selectedItem is assumed set here; on desktop with direct movement it stays null
-            // until hover or stick input sets it.
-            if (KickStarter.playerInput.InputGetButtonDown("InteractionA")) {
+            // On desktop with direct movement selectedItem stays null until hover or stick input
+            // sets it; until then the button does nothing.
+            if (selectedItem != null && KickStarter.playerInput.InputGetButtonDown("InteractionA")) {
                 if (selectedItem.name == "HardButton") {
                     StartHardMode();
                 }

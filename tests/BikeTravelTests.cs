@@ -244,7 +244,7 @@ public class BikeTravelTests : GameTest
         KickStarter.mainCamera = Make<MainCamera>("MainCamera", c => c.gameObject.AddComponent<Camera>());
         var exit = Make<BusExitHotspotSelector>("BusExit", b =>
         {
-            b.BusHotspot = Make<Hotspot>("BusHotspot");
+            b.BusHotspot = Make<Hotspot>("BusHotspot", h => h.transform.localPosition = Vector3.left, At("Bus", 1, 0));
             b.ExitCutscene = Make<Interaction>("Exit");
             b.Trigger = Obj("Trigger");
         });
@@ -252,7 +252,7 @@ public class BikeTravelTests : GameTest
         Assert.True(exit.BusHotspot.IsOn() && exit.Trigger.activeSelf);
         exit.TriggerHotspot();
         Assert.True(exit.BusHotspot.isSelected && exit.BusHotspot.interactionMenusShown);
-        // the hotspot at the origin is mid-screen (1920 x 1080)
+        // the hotspot at the world origin is mid-screen (1920 x 1080)
         Assert.Equal(new Vector2(960, 540), KickStarter.playerInput.simulatedCursorPosition);
         Assert.Equal(0, exit.ExitCutscene.runCount);
         KickStarter.settingsManager.inputMethod = InputMethod.MouseAndKeyboard;

@@ -301,6 +301,8 @@ public class MainMenuInputTests : GameTest
     {
         var screen = Difficulty();
         KickStarter.settingsManager.movementMethod = MovementMethod.Direct;
+        Press();
+        Assert.Equal(0, screen.startGameActionList.runCount);
         Camera cam = MainCam();
         Pad.SetAxis("Move Horizontal", -0.9f);
         Frame();
