@@ -39,9 +39,8 @@ public class MoveableShadow_Backyard : MoveableShadow
 
     public void RotateForElevator()
     {
-        // transform.rotation.y and .z are quaternion parts, not Euler angles, yet they are used
-        // here as Euler values.
-        Vector3 newRot = new Vector3(xRotation, transform.rotation.y, transform.rotation.z);
+        // Tilts toward xRotation, keeping the current yaw and roll.
+        Vector3 newRot = new Vector3(xRotation, transform.eulerAngles.y, transform.eulerAngles.z);
         float step = rotationSpeed * Time.deltaTime;
         // RotateTowards turns by at most step degrees per frame, so rotationSpeed is in degrees
         // per second.

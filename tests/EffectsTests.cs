@@ -127,11 +127,13 @@ public class EffectsTests : GameTest
         s.xRotation = 30;
         s.rotationSpeed = 60;
         AssertFollows(s, 2);
+        s.transform.eulerAngles = new Vector3(0, 40, 0);
         s.TriggerRotation();
         Frame();
         Assert.Equal(1f, s.transform.eulerAngles.x, 3);
         Frames(1f);
         Assert.Equal(30f, s.transform.eulerAngles.x, 3);
+        Assert.Equal(40f, s.transform.eulerAngles.y, 3);
     }
 
     [Fact]
