@@ -66,11 +66,11 @@ public class ResourceLoader : MonoBehaviour
     public UnityEngine.Object LoadFromDb(string type, string name)
     {
         Debug.Log("Loading " + name + " - " + type);
-        // An unknown type gives a null table here, so the Count call throws instead of logging.
+        // An unknown type has no table, and ends in the error below.
         List<UnityEngine.Object> table = (List<UnityEngine.Object>)database[type];
-        Debug.Log("Found db table " + table.Count);
+        if (table != null) Debug.Log("Found db table " + table.Count);
         Dictionary<string, int> theIndex = (Dictionary<string, int>)databaseIndex[type];
-        if (theIndex.ContainsKey(name))
+        if (table != null && theIndex.ContainsKey(name))
         {
             return table[theIndex[name]];
         }

@@ -82,8 +82,8 @@ public class StartupTests : GameTest
         Assert.Contains(loader.LoadAllFromDb("AC.ActionListAsset"), a => a.name == "Input_RestorePreferredMethod");
         Assert.Null(loader.LoadFromDb("UnityEngine.Sprite", "nothing"));
         Assert.Null(loader.LoadAllFromDb("Sprite"));
-        // An unknown type has no table: the lookup throws rather than logging.
-        Assert.Throws<System.NullReferenceException>(() => loader.LoadFromDb("Sprite", "sushi3"));
+        Assert.Null(loader.LoadFromDb("Sprite", "sushi3"));
+        Assert.Contains("Cannot find sushi3 (Sprite) in resources db.", Log);
     }
 
     [Fact]
