@@ -47,9 +47,8 @@ public class JournalNotificationMapInputKey : MonoBehaviour
 					else if (PlatformTools.IsPs4())
 					{
 						int languageId = Options.GetLanguage();
-						// Translation index is the language index minus one; index 0 gives -1 and
-						// the catch below logs instead of failing.
-						KeyToCheck = this.transform.GetComponent<JournalNotificationPlaystationButtonsTranslations>().translations[languageId-1];
+						// Labels start at language 1; language 0 takes the first one.
+						KeyToCheck = this.transform.GetComponent<JournalNotificationPlaystationButtonsTranslations>().translations[Mathf.Max(languageId-1, 0)];
 					}
 				}
 

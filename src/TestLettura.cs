@@ -16,10 +16,15 @@ public class TestLettura : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The player is fetched only after the Rewired Input Manager object exists.
+        // The player is fetched only after the Rewired Input Manager object exists; until then
+        // nothing is shown.
         if (rewiredPlayer == null && GameObject.Find("Rewired Input Manager"))
         {
             rewiredPlayer = Rewired.ReInput.players.GetPlayer(0);
+        }
+        if (rewiredPlayer == null)
+        {
+            return;
         }
 
         string MouseFineTuningA = rewiredPlayer.GetAxis("MouseFineTuningA").ToString();

@@ -281,8 +281,7 @@ public class InventoryJournalTests : GameTest
         Options.SetLanguage(2); // labels start at language 1
         Assert.Equal(Shown("Triangolo"), Notification());
         Options.SetLanguage(0);
-        Assert.Equal(Note, Notification());
-        Assert.Contains(Log, l => l.Contains("outside the bounds"));
+        Assert.Equal(Shown("Triangle"), Notification());
     }
 
     private static string Shown(string key) { return "Press <color=green>" + key + "</color>\nnow"; }

@@ -910,10 +910,11 @@ public class MainMenuInputTests : GameTest
     [Fact]
     public void DebugLabelShowsTheFineTuningAxes()
     {
-        Obj("Rewired Input Manager");
         Pad.SetAxis("MouseFineTuningA", 0.5f);
         Pad.SetAxis("MouseFineTuningB", -0.25f);
         var debug = Make<TestLettura>("Debug", d => d.gameObject.AddComponent<Text>());
+        Frame();
+        Obj("Rewired Input Manager");
         Frame();
         Assert.Equal(0.5f + "\n" + -0.25f, debug.GetComponent<Text>().text);
     }
