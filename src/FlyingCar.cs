@@ -57,15 +57,16 @@ public class FlyingCar : MonoBehaviour
 	IEnumerator MoveCar()
 	{
 		yield return new WaitForSeconds (Random.Range (0f, initialDelay));
-		RandomizeAnimator ();
 
-		// Waits until there is room below the limit before it increments the shared counter.
+		// Waits until there is room below the limit before it increments the shared counter and
+		// takes an animator, so waiting cars hold none.
 		while (!CanAddNewCar ()) 
 		{
 			yield return new WaitForSeconds (Random.Range (0f, initialDelay));
 		}
 
 		SignalNewCar ();
+		RandomizeAnimator ();
 
 		while(true)
 		{

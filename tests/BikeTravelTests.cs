@@ -302,6 +302,7 @@ public class BikeTravelTests : GameTest
         var second = Car(pool);
         Frames(0.2f);
         Assert.Equal(1, LocalVariables.GetIntegerValue(7));
+        Assert.Single(pool.AnimatorBusy, busy => busy);
         // only the car with the slot has left its marker
         var moving = Mathf.Abs(first.transform.position.x) < 2 ? first : second;
         var waiting = moving == first ? second : first;
