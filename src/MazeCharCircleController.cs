@@ -76,11 +76,21 @@ public class MazeCharCircleController : MonoBehaviour
     {
         // draw value from local variables
         int symbolId = AC.LocalVariables.GetIntegerValue(15);
-        // The correct slot is random and independent of the shuffle, so the solution sprite may
-        // also appear on another letter.
+        // The correct slot is random and independent of the shuffle; a letter that the shuffle
+        // dealt the solution sprite takes the correct slot's sprite, so the solution shows once.
         int correctLetterIdx = UnityEngine.Random.Range(0, Letters.Length);
         Letters[correctLetterIdx].transform.GetComponent<AC.Hotspot>().useButtons[0].interaction = CorrectInteraction;
+        Sprite dealtSprite = Letters[correctLetterIdx].transform.GetComponent<SpriteRenderer>().sprite;
+        foreach (GameObject letter in Letters)
+        {
+            if (letter.transform.GetComponent<SpriteRenderer>().sprite == charSprites[symbolId])
+            {
+                letter.transform.GetComponent<SpriteRenderer>().sprite = dealtSprite;
+                letter.transform.GetComponent<MazeCodePageLetter>().letterSpriteName = dealtSprite.name;
+            }
+        }
         Letters[correctLetterIdx].transform.GetComponent<SpriteRenderer>().sprite = charSprites[symbolId];
+        Letters[correctLetterIdx].transform.GetComponent<MazeCodePageLetter>().letterSpriteName = charSprites[symbolId].name;
         if (AC.LocalVariables.GetBooleanValue(20))
         {
             // Uses colours[1], so at least two colours are needed when local variable 20 is true.

@@ -39,6 +39,16 @@ public class MazeIcelandTests : GameTest
     }
 
     [Fact]
+    public void CircleShowsTheSolutionOnceAndNamesEachLetterAfterItsSprite()
+    {
+        // As many letters as sprites: the shuffle deals the solution to a letter too.
+        var circle = Circle(256);
+        circle.StartCircle();
+        Assert.Same(circle.Letters[circle.CorrectSymbolId], Assert.Single(circle.Letters, l => Part<SpriteRenderer>(l).sprite.name == "codepage_chars_65"));
+        Assert.All(circle.Letters, l => Assert.Equal(Part<SpriteRenderer>(l).sprite.name, Part<MazeCodePageLetter>(l).letterSpriteName));
+    }
+
+    [Fact]
     public void CirclePlantsSolutionAndOrbits()
     {
         var circle = Circle(6);
