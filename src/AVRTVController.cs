@@ -47,9 +47,11 @@ public class AVRTVController : MonoBehaviour
 
 	public void SetDigit(int digit)
 	{
-		// There is no bounds check here, so a fifth digit before ResetDigits goes past the end of
-		// the array.
-		chosenDigits [currentDigit++] = digit;
+		// Digits past maxDigits are ignored until ResetDigits.
+		if (currentDigit < maxDigits)
+		{
+			chosenDigits [currentDigit++] = digit;
+		}
 		// Local variable 8 mirrors how many digits have been entered.
 		LocalVariables.SetIntegerValue(8, currentDigit);
 	}

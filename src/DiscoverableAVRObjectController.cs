@@ -37,6 +37,11 @@ public class DiscoverableAVRObjectController : MonoBehaviour
 
         foreach (GameObject obj in AVRObjects)
         {
+            // Objects already destroyed with the scene are skipped.
+            if (obj == null)
+            {
+                continue;
+            }
             if (obj.GetComponent<DiscoverableAVRObject>() != null)
             {               
                 // Disappear skips objects that are not visible, so the hotspot is then turned off

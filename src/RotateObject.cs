@@ -18,8 +18,8 @@ public class RotateObject : MonoBehaviour
     }
     void Update()
     {
-        // Only the z rotation is scaled by time; x and y turn a fixed amount each frame.
-        transform.Rotate(0.5f, 1.04f, 0.5f * Time.fixedDeltaTime);
+        // Only the z rotation is scaled by frame time; x and y turn a fixed amount each frame.
+        transform.Rotate(0.5f, 1.04f, 0.5f * Time.deltaTime);
     }
 
     /// <summary>

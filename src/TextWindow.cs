@@ -14,9 +14,8 @@ public class TextWindow : IDrawMe
 
 	public void Display(Rect boundingBox, int fontSize)
 	{
-		// GetStyle returns the skin's shared Label style, so these settings carry over to later
-		// labels drawn with it.
-		GUIStyle gUIStyle = GUI.skin.GetStyle("Label");
+		// A copy of the skin's shared Label style, so these settings don't carry over to other labels.
+		GUIStyle gUIStyle = new GUIStyle(GUI.skin.GetStyle("Label"));
 		gUIStyle.fontSize = fontSize;
 		gUIStyle.alignment = TextAnchor.UpperLeft;
 		gUIStyle.wordWrap = false;

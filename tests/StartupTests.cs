@@ -499,14 +499,14 @@ public class StartupTests : GameTest
     }
 
     [Fact]
-    public void RotateObjectTurnsEachFrameWithZScaledByFixedStep()
+    public void RotateObjectTurnsEachFrameWithZScaledByFrameTime()
     {
         var spinner = Make<RotateObject>("Spinner");
-        Frame();
+        Frame(0.05f);
         Vector3 euler = spinner.transform.eulerAngles;
         Assert.Equal(0.5f, euler.x, 3);
         Assert.Equal(1.04f, euler.y, 3);
-        Assert.Equal(0.01f, euler.z, 3);
+        Assert.Equal(0.025f, euler.z, 3);
     }
 
     [Fact]

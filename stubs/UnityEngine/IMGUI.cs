@@ -19,6 +19,8 @@ namespace UnityEngine
         public int fontSize;
         public TextAnchor alignment;
         public bool wordWrap;
+        public GUIStyle() { }
+        public GUIStyle(GUIStyle other) { name = other.name; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap; }
         public float lineHeight { get { return (fontSize > 0 ? fontSize : 13) * 1.2f; } }
     }
 
