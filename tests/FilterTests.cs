@@ -29,6 +29,9 @@ public class FilterTests : GameTest
         blur.Intensity = 0.6f;
         Frame();
         Assert.Equal(0.6f, mat.GetFloat("_Intensity"));
+        blur.CopyEffect(On<Blur>(typeof(SpriteRenderer)));
+        Frame();
+        Assert.Equal(0.3f, mat.GetFloat("_Intensity"));
         blur.enabled = false;
         Assert.Same(old, renderer.sharedMaterial);
         blur.enabled = true;
@@ -55,6 +58,21 @@ public class FilterTests : GameTest
         Assert.Equal(blits + 1, Graphics.blitCount);
         Assert.Equal("Filters2D/Camera/Blur", mat.shader.name);
         Assert.Equal(0.3f, mat.GetFloat("_Intensity"));
+        Assert.Equal(0f, mat.GetFloat("_ZWrite"));
+    }
+
+    [Fact]
+    public void BlurOnTextAndOutlineBeforeItsSpriteWork()
+    {
+        Text text = On<Blur>(typeof(Text)).GetComponent<Text>();
+        var outline = Make<Outline>("Bare", f => f.gameObject.AddComponent<SpriteRenderer>());
+        Frame();
+        // No sprite: the whole texture.
+        Assert.Equal(new Vector4(0, 0, 1, 1), text.material.GetVector("_Rect"));
+        var renderer = outline.GetComponent<SpriteRenderer>();
+        renderer.sprite = Sprite.Create(new Texture2D(256, 256), new Rect(128, 0, 64, 32), new Vector2(0.5f, 0.5f));
+        Frame();
+        Assert.Equal(new Vector4(0.5f, 0, 0.25f, 0.125f), renderer.sharedMaterial.GetVector("_Rect"));
     }
 
     [Fact]
@@ -159,7 +177,6 @@ public class FilterTests : GameTest
         from.adjustments[0].floatValue = 0.5f;
         from.adjustments.Add(Adj(Kind.INVERT));
 
-        to.ForceUpdate();
         Call(to, "OnWillRenderObject");
         Material mat = to.GetComponent<Image>().material;
         Assert.Equal(0.1f, mat.GetFloat("_Offset_R"));

@@ -264,15 +264,15 @@ namespace TORTEVIO.Filters2D
         }
 
         /// <summary>
-        /// Full-screen blit material: culling off and depth settings passed as raw integers to the
-        /// shader.
+        /// Full-screen blit material: culling and depth writes off, depth test always, passed as raw
+        /// integers to the shader.
         /// </summary>
         protected virtual void SetupCameraMaterial(Shader shader)
         {
             _cameraMaterial = new Material(shader);
             _cameraMaterial.hideFlags = HideFlags.DontSave;
             _cameraMaterial.SetInt("_Cull", 0);
-            _cameraMaterial.SetInt("_ZWrite", -6000);
+            _cameraMaterial.SetInt("_ZWrite", 0);
             _cameraMaterial.SetInt("_ZTest", 8);
         }
 

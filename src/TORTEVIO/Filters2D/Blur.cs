@@ -55,7 +55,7 @@ namespace TORTEVIO.Filters2D
                         _spriteRenderer = GetComponent<SpriteRenderer>();
                         // Records the current sprite name so a frame change in an animation can be
                         // detected later.
-                        _prevAnim = _spriteRenderer.sprite.name;
+                        _prevAnim = _spriteRenderer.sprite ? _spriteRenderer.sprite.name : null;
                     }
                     else
                     {
@@ -95,7 +95,7 @@ namespace TORTEVIO.Filters2D
         {
             // Sprite animation swaps the sprite, whose rect and pivot feed the shader, so a new
             // name forces an update.
-            if (!_isUIElement && _spriteRenderer && _prevAnim != _spriteRenderer.sprite.name)
+            if (!_isUIElement && _spriteRenderer && _spriteRenderer.sprite && _prevAnim != _spriteRenderer.sprite.name)
             {
                 _isDirty = true;
                 _prevAnim = _spriteRenderer.sprite.name;
@@ -128,7 +128,7 @@ namespace TORTEVIO.Filters2D
 
                 if (_isUIElement)
                 {
-                    sprite = ((Image)_maskableGraphic).sprite;
+                    sprite = _maskableGraphic is Image ? ((Image)_maskableGraphic).sprite : null;
                     _customMaterial.SetFloat("_Stencil", (float)stencilID);
                     _customMaterial.SetFloat("_StencilComp", (float)stencilComparaison);
                 }
@@ -139,15 +139,16 @@ namespace TORTEVIO.Filters2D
                 }
 
                 // Sprite rect as fractions of the texture, e.g. a 64x32 rect at (128, 0) in a
-                // 256x256 texture gives (0.5, 0, 0.25, 0.125).
-                Vector4 rect = new Vector4(sprite.rect.x / sprite.texture.width, sprite.rect.y / sprite.texture.height,
-                            sprite.rect.width / sprite.texture.width, sprite.rect.height / sprite.texture.height);
+                // 256x256 texture gives (0.5, 0, 0.25, 0.125). A graphic with no sprite, such as a
+                // Text, covers its whole texture.
+                Vector4 rect = sprite ? new Vector4(sprite.rect.x / sprite.texture.width, sprite.rect.y / sprite.texture.height,
+                            sprite.rect.width / sprite.texture.width, sprite.rect.height / sprite.texture.height) : new Vector4(0, 0, 1, 1);
 
-                Vector2 pivot = new Vector2(sprite.pivot.x / sprite.texture.width, sprite.pivot.y / sprite.texture.height);
+                Vector2 pivot = sprite ? new Vector2(sprite.pivot.x / sprite.texture.width, sprite.pivot.y / sprite.texture.height) : new Vector2(0.5f, 0.5f);
 
                 // Rectangle-packed atlas sprites use their packed texture rect, and the pivot is
                 // shifted by the packing offset.
-                if (sprite.packed && sprite.packingMode == SpritePackingMode.Rectangle)
+                if (sprite && sprite.packed && sprite.packingMode == SpritePackingMode.Rectangle)
                 {
                     rect = new Vector4(sprite.textureRect.x / sprite.texture.width, sprite.textureRect.y / sprite.texture.height,
                                    sprite.textureRect.width / sprite.texture.width, sprite.textureRect.height / sprite.texture.height);
@@ -178,6 +179,7 @@ namespace TORTEVIO.Filters2D
         /// </summary>
         public override void CopyEffect(AFilter from)
         {
+            _isDirty = true;
             intensity = ((Blur)from).intensity;
             enlargeSpriteRenderingArea = ((Blur)from).enlargeSpriteRenderingArea;
             stencilID = ((Blur)from).stencilID;

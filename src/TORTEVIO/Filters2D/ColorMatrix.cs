@@ -203,6 +203,7 @@ namespace TORTEVIO.Filters2D
             ColorMatrixPreset.CloneAdjustmentsList(((ColorMatrix)from).adjustments, adjustments);
             stencilID = ((ColorMatrix)from).stencilID;
             stencilComparaison = ((ColorMatrix)from).stencilComparaison;
+            _isDirty = true;
         }
     }
 }

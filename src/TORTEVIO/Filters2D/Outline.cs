@@ -84,7 +84,7 @@ namespace TORTEVIO.Filters2D
                     {
                         SetupSpriteCustomMaterial(Shader.Find("Filters2D/Sprite/Outline"));
                         _spriteRenderer = GetComponent<SpriteRenderer>();
-                        _prevAnim = _spriteRenderer.sprite.name;
+                        _prevAnim = _spriteRenderer.sprite ? _spriteRenderer.sprite.name : null;
                     }
                     else
                     {
@@ -109,7 +109,7 @@ namespace TORTEVIO.Filters2D
 
         protected override void OnWillRenderObject()
         {
-            if (!_isUIElement && _spriteRenderer && _prevAnim != _spriteRenderer.sprite.name)
+            if (!_isUIElement && _spriteRenderer && _spriteRenderer.sprite && _prevAnim != _spriteRenderer.sprite.name)
             {
                 _isDirty = true;
                 _prevAnim = _spriteRenderer.sprite.name;
@@ -141,7 +141,7 @@ namespace TORTEVIO.Filters2D
 
             if (_isUIElement)
             {
-                sprite = ((Image)_maskableGraphic).sprite;
+                sprite = _maskableGraphic is Image ? ((Image)_maskableGraphic).sprite : null;
                 _customMaterial.SetFloat("_Stencil", (float)stencilID);
                 _customMaterial.SetFloat("_StencilComp", (float)stencilComparaison);
             }
@@ -152,12 +152,12 @@ namespace TORTEVIO.Filters2D
 
             // Same texture-fraction rect and pivot as in Blur, including the packed-atlas
             // correction.
-            Vector4 rect = new Vector4(sprite.rect.x / sprite.texture.width, sprite.rect.y / sprite.texture.height,
-                            sprite.rect.width / sprite.texture.width, sprite.rect.height / sprite.texture.height);
+            Vector4 rect = sprite ? new Vector4(sprite.rect.x / sprite.texture.width, sprite.rect.y / sprite.texture.height,
+                            sprite.rect.width / sprite.texture.width, sprite.rect.height / sprite.texture.height) : new Vector4(0, 0, 1, 1);
 
-            Vector2 pivot = new Vector2(sprite.pivot.x / sprite.texture.width, sprite.pivot.y / sprite.texture.height);
+            Vector2 pivot = sprite ? new Vector2(sprite.pivot.x / sprite.texture.width, sprite.pivot.y / sprite.texture.height) : new Vector2(0.5f, 0.5f);
 
-            if (sprite.packed && sprite.packingMode == SpritePackingMode.Rectangle)
+            if (sprite && sprite.packed && sprite.packingMode == SpritePackingMode.Rectangle)
             {
                 rect = new Vector4(sprite.textureRect.x / sprite.texture.width, sprite.textureRect.y / sprite.texture.height,
                                sprite.textureRect.width / sprite.texture.width, sprite.textureRect.height / sprite.texture.height);
