@@ -65,12 +65,13 @@ public class FilterTests : GameTest
     public void BlurOnTextAndOutlineBeforeItsSpriteWork()
     {
         Text text = On<Blur>(typeof(Text)).GetComponent<Text>();
-        var outline = Make<Outline>("Bare", f => f.gameObject.AddComponent<SpriteRenderer>());
+        var renderer = On<Outline>(typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+        Sprite sprite = renderer.sprite;
+        renderer.sprite = null;
         Frame();
         // No sprite: the whole texture.
         Assert.Equal(new Vector4(0, 0, 1, 1), text.material.GetVector("_Rect"));
-        var renderer = outline.GetComponent<SpriteRenderer>();
-        renderer.sprite = Sprite.Create(new Texture2D(256, 256), new Rect(128, 0, 64, 32), new Vector2(0.5f, 0.5f));
+        renderer.sprite = sprite;
         Frame();
         Assert.Equal(new Vector4(0.5f, 0, 0.25f, 0.125f), renderer.sharedMaterial.GetVector("_Rect"));
     }
