@@ -166,7 +166,7 @@ namespace TORTEVIO.Filters2D
 
             if (_isUIElement)
             {
-                _customMaterial.SetFloat("_Stencil", (float)stencilID);
+                _customMaterial.SetFloat("_Stencil", stencilID);
                 _customMaterial.SetFloat("_StencilComp", (float)stencilComparaison);
             }
 

@@ -142,7 +142,7 @@ namespace TORTEVIO.Filters2D
             if (_isUIElement)
             {
                 sprite = _maskableGraphic is Image ? ((Image)_maskableGraphic).sprite : null;
-                _customMaterial.SetFloat("_Stencil", (float)stencilID);
+                _customMaterial.SetFloat("_Stencil", stencilID);
                 _customMaterial.SetFloat("_StencilComp", (float)stencilComparaison);
             }
             else

@@ -64,7 +64,7 @@ namespace TORTEVIO.Filters2D
 
             if (_isUIElement)
             {
-                _customMaterial.SetFloat("_Stencil", (float)stencilID);
+                _customMaterial.SetFloat("_Stencil", stencilID);
                 _customMaterial.SetFloat("_StencilComp", (float)stencilComparaison);
                 // UI images only need the pixel size; the rect and pivot are sent to sprite
                 // materials only.
