@@ -187,11 +187,11 @@ namespace TORTEVIO.Filters2D
 
             if ((_camera = GetComponent<Camera>()) != null)
             {
-                if (((Component)from).GetComponent<Camera>() == null)
+                if (from.GetComponent<Camera>() == null)
                 {
                     // This matrix takes the sprite's local space to world space, despite the
                     // variable name.
-                    Matrix4x4 worldToLocalSpace = ((Component)from).transform.localToWorldMatrix;
+                    Matrix4x4 worldToLocalSpace = from.transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = _camera.worldToCameraMatrix;
                     Matrix4x4 worldToScreenSpace = _camera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
                     Sprite sprite = ((SpriteRenderer)((Blur)from)._renderer).sprite;
@@ -206,9 +206,9 @@ namespace TORTEVIO.Filters2D
             }
             else 
             {
-                if (((Component)from).GetComponent<Camera>() != null)
+                if (from.GetComponent<Camera>() != null)
                 {
-                    Camera fromCamera = ((Component)from).GetComponent<Camera>();
+                    Camera fromCamera = from.GetComponent<Camera>();
                     Matrix4x4 worldToLocalSpace = transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = fromCamera.worldToCameraMatrix;
                     Matrix4x4 worldToScreenSpace = fromCamera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
@@ -221,7 +221,7 @@ namespace TORTEVIO.Filters2D
                 }
                 else
                 {
-                    Vector2 scale = ((Component)from).transform.localScale;
+                    Vector2 scale = from.transform.localScale;
                     // Between two sprites only the x scale ratio is used; a source at scale 2
                     // copied onto scale 1 doubles the intensity.
                     intensity *= scale.x / transform.localScale.x;

@@ -110,9 +110,9 @@ namespace TORTEVIO.Filters2D
 
             if ((_camera = GetComponent<Camera>()) != null)
             {
-                if (((Component)from).GetComponent<Camera>() == null)
+                if (from.GetComponent<Camera>() == null)
                 {
-                    Matrix4x4 worldToLocalSpace = ((Component)from).transform.localToWorldMatrix;
+                    Matrix4x4 worldToLocalSpace = from.transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = _camera.worldToCameraMatrix;
                     Matrix4x4 worldToScreenSpace = _camera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
                     Sprite sprite = ((SpriteRenderer)((Pixelate)from)._renderer).sprite;
@@ -126,9 +126,9 @@ namespace TORTEVIO.Filters2D
             }
             else
             {
-                if (((Component)from).GetComponent<Camera>() != null)
+                if (from.GetComponent<Camera>() != null)
                 {
-                    Camera fromCamera = ((Component)from).GetComponent<Camera>();
+                    Camera fromCamera = from.GetComponent<Camera>();
                     Matrix4x4 worldToLocalSpace = transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = fromCamera.worldToCameraMatrix;
                     Matrix4x4 worldToScreenSpace = fromCamera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
@@ -141,7 +141,7 @@ namespace TORTEVIO.Filters2D
                 else
                 {
                     // Between sprites each axis is multiplied by the source-to-target scale ratio.
-                    Vector2 scale = ((Component)from).transform.localScale;
+                    Vector2 scale = from.transform.localScale;
                     PixelSize = new Vector2(PixelSize.x * scale.x / transform.localScale.x, PixelSize.y * scale.y / transform.localScale.y);
                 }
             }
