@@ -273,7 +273,7 @@ namespace TORTEVIO.Filters2D
             _cameraMaterial.hideFlags = HideFlags.DontSave;
             _cameraMaterial.SetInt("_Cull", 0);
             _cameraMaterial.SetInt("_ZWrite", 0);
-            _cameraMaterial.SetInt("_ZTest", 8);
+            _cameraMaterial.SetInt("_ZTest", (int)UnityEngine.Rendering.CompareFunction.Always);
         }
 
         protected virtual void SetupCameraMaterial()
