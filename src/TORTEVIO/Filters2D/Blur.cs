@@ -189,19 +189,17 @@ namespace TORTEVIO.Filters2D
             {
                 if (from.GetComponent<Camera>() == null)
                 {
-                    // This matrix takes the sprite's local space to world space, despite the
-                    // variable name.
-                    Matrix4x4 worldToLocalSpace = from.transform.localToWorldMatrix;
+                    Matrix4x4 localToWorldSpace = from.transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = _camera.worldToCameraMatrix;
-                    Matrix4x4 worldToScreenSpace = _camera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
+                    Matrix4x4 localToClipSpace = _camera.projectionMatrix * worldToCameraSpace * localToWorldSpace;
                     Sprite sprite = ((SpriteRenderer)((Blur)from)._renderer).sprite;
 
                     // Screen pixels per sprite pixel: projection[1,1] is clip units per local
                     // unit, and half the screen height is pixels per clip unit. E.g. 1080 high,
                     // 100 pixels per unit, projection 0.2 gives 1080 / (200 / 0.2) = 1.08.
-                    float ppu = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(worldToScreenSpace[1, 1]));
+                    float screenPixelsPerSpritePixel = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(localToClipSpace[1, 1]));
 
-                    intensity *= ppu;
+                    intensity *= screenPixelsPerSpritePixel;
                 }
             }
             else 
@@ -209,15 +207,15 @@ namespace TORTEVIO.Filters2D
                 if (from.GetComponent<Camera>() != null)
                 {
                     Camera fromCamera = from.GetComponent<Camera>();
-                    Matrix4x4 worldToLocalSpace = transform.localToWorldMatrix;
+                    Matrix4x4 localToWorldSpace = transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = fromCamera.worldToCameraMatrix;
-                    Matrix4x4 worldToScreenSpace = fromCamera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
+                    Matrix4x4 localToClipSpace = fromCamera.projectionMatrix * worldToCameraSpace * localToWorldSpace;
                     Sprite sprite = ((SpriteRenderer)_renderer).sprite;
 
-                    float ppu = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(worldToScreenSpace[1, 1]));
+                    float screenPixelsPerSpritePixel = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(localToClipSpace[1, 1]));
 
                     // The inverse of the camera case: screen pixels back to sprite pixels.
-                    intensity /= ppu;
+                    intensity /= screenPixelsPerSpritePixel;
                 }
                 else
                 {

@@ -112,16 +112,16 @@ namespace TORTEVIO.Filters2D
             {
                 if (from.GetComponent<Camera>() == null)
                 {
-                    Matrix4x4 worldToLocalSpace = from.transform.localToWorldMatrix;
+                    Matrix4x4 localToWorldSpace = from.transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = _camera.worldToCameraMatrix;
-                    Matrix4x4 worldToScreenSpace = _camera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
+                    Matrix4x4 localToClipSpace = _camera.projectionMatrix * worldToCameraSpace * localToWorldSpace;
                     Sprite sprite = ((SpriteRenderer)((Pixelate)from)._renderer).sprite;
 
                     // Screen pixels per sprite pixel, e.g. 1080 high, 100 pixels per unit,
                     // projection 0.2 gives 1.08.
-                    float ppu = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(worldToScreenSpace[1, 1]));
+                    float screenPixelsPerSpritePixel = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(localToClipSpace[1, 1]));
 
-                    PixelSize *= ppu;
+                    PixelSize *= screenPixelsPerSpritePixel;
                 }
             }
             else
@@ -129,14 +129,14 @@ namespace TORTEVIO.Filters2D
                 if (from.GetComponent<Camera>() != null)
                 {
                     Camera fromCamera = from.GetComponent<Camera>();
-                    Matrix4x4 worldToLocalSpace = transform.localToWorldMatrix;
+                    Matrix4x4 localToWorldSpace = transform.localToWorldMatrix;
                     Matrix4x4 worldToCameraSpace = fromCamera.worldToCameraMatrix;
-                    Matrix4x4 worldToScreenSpace = fromCamera.projectionMatrix * worldToCameraSpace * worldToLocalSpace;
+                    Matrix4x4 localToClipSpace = fromCamera.projectionMatrix * worldToCameraSpace * localToWorldSpace;
                     Sprite sprite = ((SpriteRenderer)_renderer).sprite;
 
-                    float ppu = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(worldToScreenSpace[1, 1]));
+                    float screenPixelsPerSpritePixel = Screen.height / (2 * sprite.pixelsPerUnit / Mathf.Abs(localToClipSpace[1, 1]));
 
-                    PixelSize /= ppu;
+                    PixelSize /= screenPixelsPerSpritePixel;
                 }
                 else
                 {
