@@ -16,7 +16,7 @@ public class FrameCounter : MonoBehaviour
 	{
 		// Measured once, so later resolution changes keep the old margin. At 1920 wide this is 96,
 		// which leaves the box 104 wide.
-		safeZone = (int)((float)Screen.width * 0.05f);
+		safeZone = (int)(Screen.width * 0.05f);
 	}
 
 	private void Update()
@@ -26,16 +26,16 @@ public class FrameCounter : MonoBehaviour
 
 	private void OnGUI()
 	{
-		GUIStyle gUIStyle = GUI.skin.GetStyle("Label");
-		gUIStyle.fontSize = fontSize;
-		gUIStyle.alignment = TextAnchor.LowerLeft;
-		gUIStyle.wordWrap = false;
-		GUIStyle gUIStyle2 = GUI.skin.GetStyle("Box");
-		gUIStyle2.alignment = TextAnchor.UpperRight;
+		GUIStyle labelStyle = GUI.skin.GetStyle("Label");
+		labelStyle.fontSize = fontSize;
+		labelStyle.alignment = TextAnchor.LowerLeft;
+		labelStyle.wordWrap = false;
+		GUIStyle boxStyle = GUI.skin.GetStyle("Box");
+		boxStyle.alignment = TextAnchor.UpperRight;
 		// The 16 pixels of padding stop the box border from clipping the number.
-		float num = gUIStyle.lineHeight + 16f;
-		Rect position = new Rect(Screen.width - 200, Screen.height - 100, 200 - safeZone, num);
-		GUI.Box(position, "frame", gUIStyle2);
+		float boxHeight = labelStyle.lineHeight + 16f;
+		Rect position = new Rect(Screen.width - 200, Screen.height - 100, 200 - safeZone, boxHeight);
+		GUI.Box(position, "frame", boxStyle);
 		GUI.Label(position, frameCount.ToString());
 	}
 }
