@@ -106,13 +106,13 @@ public class InputManagerOverride : MonoBehaviour
 		{
 			try
 			{
-				bool result = Input.GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), keys[buttonName][0]));
-				bool result2 = false;
+				bool keyDown = Input.GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), keys[buttonName][0]));
+				bool rewiredButtonDown = false;
 				if (AC.KickStarter.settingsManager.movementMethod == AC.MovementMethod.Direct && player != null)
 				{
-					result2 = player.GetButtonDown(buttonName);
+					rewiredButtonDown = player.GetButtonDown(buttonName);
 				}
-				return result || result2;
+				return keyDown || rewiredButtonDown;
 			}
 			catch (ArgumentException ex)
 			{
@@ -166,14 +166,14 @@ public class InputManagerOverride : MonoBehaviour
 		foreach (KeyValuePair<string, List<string>> key in keys)
 		{
 			// For Map this finds the object named "RedefineMapKeyText".
-			string name = "Redefine" + key.Key + "KeyText";
-			string text = GetKey(key.Key);
+			string labelName = "Redefine" + key.Key + "KeyText";
+			string boundKey = GetKey(key.Key);
 			// save is false because the value was just read from PlayerPrefs.
-			SetKey(key.Key, text, save: false);
-			GameObject gameObject = GameObject.Find(name);
-			if (gameObject != null)
+			SetKey(key.Key, boundKey, save: false);
+			GameObject label = GameObject.Find(labelName);
+			if (label != null)
 			{
-				gameObject.transform.GetComponent<UnityEngine.UI.Text>().text = text;
+				label.transform.GetComponent<UnityEngine.UI.Text>().text = boundKey;
 			}
 		}
 		Debug.Log("Key bindings loaded");
