@@ -26,10 +26,10 @@ public class HotswapInputMethod : MonoBehaviour
 
     void CheckForInputChange()
     {
-        var m = ReInput.controllers.Mouse;
+        var mouse = ReInput.controllers.Mouse;
 
         // Only while in controller mode does any nonzero reading on mouse axis 0 switch to mouse.
-        if (AC.KickStarter.settingsManager.inputMethod == AC.InputMethod.KeyboardOrController && m.GetAxis(0) != 0)
+        if (AC.KickStarter.settingsManager.inputMethod == AC.InputMethod.KeyboardOrController && mouse.GetAxis(0) != 0)
         {
             EnableMouse.Interact();
         }
