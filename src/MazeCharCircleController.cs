@@ -165,10 +165,10 @@ public class MazeCharCircleController : MonoBehaviour
         GameObject marker = GetDoorMarker(false);
 
         // Local variable 3 holds the index of the clicked symbol.
-        int var =AC.LocalVariables.GetIntegerValue(3);
+        int clickedSymbolId =AC.LocalVariables.GetIntegerValue(3);
         // disable symbol collider
-        Letters[var].transform.GetComponent<PolygonCollider2D>().enabled = false;
-        Letters[var].transform.GetComponent<MazeCodePageLetter>().MoveToPoint(marker.transform.position);
+        Letters[clickedSymbolId].transform.GetComponent<PolygonCollider2D>().enabled = false;
+        Letters[clickedSymbolId].transform.GetComponent<MazeCodePageLetter>().MoveToPoint(marker.transform.position);
     }
 
     /// <summary>
@@ -180,11 +180,11 @@ public class MazeCharCircleController : MonoBehaviour
         // all symbols vanish except the correct (obtained from local variables)
 
         bool ShowCorrectSymbol = AC.LocalVariables.GetBooleanValue(16);// da rendere false per avere un effetto confort
-        int var =AC.LocalVariables.GetIntegerValue(3);
+        int clickedSymbolId =AC.LocalVariables.GetIntegerValue(3);
         for (int i = 0; i < LettersNumber; i++)
         {
             // With variable 16 true the correct symbol stays; otherwise the clicked one stays.
-            if ((ShowCorrectSymbol && i != CorrectSymbolId) || (!ShowCorrectSymbol && i != var))
+            if ((ShowCorrectSymbol && i != CorrectSymbolId) || (!ShowCorrectSymbol && i != clickedSymbolId))
             {
                 //Shrink then destroy
                 StartCoroutine(Letters[i].transform.GetComponent<MazeCodePageLetter>().Shrink());
