@@ -221,8 +221,8 @@ public class InteractionMenuBrowse : MonoBehaviour
     /// </summary>
     private bool CheckElement(string elementToCheck)
     {
-        MenuElement specificMenu = PlayerMenus.GetElementWithName("Interaction", elementToCheck);
-        if (specificMenu != null && specificMenu.IsVisible)
+        MenuElement specificElement = PlayerMenus.GetElementWithName("Interaction", elementToCheck);
+        if (specificElement != null && specificElement.IsVisible)
         {
             return true;
         }
