@@ -56,7 +56,7 @@ public class Rasterbar : MonoBehaviour
         {
             // Keeps world position when parenting, and each line is then placed one PIXEL_SIZE
             // above the last.
-            GameObject thisLine = (GameObject)Instantiate(rasterLine, transform, true);
+            GameObject thisLine = Instantiate(rasterLine, transform, true);
             Vector3 thisPos = transform.position;
             thisPos.x = transform.position.x;
             thisPos.y += i * PixelTools.PIXEL_SIZE;
@@ -165,13 +165,13 @@ public class Rasterbar : MonoBehaviour
     {
         timeSinceStart += Time.deltaTime;
         Vector3 currentPos = transform.position;
-        var temp = 0f;
+        var wave = 0f;
         // The phase comes from Time.time, not timeSinceStart; the bar swings from wobBase-height
         // to wobBase+height.
-        if (moveDirection) { temp = Mathf.Sin(wobAmount + Time.time); }
-        else { temp = Mathf.Cos(wobAmount + Time.time); };
+        if (moveDirection) { wave = Mathf.Sin(wobAmount + Time.time); }
+        else { wave = Mathf.Cos(wobAmount + Time.time); };
 
-        currentPos.y = wobBase + height * temp;
+        currentPos.y = wobBase + height * wave;
         transform.position = currentPos;
     }
 }
