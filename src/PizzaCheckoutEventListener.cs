@@ -316,18 +316,18 @@ public class PizzaCheckoutEventListener : MonoBehaviour
                  throw new System.Exception("[PizzaCheckoutEventListener] Dialogue option obj "+DialogueLineName+"is empty!");
             }
 
-            ActionSpeech tmpspeech = (ActionSpeech)actions[0];
+            ActionSpeech actionSpeech = (ActionSpeech)actions[0];
     
            
                 
-            var message= tmpspeech.GetTranslatableString(0);
+            var message= actionSpeech.GetTranslatableString(0);
             
             // Get active language (0 is default language)
-            int language = tmpspeech.lineID;
+            int lineID = actionSpeech.lineID;
             int activeLanguage = Options.GetLanguage();
             if (activeLanguage > 0)
             {
-                message = KickStarter.runtimeLanguages.GetTranslation(message, language, activeLanguage);
+                message = KickStarter.runtimeLanguages.GetTranslation(message, lineID, activeLanguage);
             } 
 
             return message;
