@@ -63,12 +63,12 @@ public class MazeRiddleNumbers : MonoBehaviour
                 throw new System.Exception("[MazeRiddleNumber] Dialogue option obj " + dialObjName + "is empty!");
 
             // The cast throws if the first action is not speech; that also yields an empty string.
-            ActionSpeech ActionSpeech = (ActionSpeech)actions[0];
+            ActionSpeech actionSpeech = (ActionSpeech)actions[0];
 
-            string outputText = ActionSpeech.GetTranslatableString(0);
+            string outputText = actionSpeech.GetTranslatableString(0);
             string translatedText = outputText;
 
-            int lineID = ActionSpeech.lineID;
+            int lineID = actionSpeech.lineID;
             int languageNumber = Options.GetLanguage();
 
 
