@@ -65,16 +65,16 @@ public class NorthernLightWob : MonoBehaviour {
   /// ripple; y and z stay put.
   /// </summary>
   private void DoWobWob(){
-    Vector3 son = transform.position;
+    Vector3 center = transform.position;
     Vector3 newPos;
-    GameObject son2;
+    GameObject token;
     float time = Time.time;
     for (int i = 0; i < linesNumber; i++){
       // Amplitude is wobWidth pixels, e.g. wobWidth 2 gives offsets between -2 and +2 pixels.
       offset = wobWidth*PixelTools.PIXEL_SIZE * Mathf.Sin(time * wobSpeed + i);
-      son2 = tokens[i];
-      newPos = new Vector3 (son.x + offset , son2.transform.position.y, son2.transform.position.z);
-      son2.transform.position = newPos;
+      token = tokens[i];
+      newPos = new Vector3 (center.x + offset , token.transform.position.y, token.transform.position.z);
+      token.transform.position = newPos;
     }
   }
 }
