@@ -19,10 +19,10 @@ public class RememberPlayerPosition : MonoBehaviour
 
         // Needs KickStarter.player to be set when this is called.
         GameObject playerObj      = KickStarter.player.gameObject;
-        Scene sence               = SceneManager.GetActiveScene();
+        Scene activeScene         = SceneManager.GetActiveScene();
 
         // Save the player's position,
-        GlobalVariables.SetStringValue(262 /* currentScene */, sence.name, true);
+        GlobalVariables.SetStringValue(262 /* currentScene */, activeScene.name, true);
         GlobalVariables.SetBooleanValue(263 /* RestorePlayerPosition_hasSavedPlayerMarker */, true, true);
         GlobalVariables.SetVector3Value(264 /* RestorePlayerPosition_playerMarkerVector3Position */, playerObj.transform.position, true);
 
