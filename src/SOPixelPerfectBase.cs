@@ -20,25 +20,25 @@ public abstract class SOPixelPerfectBase : SOPixelPerfectAbstract
 		for (int i = 0; i < textMeshes.Length; i++)
 		{
 			TextMesh textMesh = textMeshes[i];
-			float num = SOPixelPerfectTextSettings.DEFAULT_FONT_HEIGHT;
-			SOPixelPerfectTargetFontHeight component = textMesh.gameObject.GetComponent<SOPixelPerfectTargetFontHeight>();
-			if (component != null)
+			float fontHeight = SOPixelPerfectTextSettings.DEFAULT_FONT_HEIGHT;
+			SOPixelPerfectTargetFontHeight targetFontHeight = textMesh.gameObject.GetComponent<SOPixelPerfectTargetFontHeight>();
+			if (targetFontHeight != null)
 			{
-				num = component.fontHeightInUnits;
+				fontHeight = targetFontHeight.fontHeightInUnits;
 			}
 			Transform transform = textMesh.transform;
 			// Both points share the mesh's depth, so only the projected vertical distance matters.
-			Vector3 vector = camera.WorldToScreenPoint(new Vector3(0f, 0f, transform.position.z));
-			float num2 = camera.WorldToScreenPoint(new Vector3(0f, num, transform.position.z)).y - vector.y;
-			float num3 = Mathf.Max(transform.lossyScale.x, transform.lossyScale.y);
+			Vector3 screenOrigin = camera.WorldToScreenPoint(new Vector3(0f, 0f, transform.position.z));
+			float pixelHeight = camera.WorldToScreenPoint(new Vector3(0f, fontHeight, transform.position.z)).y - screenOrigin.y;
+			float scale = Mathf.Max(transform.lossyScale.x, transform.lossyScale.y);
 			// One unit projecting to 32 pixels at scale 1.5 gives 48. With a maximum of 40 the
 			// size becomes 40.
-			int num4 = Mathf.RoundToInt(num2 * num3);
-			num4 = ((num4 <= maxFontSize) ? num4 : maxFontSize);
+			int fontSize = Mathf.RoundToInt(pixelHeight * scale);
+			fontSize = ((fontSize <= maxFontSize) ? fontSize : maxFontSize);
 			// A smaller fontSize gets a proportionally larger characterSize, so world height stays
 			// the same.
-			float characterSize = num * SOPixelPerfectTextSettings.UNITS_TO_CHARACTER_SIZE / (float)num4;
-			textMesh.fontSize = num4;
+			float characterSize = fontHeight * SOPixelPerfectTextSettings.UNITS_TO_CHARACTER_SIZE / fontSize;
+			textMesh.fontSize = fontSize;
 			textMesh.characterSize = characterSize;
 		}
 	}
