@@ -72,12 +72,12 @@ public class SOPixelPerfectTextMesh : SOPixelPerfectBase
 		{
 			return textCamera;
 		}
-		Camera component = GetComponent<Camera>();
-		if (component == null)
+		Camera camera = GetComponent<Camera>();
+		if (camera == null)
 		{
-			component = Camera.main;
+			camera = Camera.main;
 		}
-		return component;
+		return camera;
 	}
 
 	public override int GetMaxFontSize()
