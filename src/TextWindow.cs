@@ -15,10 +15,10 @@ public class TextWindow : IDrawMe
 	public void Display(Rect boundingBox, int fontSize)
 	{
 		// A copy of the skin's shared Label style, so these settings don't carry over to other labels.
-		GUIStyle gUIStyle = new GUIStyle(GUI.skin.GetStyle("Label"));
-		gUIStyle.fontSize = fontSize;
-		gUIStyle.alignment = TextAnchor.UpperLeft;
-		gUIStyle.wordWrap = false;
-		GUI.Label(boundingBox, text, gUIStyle);
+		GUIStyle labelStyle = new GUIStyle(GUI.skin.GetStyle("Label"));
+		labelStyle.fontSize = fontSize;
+		labelStyle.alignment = TextAnchor.UpperLeft;
+		labelStyle.wordWrap = false;
+		GUI.Label(boundingBox, text, labelStyle);
 	}
 }
