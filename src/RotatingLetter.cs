@@ -24,7 +24,7 @@ public class RotatingLetter : MonoBehaviour
     void WobY()
     {
         // Swings between startPosition.y ± wobYAmount over a 2π-second period.
-        var temp = wobYAmount * Mathf.Sin(Time.time);
-        transform.position = (new Vector3(transform.position.x, startPosition.y + temp, transform.position.z));
+        var yOffset = wobYAmount * Mathf.Sin(Time.time);
+        transform.position = (new Vector3(transform.position.x, startPosition.y + yOffset, transform.position.z));
     }
 }
