@@ -31,9 +31,9 @@ public class TextMeshScroller : MonoBehaviour {
     }
 
     void Scroll() {
-        var temp = this.GetComponent<RectTransform>();
+        var rectTransform = this.GetComponent<RectTransform>();
         // Frame-rate independent: speed is in local units per second.
-        temp.localPosition += Vector3.left * speed * Time.deltaTime;
+        rectTransform.localPosition += Vector3.left * speed * Time.deltaTime;
     }
 
     void LoadText() {
@@ -44,15 +44,15 @@ public class TextMeshScroller : MonoBehaviour {
             }
             ActionSpeech theActionSpeech = (ActionSpeech)actions[0];
             string defaultText = theActionSpeech.GetTranslatableString(0);
-            string text = defaultText;
+            string lineText = defaultText;
             int lineID = theActionSpeech.lineID;
             int languageNumber = Options.GetLanguage();
             // Language 0 is the default, so the untranslated string is used as is.
             if (languageNumber > 0) {
-                text = KickStarter.runtimeLanguages.GetTranslation(defaultText, lineID, languageNumber);
+                lineText = KickStarter.runtimeLanguages.GetTranslation(defaultText, lineID, languageNumber);
             }
 
-            transform.GetComponent<Text>().text = text;
+            transform.GetComponent<Text>().text = lineText;
         }
         catch (System.Exception ex) {
             Debug.Log(ex.Message);
