@@ -16,7 +16,7 @@ public class VirtuaVerseWriteFilesRequest : FileOperationRequest
 	{
 		// The response passed in must be a VirtuaVerseWriteFilesResponse; any other type gives
 		// null here.
-		VirtuaVerseWriteFilesResponse temp = response as VirtuaVerseWriteFilesResponse;
+		VirtuaVerseWriteFilesResponse writeResponse = response as VirtuaVerseWriteFilesResponse;
 		
 		//create the string
 		string filename = mountPoint.PathName.Data + "/MySaveFile.txt";
@@ -25,7 +25,7 @@ public class VirtuaVerseWriteFilesRequest : FileOperationRequest
 		
 		FileInfo fi = new FileInfo(filename);
 		// The running total starts with the size of the text file on disk.
-		temp.totalFileSizeWritten = fi.Length;
+		writeResponse.totalFileSizeWritten = fi.Length;
 		
 		
 		//create the screenshot file
@@ -44,14 +44,14 @@ public class VirtuaVerseWriteFilesRequest : FileOperationRequest
 					pos+= amountToWrite;
 					//report progress back to the user
 					//the response parameter will contain the most derived class, since C# uses virtual functions for the callback.
-					response.UpdateProgress((float)pos / (float)(screenshotData.Length));
+					response.UpdateProgress((float)pos / screenshotData.Length);
 				}
 		}
 		
 		// The total ends as text file length plus screenshot file length.
 		fi = new FileInfo(screenshotFile);
-		temp.lastWriteTime = fi.LastWriteTime;//record the last write time of the screenshot file, not of the save data.
-		temp.totalFileSizeWritten += fi.Length;
+		writeResponse.lastWriteTime = fi.LastWriteTime;//record the last write time of the screenshot file, not of the save data.
+		writeResponse.totalFileSizeWritten += fi.Length;
 
 	}
 
@@ -70,10 +70,10 @@ public class VirtuaVerseEnumerateFilesRequest : FileOperationRequest
 {
 	public override void DoFileOperations(MountPoint mountPoint, FileOperationResponse response)
 	{
-		VirtuaVerseEnumerateFilesResponse temp = response as VirtuaVerseEnumerateFilesResponse;
+		VirtuaVerseEnumerateFilesResponse enumerateResponse = response as VirtuaVerseEnumerateFilesResponse;
 		
 		string path = mountPoint.PathName.Data;
-		temp.files = System.IO.Directory.GetFiles(path, "*.txt", System.IO.SearchOption.AllDirectories);
+		enumerateResponse.files = System.IO.Directory.GetFiles(path, "*.txt", System.IO.SearchOption.AllDirectories);
 		
 	}
 }
@@ -90,11 +90,11 @@ public class VirtuaVerseReadFilesRequest : FileOperationRequest
 {
 	public override void DoFileOperations(MountPoint mountPoint, FileOperationResponse response)
 	{
-		VirtuaVerseReadFilesResponse temp = response as VirtuaVerseReadFilesResponse;
+		VirtuaVerseReadFilesResponse readResponse = response as VirtuaVerseReadFilesResponse;
 		string filename = mountPoint.PathName.Data + "/MySaveFile.txt";
 		
 		//read in the save data (the metadata)
-		temp.saveData = File.ReadAllText(filename);
+		readResponse.saveData = File.ReadAllText(filename);
 		
 		//read in the screenshot data
 		string screenshotFilename = mountPoint.PathName.Data + "/Data.dat";
@@ -102,7 +102,7 @@ public class VirtuaVerseReadFilesRequest : FileOperationRequest
 		FileInfo fi = new FileInfo(screenshotFilename);
 		// The buffer is sized from the file length before reading, so the loop must fill exactly
 		// that many bytes.
-		temp.screenshotData = new byte[fi.Length];
+		readResponse.screenshotData = new byte[fi.Length];
 		
 		//read from the file
 		int pos = 0;
@@ -113,11 +113,11 @@ public class VirtuaVerseReadFilesRequest : FileOperationRequest
 				{
 					// Each chunk is at most 1000 bytes, and the last one is the remainder.
 					int amountToRead = Mathf.Min((int)(fi.Length - pos), 1000);
-					fs.Read(temp.screenshotData, pos, amountToRead);
+					fs.Read(readResponse.screenshotData, pos, amountToRead);
 					pos += amountToRead;
 					
 					//report progress back to the user
-					response.UpdateProgress((float)pos / (float)(fi.Length));
+					response.UpdateProgress((float)pos / fi.Length);
 
 				}
 		}
