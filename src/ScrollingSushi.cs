@@ -44,7 +44,7 @@ public class ScrollingSushi : MonoBehaviour
         // times the spacing, for example a spacing of 2 gives 2*0.0625+0.875 = 1 unit per plate.
         for (int i = 1; i < sushiPlates.Length; i++)
         {
-            sushiPlates[i].transform.position = new Vector3(sushiPlates[i].transform.position.x + i * (xSpaceBetweenPlates * 0.0625f + 0.875f), sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
+            sushiPlates[i].transform.position = new Vector3(sushiPlates[i].transform.position.x + i * (xSpaceBetweenPlates * PixelTools.PIXEL_SIZE + 0.875f), sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
             sushiPlates[i].GetComponent<SushiPlate>().GetRandomPlate();
         }
         // Wrapped plates return here, so plate 0 must be the leftmost plate.
@@ -59,7 +59,7 @@ public class ScrollingSushi : MonoBehaviour
             {
                 // tableSize is in pixels at 0.0625 units each, so a table of 160 wraps a plate 10
                 // units right of leftBorder.
-                if (sushiPlates[i].transform.position.x >= leftBorder + tableSize * 0.0625f)
+                if (sushiPlates[i].transform.position.x >= leftBorder + tableSize * PixelTools.PIXEL_SIZE)
                 {
                     // Move the sushi plate back to the start position
                     sushiPlates[i].transform.position = PlateStartPosition;
@@ -68,7 +68,7 @@ public class ScrollingSushi : MonoBehaviour
 
                 // Update the current x position with the speed
                 sushiPlates[i].transform.position = 
-                    new Vector3(sushiPlates[i].transform.position.x + xSpeed * 0.0625f, sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
+                    new Vector3(sushiPlates[i].transform.position.x + xSpeed * PixelTools.PIXEL_SIZE, sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
 
                 if (!isCloseup)
                 {
@@ -127,7 +127,7 @@ public class ScrollingSushi : MonoBehaviour
     {
         return plate.transform.GetComponent<SushiPlate>().isVisible
             && plate.transform.position.x >= marker.transform.position.x
-            && plate.transform.position.x <= marker.transform.position.x + 0.0625f;
+            && plate.transform.position.x <= marker.transform.position.x + PixelTools.PIXEL_SIZE;
     }
 
     /// <summary>
