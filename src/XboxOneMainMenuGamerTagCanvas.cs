@@ -39,37 +39,37 @@ public class XboxOneMainMenuGamerTagCanvas : MonoBehaviour
 		SystemLanguage lang = Application.systemLanguage;
 		// The locale comes from CultureInfo, not from Application.systemLanguage. Matching is
 		// exact, except Chinese, where any name containing "zh" matches.
-		string lang2 = CultureInfo.CurrentCulture.Name.ToString();
+		string cultureName = CultureInfo.CurrentCulture.Name.ToString();
 
-		if(lang2 == "it-IT")
+		if(cultureName == "it-IT")
 		{
 			return this.hello_label_it;
 		}
-		else if(lang2 == "fr-FR")
+		else if(cultureName == "fr-FR")
 		{
 			return this.hello_label_fr;
 		}
-		else if(lang2 == "es-ES")
+		else if(cultureName == "es-ES")
 		{
 			return this.hello_label_es;
 		}
-		else if(lang2 == "de-DE")
+		else if(cultureName == "de-DE")
 		{
 			return this.hello_label_de;
 		}
-		else if(lang2 == "pt-BR")
+		else if(cultureName == "pt-BR")
 		{
 			return this.hello_label_pt;
 		}
-		else if(lang2 == "ru-RU")
+		else if(cultureName == "ru-RU")
 		{
 			return this.hello_label_ru;
 		}
-		else if(lang2.Contains("zh"))
+		else if(cultureName.Contains("zh"))
 		{
 			return this.hello_label_zh;
 		}
-		else if(lang2 == "ja-JP")
+		else if(cultureName == "ja-JP")
 		{
 			return this.hello_label_jp;
 		}
@@ -96,43 +96,43 @@ public class XboxOneMainMenuGamerTagCanvas : MonoBehaviour
 	/// </summary>
 	private void TranslatePressYLabel()
 	{
-		Text gt = (Text)this.GamerTagText.transform.GetComponent<Text>();
-		Text py = (Text)this.PressYText.transform.GetComponent<Text>();
+		Text gamerTagText = this.GamerTagText.transform.GetComponent<Text>();
+		Text pressYText = this.PressYText.transform.GetComponent<Text>();
 
 		SystemLanguage lang = Application.systemLanguage;	
-		string lang2 = CultureInfo.CurrentCulture.Name.ToString();
+		string cultureName = CultureInfo.CurrentCulture.Name.ToString();
 
-		if(lang2 == "it-IT")
+		if(cultureName == "it-IT")
 		{
-			py.text = this.press_y_label_it;
+			pressYText.text = this.press_y_label_it;
 		}
-		else if(lang2 == "fr-FR")
+		else if(cultureName == "fr-FR")
 		{
-			py.text = this.press_y_label_fr;
+			pressYText.text = this.press_y_label_fr;
 		}
-		else if(lang2 == "es-ES")
+		else if(cultureName == "es-ES")
 		{
-			py.text = this.press_y_label_es;
+			pressYText.text = this.press_y_label_es;
 		}
-		else if(lang2 == "de-DE")
+		else if(cultureName == "de-DE")
 		{
-			py.text = this.press_y_label_de;
+			pressYText.text = this.press_y_label_de;
 		}
-		else if(lang2 == "pt-BR")
+		else if(cultureName == "pt-BR")
 		{
-			py.text = this.press_y_label_pt;
+			pressYText.text = this.press_y_label_pt;
 		}
-		else if(lang2 == "ru-RU")
+		else if(cultureName == "ru-RU")
 		{
-			py.text = this.press_y_label_ru;
+			pressYText.text = this.press_y_label_ru;
 		}
-		else if(lang2.Contains("zh"))
+		else if(cultureName.Contains("zh"))
 		{
-			py.text = this.press_y_label_zh;
+			pressYText.text = this.press_y_label_zh;
 		}
-		else if(lang2 == "ja-JP")
+		else if(cultureName == "ja-JP")
 		{
-			py.text = this.press_y_label_jp;
+			pressYText.text = this.press_y_label_jp;
 		}
 	}
 
