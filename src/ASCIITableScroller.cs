@@ -41,9 +41,9 @@ public class ASCIITableScroller : MonoBehaviour
 		// only resets the counter and leaves the image where it is.
 		if (scrolledPixels <= imageHeight) 
 		{
-			Vector3 vector = this.GetComponent<RectTransform> ().localPosition;
-			vector.y = vector.y + PixelTools.PIXEL_SIZE * scrollSpeed;
-			this.GetComponent<RectTransform> ().localPosition = vector;
+			Vector3 position = this.GetComponent<RectTransform> ().localPosition;
+			position.y = position.y + PixelTools.PIXEL_SIZE * scrollSpeed;
+			this.GetComponent<RectTransform> ().localPosition = position;
             GameObject.Find ("ASCIITableCloseup").transform.GetComponent<ASCIITableCanvas>().SetScrollDownButtonState(true);
 		} 
 		else 
@@ -59,9 +59,9 @@ public class ASCIITableScroller : MonoBehaviour
 
 		if (scrolledPixels >= 0) 
 		{
-			Vector3 vector = this.GetComponent<RectTransform> ().localPosition;
-			vector.y = vector.y - PixelTools.PIXEL_SIZE * scrollSpeed;
-			this.GetComponent<RectTransform> ().localPosition = vector;
+			Vector3 position = this.GetComponent<RectTransform> ().localPosition;
+			position.y = position.y - PixelTools.PIXEL_SIZE * scrollSpeed;
+			this.GetComponent<RectTransform> ().localPosition = position;
 		} 
 		else 
 		{

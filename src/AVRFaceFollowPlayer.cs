@@ -20,7 +20,7 @@ public class AVRFaceFollowPlayer : MonoBehaviour {
 	void Update () 
 	{
 		float playerX = KickStarter.player.transform.position.x;
-		Vector3 vector = transform.position;
+		Vector3 position = transform.position;
 
 		// Checks the left margin first, so if rightMargin is below leftMargin the position always
 		// ends up at rightMargin.
@@ -34,7 +34,7 @@ public class AVRFaceFollowPlayer : MonoBehaviour {
 		}
 
 		// Shifting by leftPadding moves the object away from the clamped player x.
-		vector.x = playerX-leftPadding;
-		transform.position = vector;
+		position.x = playerX-leftPadding;
+		transform.position = position;
 	}
 }
