@@ -15,11 +15,11 @@ public class AVRAnimatorSwitcher: MonoBehaviour
         // Read at call time only, so SetAnimator must run again after the global changes.
         if (GlobalVariables.GetBooleanValue(25 /* AVRisRunning */, true))
         {
-            transform.GetComponent<Animator>().runtimeAnimatorController = AVRAnimator as RuntimeAnimatorController;
+            transform.GetComponent<Animator>().runtimeAnimatorController = AVRAnimator;
         }
         else
         {
-            transform.GetComponent<Animator>().runtimeAnimatorController = NonAVRAnimator as RuntimeAnimatorController;
+            transform.GetComponent<Animator>().runtimeAnimatorController = NonAVRAnimator;
         }
     }
 }
