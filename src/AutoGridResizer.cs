@@ -37,7 +37,7 @@ public class AutoGridResizer : MonoBehaviour
 			// is 0 at the reference width; at half width it is 17.5.
 			float correction = cellX - getNewCohordinateValue(inventoryBarWidth, rectTransform.rect.width, cellX);
 			// At half width this gives (3.67+17.5, 1.33-17.5) = (21.17, -16.17).
-			trd.localPosition = (Vector2) new Vector2(posX+(correction*offsetCorrX), posY-(correction*offsetCorrY) );
+			trd.localPosition = new Vector2(posX+(correction*offsetCorrX), posY-(correction*offsetCorrY) );
 
 		}
     }
