@@ -73,16 +73,16 @@ public class BikeMenuHandler : MonoBehaviour
 		}
 	}
 
-	public void Hide(UnityEngine.UI.Button b)
+	public void Hide(UnityEngine.UI.Button button)
 	{
-		b.GetComponent<CanvasGroup> ().alpha = 0;
-		b.GetComponent<CanvasGroup> ().blocksRaycasts = false;
+		button.GetComponent<CanvasGroup> ().alpha = 0;
+		button.GetComponent<CanvasGroup> ().blocksRaycasts = false;
 	}
 
-	public void Show(UnityEngine.UI.Button b)
+	public void Show(UnityEngine.UI.Button button)
 	{
-		b.GetComponent<CanvasGroup> ().alpha = 1;
-		b.GetComponent<CanvasGroup> ().blocksRaycasts = true;
+		button.GetComponent<CanvasGroup> ().alpha = 1;
+		button.GetComponent<CanvasGroup> ().blocksRaycasts = true;
 	}
 
 	public void Update()
@@ -116,17 +116,17 @@ public class BikeMenuHandler : MonoBehaviour
 		string[] distances = new string[3];
 		distances = GetDistanceFromCurrentLocation ();
 
-		Animator a = buttonSlot0.GetComponent<Animator> ();
+		Animator animator0 = buttonSlot0.GetComponent<Animator> ();
 		// Clearing the controller first makes the animator reload even when it is handed the same
 		// controller again.
-		a.runtimeAnimatorController = null;
-		a.runtimeAnimatorController = animatorController0;
+		animator0.runtimeAnimatorController = null;
+		animator0.runtimeAnimatorController = animatorController0;
 		textDestination0.text = labels0 [0];
 		textDescription0.text = labels0 [1];
 
-		Animator b = buttonSlot1.GetComponent<Animator> ();
-		b.runtimeAnimatorController = null;
-		b.runtimeAnimatorController = animatorController1;
+		Animator animator1 = buttonSlot1.GetComponent<Animator> ();
+		animator1.runtimeAnimatorController = null;
+		animator1.runtimeAnimatorController = animatorController1;
 		textDestination1.text = labels1 [0];
 		textDescription1.text = labels1 [1];
 
