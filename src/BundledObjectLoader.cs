@@ -28,10 +28,10 @@ public class BundledObjectLoader : MonoBehaviour
         Addressables.LoadAssetAsync<GameObject>("ResourceLoader").Completed += OnLoadDone;
     }
 
-    void OnLoadDone(AsyncOperationHandle<GameObject> obj)
+    void OnLoadDone(AsyncOperationHandle<GameObject> handle)
     {
         Debug.Log("Finished loading Resource loader");
-        myGameObject = obj.Result;
+        myGameObject = handle.Result;
         GameObject mySpawnedObject = GameObject.Instantiate(myGameObject);
         // Renamed so the "(Clone)" suffix does not stop GameObject.Find("ResourceLoader").
         mySpawnedObject.name = "ResourceLoader";
