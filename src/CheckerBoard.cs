@@ -38,20 +38,20 @@ public class CheckerBoard : MonoBehaviour
     {
         // The offset from left to right target is used as an amplitude, so the object swings from
         // left minus that offset to left plus it, not only between the targets.
-        float xFrom = targetRight.transform.position.x - targetLeft.transform.position.x;
-        float yTo = targetRight.transform.position.y - targetLeft.transform.position.y;
+        float xOffset = targetRight.transform.position.x - targetLeft.transform.position.x;
+        float yOffset = targetRight.transform.position.y - targetLeft.transform.position.y;
 
         Vector3 newPosition = transform.position;
         if (direction)
         {
             // Uses real time, so the swing continues when timeScale is 0.
-            newPosition.x = targetLeft.transform.position.x + Mathf.Cos(Time.realtimeSinceStartup * speed) * xFrom;
-            newPosition.y = targetLeft.transform.position.y + Mathf.Cos(Time.realtimeSinceStartup * speed) * yTo;
+            newPosition.x = targetLeft.transform.position.x + Mathf.Cos(Time.realtimeSinceStartup * speed) * xOffset;
+            newPosition.y = targetLeft.transform.position.y + Mathf.Cos(Time.realtimeSinceStartup * speed) * yOffset;
         }
         else
         {
-            newPosition.x = targetLeft.transform.position.x + Mathf.Sin(Time.realtimeSinceStartup * speed) * xFrom;
-            newPosition.y = targetLeft.transform.position.y + Mathf.Sin(Time.realtimeSinceStartup * speed) * yTo;
+            newPosition.x = targetLeft.transform.position.x + Mathf.Sin(Time.realtimeSinceStartup * speed) * xOffset;
+            newPosition.y = targetLeft.transform.position.y + Mathf.Sin(Time.realtimeSinceStartup * speed) * yOffset;
         }
 
         if(snapValue)
