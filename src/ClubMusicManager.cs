@@ -219,12 +219,12 @@ public class ClubMusicManager : MonoBehaviour
     void CrossFadeEq(float waitTime)
     {
         GameObject musicEngine = GameObject.Find("MusicEngine");
-        if ((bool)musicEngine && musicEngine.GetComponent<AudioLowPassFilter>() && musicEngine.GetComponent<AudioLowPassFilter>().enabled)
+        if (musicEngine && musicEngine.GetComponent<AudioLowPassFilter>() && musicEngine.GetComponent<AudioLowPassFilter>().enabled)
         {
             // Started by name, so StopCoroutine with that same name can cancel it.
             StartCoroutine("InterpolateLowFilterEq", waitTime);
         }
-        if ((bool)musicEngine && musicEngine.GetComponent<AudioHighPassFilter>() && musicEngine.GetComponent<AudioHighPassFilter>().enabled)
+        if (musicEngine && musicEngine.GetComponent<AudioHighPassFilter>() && musicEngine.GetComponent<AudioHighPassFilter>().enabled)
         {
             StartCoroutine("InterpolateHighFilterEq", waitTime);
         }
