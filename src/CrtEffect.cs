@@ -17,8 +17,8 @@ public class StandaloneCRTEffect : BaseCRTEffect
     /// </summary>
     protected override RenderTexture CreateCameraTexture(RenderTexture currentCameraTexture)
     {
-        var u = base.CreateCameraTexture(currentCameraTexture);
-        return u != null ? u : new RenderTexture(Screen.width, Screen.height, 0);
+        var cameraTexture = base.CreateCameraTexture(currentCameraTexture);
+        return cameraTexture != null ? cameraTexture : new RenderTexture(Screen.width, Screen.height, 0);
     }
 
     protected override void OnCameraPostRender(Texture texture)
