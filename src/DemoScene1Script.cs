@@ -7,12 +7,7 @@ public class DemoScene1Script : MonoBehaviour
 		// Area starts 120 pixels left of the right edge and 60 above the bottom.
 		GUILayout.BeginArea(new Rect(Screen.width - 120, Screen.height - 60, Screen.width - 10, 100f));
 		GUILayout.BeginHorizontal();
-		GUILayoutOption[] options = new GUILayoutOption[2]
-		{
-			GUILayout.Width(60f),
-			GUILayout.Height(20f)
-		};
-		GUILayout.Button("Scene 2", options);
+		GUILayout.Button("Scene 2", GUILayout.Width(60f), GUILayout.Height(20f));
 		GUILayout.EndHorizontal();
 		// Every Begin call must be matched by its End call in reverse order, or IMGUI layout
 		// fails.
