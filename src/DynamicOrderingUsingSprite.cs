@@ -14,14 +14,14 @@ public class DynamicOrderingUsingSprite : MonoBehaviour
 
 	private void Update()
 	{
-		if ((bool)RelativeSprite)
+		if (RelativeSprite)
 		{
 			RelativeSpriteRenderer = RelativeSprite.transform.GetComponent<SpriteRenderer>();
-			int sortingOrder = RelativeSpriteRenderer.sortingOrder;
+			int relativeSortingOrder = RelativeSpriteRenderer.sortingOrder;
 			// At or below the reference's y (after YCorrection) draws in front. A reference order
 			// of 10 gives 12 in front and 8 behind.
-			int sortingOrder2 = ((base.transform.position.y + YCorrection <= RelativeSprite.transform.position.y) ? (sortingOrder + 2) : (sortingOrder - 2));
-			base.transform.GetComponent<SpriteRenderer>().sortingOrder = sortingOrder2;
+			int newSortingOrder = ((base.transform.position.y + YCorrection <= RelativeSprite.transform.position.y) ? (relativeSortingOrder + 2) : (relativeSortingOrder - 2));
+			base.transform.GetComponent<SpriteRenderer>().sortingOrder = newSortingOrder;
 		}
 	}
 }
