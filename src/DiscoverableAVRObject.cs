@@ -17,34 +17,34 @@ public class DiscoverableAVRObject : MonoBehaviour
 
     public void AppearInstant()
     {
-        foreach (GameObject obj in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {           
-            if (obj.GetComponent<Animator>() != null)
+            if (avrObject.GetComponent<Animator>() != null)
             {
-                Animator anim = obj.GetComponent<Animator>();
+                Animator anim = avrObject.GetComponent<Animator>();
                 anim.speed = 0.2f;
                 anim.Play("idle");
             }
             else
             {
-                Debug.Log(obj.name + "has no animator.. mumble mumble.");
+                Debug.Log(avrObject.name + "has no animator.. mumble mumble.");
             }
         }
     }
 
     public void DisappearInstant()
     {
-        foreach (GameObject obj in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (obj.GetComponent<Animator>() != null)
+            if (avrObject.GetComponent<Animator>() != null)
             {
-                Animator anim = obj.GetComponent<Animator>();
+                Animator anim = avrObject.GetComponent<Animator>();
                 anim.speed = 0.2f;
                 anim.Play("disappear");                
             }
             else
             {
-                Debug.Log(obj.name + "has no animator.. mumble mumble.");
+                Debug.Log(avrObject.name + "has no animator.. mumble mumble.");
             }
         }
     }
@@ -67,18 +67,18 @@ public class DiscoverableAVRObject : MonoBehaviour
 
         DisableHotspot();
 
-        foreach (GameObject obj in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {           
 
-            if (obj.GetComponent<Animator>() != null)
+            if (avrObject.GetComponent<Animator>() != null)
             {
-                Animator anim = obj.GetComponent<Animator>();
+                Animator anim = avrObject.GetComponent<Animator>();
                 anim.speed = 0.2f;
                 anim.Play("appear");
             }
             else
             {
-                Debug.Log(obj.name + "has no animator.. mumble mumble.");
+                Debug.Log(avrObject.name + "has no animator.. mumble mumble.");
             }
         }
 
@@ -134,15 +134,15 @@ public class DiscoverableAVRObject : MonoBehaviour
         isVisible = false;
         if (playAnimation)
         {
-            foreach (GameObject obj in AVRObjects)
+            foreach (GameObject avrObject in AVRObjects)
             {
-                if (obj.GetComponent<Animator>() != null)
+                if (avrObject.GetComponent<Animator>() != null)
                 {
-                    obj.GetComponent<Animator>().Play("disappear");
+                    avrObject.GetComponent<Animator>().Play("disappear");
                 }
                 else
                 {
-                    Debug.Log(obj.name + "has no animator.. mumble mumble.");
+                    Debug.Log(avrObject.name + "has no animator.. mumble mumble.");
                 }
             }
         }

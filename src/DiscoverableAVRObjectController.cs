@@ -35,23 +35,23 @@ public class DiscoverableAVRObjectController : MonoBehaviour
             }
         }
 
-        foreach (GameObject obj in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
             // Objects already destroyed with the scene are skipped.
-            if (obj == null)
+            if (avrObject == null)
             {
                 continue;
             }
-            if (obj.GetComponent<DiscoverableAVRObject>() != null)
+            if (avrObject.GetComponent<DiscoverableAVRObject>() != null)
             {               
                 // Disappear skips objects that are not visible, so the hotspot is then turned off
                 // directly.
-                obj.GetComponent<DiscoverableAVRObject>().Disappear();
-                obj.GetComponent<DiscoverableAVRObject>().DisableHotspot();
+                avrObject.GetComponent<DiscoverableAVRObject>().Disappear();
+                avrObject.GetComponent<DiscoverableAVRObject>().DisableHotspot();
             }
             else
             {
-                Debug.Log(obj.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
+                Debug.Log(avrObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
             }
         }
 
@@ -61,15 +61,15 @@ public class DiscoverableAVRObjectController : MonoBehaviour
 
     public void EnableAll()
     {
-        foreach (GameObject obj in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (obj.GetComponent<DiscoverableAVRObject>() != null)
+            if (avrObject.GetComponent<DiscoverableAVRObject>() != null)
             {
-                obj.GetComponent<DiscoverableAVRObject>().EnableHotspot();
+                avrObject.GetComponent<DiscoverableAVRObject>().EnableHotspot();
             }
             else
             {
-                Debug.Log(obj.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
+                Debug.Log(avrObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
             }
         }
     }
