@@ -21,8 +21,8 @@ public class AutoInventoryButtonPosition : MonoBehaviour
         // Looked up by name every frame, so an active "InventoryBar" must exist.
         RectTransform rtrInventory = GameObject.Find("InventoryBar").GetComponent<RectTransform>();
         // The design position is scaled by the bar's size ratio. A 639.7074 x 359.671 bar gives
-        // (222, 63.8). The Vector2 cast sets z to 0.
-        this.transform.localPosition = (Vector2)new Vector2(getNewCohordinateValue(inventoryBarWidth, rtrInventory.rect.width, localPositionX), getNewCohordinateValue(inventoryBarHeight, rtrInventory.rect.height, localPositionY));
+        // (222, 63.8). Assigning a Vector2 sets z to 0.
+        this.transform.localPosition = new Vector2(getNewCohordinateValue(inventoryBarWidth, rtrInventory.rect.width, localPositionX), getNewCohordinateValue(inventoryBarHeight, rtrInventory.rect.height, localPositionY));
     }
     private float getNewCohordinateValue(float oldDim, float newDim, float coord)
     {
