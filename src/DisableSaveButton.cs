@@ -21,25 +21,25 @@ public class DisableSaveButton : MonoBehaviour
         {
             this.saveButton.SetActive(true);
 
-			UnityEngine.UI.Navigation UiNormal = this.resumeButton.transform.GetComponent<Button>().navigation;
-			UiNormal.selectOnDown = this.saveButton.transform.GetComponent<Button>();
-			this.resumeButton.transform.GetComponent<Button>().navigation = UiNormal;
+			UnityEngine.UI.Navigation resumeNavigation = this.resumeButton.transform.GetComponent<Button>().navigation;
+			resumeNavigation.selectOnDown = this.saveButton.transform.GetComponent<Button>();
+			this.resumeButton.transform.GetComponent<Button>().navigation = resumeNavigation;
 
-			UnityEngine.UI.Navigation UiNormal2 = this.loadButton.transform.GetComponent<Button>().navigation;
-			UiNormal2.selectOnUp = this.saveButton.transform.GetComponent<Button>();
-			this.loadButton.transform.GetComponent<Button>().navigation = UiNormal2;
+			UnityEngine.UI.Navigation loadNavigation = this.loadButton.transform.GetComponent<Button>().navigation;
+			loadNavigation.selectOnUp = this.saveButton.transform.GetComponent<Button>();
+			this.loadButton.transform.GetComponent<Button>().navigation = loadNavigation;
         }
         else if (PlayerMenus.IsSavingLocked(null) && this.saveButton.activeInHierarchy)
         {
             this.saveButton.SetActive(false);
 
-			UnityEngine.UI.Navigation UiNormal = this.resumeButton.transform.GetComponent<Button>().navigation;
-			UiNormal.selectOnDown = this.loadButton.transform.GetComponent<Button>();
-			this.resumeButton.transform.GetComponent<Button>().navigation = UiNormal;
+			UnityEngine.UI.Navigation resumeNavigation = this.resumeButton.transform.GetComponent<Button>().navigation;
+			resumeNavigation.selectOnDown = this.loadButton.transform.GetComponent<Button>();
+			this.resumeButton.transform.GetComponent<Button>().navigation = resumeNavigation;
 
-			UnityEngine.UI.Navigation UiNormal2 = this.loadButton.transform.GetComponent<Button>().navigation;
-			UiNormal2.selectOnUp = this.resumeButton.transform.GetComponent<Button>();
-			this.loadButton.transform.GetComponent<Button>().navigation = UiNormal2;
+			UnityEngine.UI.Navigation loadNavigation = this.loadButton.transform.GetComponent<Button>().navigation;
+			loadNavigation.selectOnUp = this.resumeButton.transform.GetComponent<Button>();
+			this.loadButton.transform.GetComponent<Button>().navigation = loadNavigation;
         }
         
         List<string> buttons = new List<string>();
