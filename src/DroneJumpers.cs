@@ -37,15 +37,15 @@ public class DroneJumpers : MonoBehaviour {
             return;
         }
         var clickedJumperPair = LocalVariables.GetIntegerValue(6);
-        bool isJumperPairFreeToPlace = true;
+        bool isTwoStatePair = true;
         bool hasJumpersAvailable = true;
 
         // Pairs 0 to 5 hold a single on/off jumper; higher ids are three-state positions handled
         // below.
         if(clickedJumperPair > 5) {
-            isJumperPairFreeToPlace = false;
+            isTwoStatePair = false;
         }
-        if (isJumperPairFreeToPlace) {
+        if (isTwoStatePair) {
             // A pair toggles if it is occupied, or if it is empty and the player carries a jumper;
             // otherwise nothing changes.
             if(!LocalVariables.GetBooleanValue(clickedJumperPair) && IsCarryingJumper() || LocalVariables.GetBooleanValue(clickedJumperPair)) {
@@ -82,7 +82,7 @@ public class DroneJumpers : MonoBehaviour {
         }
 
         // Reduces to hasJumpersAvailable alone; the first operand adds nothing.
-        if(isJumperPairFreeToPlace && hasJumpersAvailable != false || hasJumpersAvailable != false) {
+        if(isTwoStatePair && hasJumpersAvailable != false || hasJumpersAvailable != false) {
             ValidateConfiguration();
             initSwitches.Interact();
         } else {
