@@ -118,7 +118,7 @@ public class ClubMusicManager : MonoBehaviour
     /// Moves the MusicEngine low pass toward the values saved in globals 128 and 129, one step per
     /// frame.
     /// </summary>
-    IEnumerator InterpolateLowFilterEq(float waitTime)
+    IEnumerator InterpolateLowFilterEq(float lerpSpeed)
     {
         float cutoffFrequency = AC.GlobalVariables.GetFloatValue(128);
         float lowPassResonanceQ = AC.GlobalVariables.GetFloatValue(129);
@@ -128,10 +128,10 @@ public class ClubMusicManager : MonoBehaviour
         {
             if (audioLowPassFilter.isActiveAndEnabled && !audioLowPassFinishedInterpolating)
             {
-                // Each frame covers waitTime times deltaTime of the remaining gap; at 3.6 and 60
+                // Each frame covers lerpSpeed times deltaTime of the remaining gap; at 3.6 and 60
                 // fps that is about 6 percent.
-                audioLowPassFilter.cutoffFrequency = Mathf.Lerp(audioLowPassFilter.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
-                audioLowPassFilter.lowpassResonanceQ = Mathf.Lerp(audioLowPassFilter.lowpassResonanceQ, lowPassResonanceQ, waitTime * Time.deltaTime);
+                audioLowPassFilter.cutoffFrequency = Mathf.Lerp(audioLowPassFilter.cutoffFrequency, cutoffFrequency, lerpSpeed * Time.deltaTime);
+                audioLowPassFilter.lowpassResonanceQ = Mathf.Lerp(audioLowPassFilter.lowpassResonanceQ, lowPassResonanceQ, lerpSpeed * Time.deltaTime);
                 // Ends within a hertz and a hundredth of Q: repeated lerping stalls just short of
                 // the targets.
                 if (Mathf.Abs(audioLowPassFilter.cutoffFrequency - cutoffFrequency) < 1f && Mathf.Abs(audioLowPassFilter.lowpassResonanceQ - lowPassResonanceQ) < 0.01f)
@@ -147,7 +147,7 @@ public class ClubMusicManager : MonoBehaviour
     /// <summary>
     /// Same as the low pass version, using globals 130 and 131 for the high pass.
     /// </summary>
-    IEnumerator InterpolateHighFilterEq(float waitTime)
+    IEnumerator InterpolateHighFilterEq(float lerpSpeed)
     {
         float cutoffFrequency = AC.GlobalVariables.GetFloatValue(130);
         float highpassResonanceQ = AC.GlobalVariables.GetFloatValue(131);
@@ -157,8 +157,8 @@ public class ClubMusicManager : MonoBehaviour
         {
             if (audioHighPassFilter.isActiveAndEnabled && !audioHighPassFinishedInterpolating)
             {
-                audioHighPassFilter.cutoffFrequency = Mathf.Lerp(audioHighPassFilter.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
-                audioHighPassFilter.highpassResonanceQ = Mathf.Lerp(audioHighPassFilter.highpassResonanceQ, highpassResonanceQ, waitTime * Time.deltaTime);
+                audioHighPassFilter.cutoffFrequency = Mathf.Lerp(audioHighPassFilter.cutoffFrequency, cutoffFrequency, lerpSpeed * Time.deltaTime);
+                audioHighPassFilter.highpassResonanceQ = Mathf.Lerp(audioHighPassFilter.highpassResonanceQ, highpassResonanceQ, lerpSpeed * Time.deltaTime);
                 if (Mathf.Abs(audioHighPassFilter.cutoffFrequency - cutoffFrequency) < 1f && Mathf.Abs(audioHighPassFilter.highpassResonanceQ - highpassResonanceQ) < 0.01f)
                 {
                     audioHighPassFinishedInterpolating = true;
@@ -216,17 +216,17 @@ public class ClubMusicManager : MonoBehaviour
     /// Starts a fade only for MusicEngine filters that exist and are enabled, so it depends on
     /// AttachEqComponents running first.
     /// </summary>
-    void CrossFadeEq(float waitTime)
+    void CrossFadeEq(float lerpSpeed)
     {
         GameObject musicEngine = GameObject.Find("MusicEngine");
         if (musicEngine && musicEngine.GetComponent<AudioLowPassFilter>() && musicEngine.GetComponent<AudioLowPassFilter>().enabled)
         {
             // Started by name, so StopCoroutine with that same name can cancel it.
-            StartCoroutine("InterpolateLowFilterEq", waitTime);
+            StartCoroutine("InterpolateLowFilterEq", lerpSpeed);
         }
         if (musicEngine && musicEngine.GetComponent<AudioHighPassFilter>() && musicEngine.GetComponent<AudioHighPassFilter>().enabled)
         {
-            StartCoroutine("InterpolateHighFilterEq", waitTime);
+            StartCoroutine("InterpolateHighFilterEq", lerpSpeed);
         }
     }
 
