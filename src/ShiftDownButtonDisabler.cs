@@ -15,19 +15,19 @@ public class ShiftDownButtonDisabler : MonoBehaviour
 	/// </summary>
 	public bool CheckForEmptyInventoryItem()
 	{
-		bool HasNoItems = true;
+		bool noEmptySlot = true;
 
 		foreach (Transform item in this.transform)
 		{
 			// Every child needs an Image with a sprite assigned.
 			if (item.GetComponent<UnityEngine.UI.Image>().sprite.name == "EmptySlot")
 			{
-				HasNoItems = false;
+				noEmptySlot = false;
 				this.ShiftDownButton.SetActive(false);
 				break;
 			}
 		}
 
-		return HasNoItems;
+		return noEmptySlot;
 	}
 }
