@@ -35,13 +35,13 @@ public class Smuggler : MonoBehaviour
         // smuggler walks in, otherwise he appears at once.
         if (playerPosRelativeToCamera.x >= 0.45f)
         {
-            float differenceInUnits = playerPosRelativeToCamera.x - 0.45f;
+            float viewportDifference = playerPosRelativeToCamera.x - 0.45f;
 
             // The viewport difference is divided by the pixel size; for example 0.05 becomes 0.8
             // units.
-            Vector3 retVal = new Vector3(playerPosition.x - (differenceInUnits/PixelTools.PIXEL_SIZE), playerPosition.y, playerPosition.z);
+            Vector3 markerPosition = new Vector3(playerPosition.x - (viewportDifference/PixelTools.PIXEL_SIZE), playerPosition.y, playerPosition.z);
 
-            smugglerMarker.transform.position = retVal;
+            smugglerMarker.transform.position = markerPosition;
 
             this.walkCutscene.Interact();
         }
