@@ -86,7 +86,7 @@ public class ScrollingSushi : MonoBehaviour
     /// The plate index is written to local integer 0 before the cutscene runs, so the cutscene can
     /// read which plate was taken.
     /// </summary>
-    private void TryToPickUpPlate(GameObject plate, int plateId)
+    private void TryToPickUpPlate(GameObject plate, int plateIndex)
     {
         SushiPlate sushiPlate = plate.transform.GetComponent<SushiPlate>();
 
@@ -96,7 +96,7 @@ public class ScrollingSushi : MonoBehaviour
         {
             if (Random.Range(0f, 1f) <= 0.4f || LocalVariables.GetBooleanValue(3))
             {
-                LocalVariables.SetIntegerValue(0, plateId);
+                LocalVariables.SetIntegerValue(0, plateIndex);
                 fatGuyPickUpCutscene.Interact();
                 sushiPlate.PickUp();
             }
@@ -108,7 +108,7 @@ public class ScrollingSushi : MonoBehaviour
             // range.
             if (Random.Range(0f, 1f) <= 1f || sushiPlate.forcePickup)
             {
-                LocalVariables.SetIntegerValue(0, plateId);
+                LocalVariables.SetIntegerValue(0, plateIndex);
                 thinGuyPickUpCutscene.Interact();
                 sushiPlate.PickUp();
                 if (sushiPlate.forcePickup)
