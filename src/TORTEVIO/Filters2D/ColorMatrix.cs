@@ -116,8 +116,6 @@ namespace TORTEVIO.Filters2D
             {
                 if (adjustments[i].enabled)
                 {
-                    bool addflag = true;
-
                     switch (adjustments[i].type)
                     {
                         case ColorMatrixAdjustmentType.HUE:
@@ -149,7 +147,7 @@ namespace TORTEVIO.Filters2D
                     // The first enabled adjustment is copied in; each later one is multiplied onto
                     // the running result, so order matters. With none enabled the identity is
                     // sent.
-                    if (count == 0 || !addflag)
+                    if (count == 0)
                     {
                         colorMatrix = ColorMatrix4x5.Copy(adjustments[i].colorMatrix, colorMatrix);
                     }
