@@ -222,7 +222,6 @@ public class JournalMapController : MonoBehaviour
         // Variable 385 must already hold the destination scene name, set by the teleport button's
         // action.
         string destinationScene = GlobalVariables.GetStringValue(385);
-        string currentscene = GlobalVariables.GetStringValue(371);
 
         SceneInfo sceneInfo = new SceneInfo(destinationScene);
         KickStarter.sceneChanger.ChangeScene(sceneInfo, true);
