@@ -42,6 +42,6 @@ public class MusicPitchDown : MonoBehaviour
 
     void RestorePitch()
     {
-        musicEngine.transform.GetComponent<AudioSource>().pitch = 1.0f;
+        musicEngine.transform.GetComponent<AudioSource>().pitch = normalPitch;
     }
 }
