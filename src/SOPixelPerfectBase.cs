@@ -26,11 +26,11 @@ public abstract class SOPixelPerfectBase : SOPixelPerfectAbstract
 			{
 				fontHeight = targetFontHeight.fontHeightInUnits;
 			}
-			Transform transform = textMesh.transform;
+			Transform meshTransform = textMesh.transform;
 			// Both points share the mesh's depth, so only the projected vertical distance matters.
-			Vector3 screenOrigin = camera.WorldToScreenPoint(new Vector3(0f, 0f, transform.position.z));
-			float pixelHeight = camera.WorldToScreenPoint(new Vector3(0f, fontHeight, transform.position.z)).y - screenOrigin.y;
-			float scale = Mathf.Max(transform.lossyScale.x, transform.lossyScale.y);
+			Vector3 screenOrigin = camera.WorldToScreenPoint(new Vector3(0f, 0f, meshTransform.position.z));
+			float pixelHeight = camera.WorldToScreenPoint(new Vector3(0f, fontHeight, meshTransform.position.z)).y - screenOrigin.y;
+			float scale = Mathf.Max(meshTransform.lossyScale.x, meshTransform.lossyScale.y);
 			// One unit projecting to 32 pixels at scale 1.5 gives 48. With a maximum of 40 the
 			// size becomes 40.
 			int fontSize = Mathf.RoundToInt(pixelHeight * scale);
