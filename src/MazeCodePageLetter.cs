@@ -40,7 +40,7 @@ public class MazeCodePageLetter : MonoBehaviour
     void Start()
     {
         //Initialisiation
-        _centre = (Vector2)transform.position;
+        _centre = transform.position;
         ThePlayer = GameObject.Find("Guy");
     }
 
@@ -64,7 +64,7 @@ public class MazeCodePageLetter : MonoBehaviour
         _angle += RotateSpeed * Time.deltaTime;
 
         Vector2 offset = new Vector2(a * Mathf.Sin(_angle + angleOffset), b * Mathf.Cos(_angle + angleOffset)) * Radius;
-        _centre = (Vector2)ThePlayer.transform.position;
+        _centre = ThePlayer.transform.position;
         Vector2 newCentre = _centre + offset;
         // The x offset is added twice, so the horizontal radius is doubled relative to the
         // vertical one.
