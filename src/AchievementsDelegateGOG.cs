@@ -50,12 +50,12 @@ public class AchievementsDelegateGOG : MonoBehaviour
         /// </summary>
         public void UnlockAchievement(int achievementID)
         {
-            int _achievementID = achievementID-1;
-            Debug.Log("Unlocking achievement ID "+_achievementID+" On GOG");
+            int achievementIndex = achievementID-1;
+            Debug.Log("Unlocking achievement ID "+achievementIndex+" On GOG");
             GameObject gogManager = GameObject.Find("GOGConnector");
             if(gogManager != null)
             {
-                gogManager.transform.GetComponent<StatsAndAchievements>().SetAchievement(Achievements[_achievementID]);
+                gogManager.transform.GetComponent<StatsAndAchievements>().SetAchievement(Achievements[achievementIndex]);
             }
             
         }
