@@ -61,7 +61,7 @@ public class BikeMenuHandler : MonoBehaviour
 
 		TranslationTools.TranslateLabel ("TextDestination", "Label_ChooseYourDestination", false);
 
-		if (GlobalVariables.GetBooleanValue (38, true)) 
+		if (SlumsUnlocked ()) 
 		{
 			Show (buttonDown);
 			Show (buttonUp);
