@@ -140,15 +140,15 @@ public class MazeCharCircleController : MonoBehaviour
     public GameObject GetDoorMarker(bool correctDoor=false)
     {
         GameObject MazeRandomDoors = GameObject.Find("RandomDoors");
-        GameObject correctExit;
+        GameObject exit;
         
         if(correctDoor)
-            correctExit = MazeRandomDoors.transform.GetComponent<MazeRandomDoors>().GetCorrectExit();
+            exit = MazeRandomDoors.transform.GetComponent<MazeRandomDoors>().GetCorrectExit();
         else
-            correctExit = MazeRandomDoors.transform.GetComponent<MazeRandomDoors>().GetWrongExit();
+            exit = MazeRandomDoors.transform.GetComponent<MazeRandomDoors>().GetWrongExit();
 
         // GetCorrectExit fixes the correct door on its first call, so this also marks it.
-        return correctExit.GetComponent<MazeDoor>().DoorMarker;
+        return exit.GetComponent<MazeDoor>().DoorMarker;
     }
 
     public void MoveCorrectSymbol()
