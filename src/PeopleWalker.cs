@@ -57,9 +57,9 @@ public class PeopleWalker : MonoBehaviour
         // both arrays need at least four entries.
         AC.LocalVariables.SetIntegerValue(7, personId);
 
-        int left = Random.Range(0, 2);
+        int side = Random.Range(0, 2);
 
-        if(left == 0)
+        if(side == 0)
         {
             // Local boolean 6 set to true means the left side.
             AC.LocalVariables.SetBooleanValue(6, true);
