@@ -113,10 +113,9 @@ public class RandomizedDrone : MonoBehaviour {
         spriteChild.GetComponent<Animator>().runtimeAnimatorController = drone;
         AC.GlobalVariables.SetIntegerValue(66,droneId,true);
 
-        // Random.Range on ints excludes the upper bound, so maxPaths 2 gives path 0 or 1. This
-        // local hides the path field.
-        var path = Random.Range(0, maxPaths);
-        AC.GlobalVariables.SetIntegerValue(67, path, true);
+        // Random.Range on ints excludes the upper bound, so maxPaths 2 gives path 0 or 1.
+        var pathIndex = Random.Range(0, maxPaths);
+        AC.GlobalVariables.SetIntegerValue(67, pathIndex, true);
 
         // Gives minDelay to maxDelay - 1, for example 0–29 with the defaults. If both are equal,
         // minDelay is returned.
