@@ -68,7 +68,7 @@ public class RasterbarFlasher : MonoBehaviour
 
     public void Fade()
     {
-        int fadeColour = 0;
+        int lineIndex = 0;
         foreach (GameObject line in transform.GetComponent<Rasterbar>().rasterLines)
         {
             var currentColour = line.transform.GetComponent<SpriteRenderer>().color;
@@ -85,10 +85,10 @@ public class RasterbarFlasher : MonoBehaviour
                 case false:
                     if (canFlash && fxStarted)
                     {
-                        // fadeColour walks the lines in order, so line n goes back to its palette
+                        // lineIndex walks the lines in order, so line n goes back to its palette
                         // colour n.
-                        line.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(flashColour, transform.GetComponent<Rasterbar>().GetOriginalColor(fadeColour), fadeCt);
-                        fadeColour++;
+                        line.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(flashColour, transform.GetComponent<Rasterbar>().GetOriginalColor(lineIndex), fadeCt);
+                        lineIndex++;
                     }
                     break;
             }
