@@ -44,8 +44,8 @@ public class ResourceLoader : MonoBehaviour
             if (!database.ContainsKey(resourcetype))
             {
                 Debug.Log("Key not found: " + resourcetype);
-                List<UnityEngine.Object> anderlist = new List<UnityEngine.Object>();
-                database.Add(resourcetype, anderlist);
+                List<UnityEngine.Object> typeList = new List<UnityEngine.Object>();
+                database.Add(resourcetype, typeList);
                 Dictionary<string, int> subindex = new Dictionary<string, int>();
                 databaseIndex.Add(resourcetype, subindex);
             }
