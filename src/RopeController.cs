@@ -79,10 +79,10 @@ public class RopeController : MonoBehaviour
 
     void MoveRopeStart()
     {
-        var shift = ThePlayer.transform.position;
+        var playerPos = ThePlayer.transform.position;
         // A player at (10, -3) with XDistance -1.5 and YDistance 0.5 puts RopeStart at (8.5,
         // -2.5).
-        Vector2 rsp = new Vector3 (ThePlayer.transform.position.x + XDistance, shift.y + YDistance);
+        Vector2 rsp = new Vector3 (ThePlayer.transform.position.x + XDistance, playerPos.y + YDistance);
         RopeStart.transform.GetComponent<Rigidbody2D> ().position = rsp;
     }
 
