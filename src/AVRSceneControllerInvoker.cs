@@ -16,9 +16,9 @@ public class AVRSceneControllerInvoker : MonoBehaviour
     public void InvokeSceneAVRController() {
         // Finds the object by name, so the object in the scene must be called exactly
         // AVRSceneController.
-        GameObject avrSceneControllerLoader = GameObject.Find("AVRSceneController");
+        GameObject avrSceneController = GameObject.Find("AVRSceneController");
 
-        if (avrSceneControllerLoader == null) {
+        if (avrSceneController == null) {
             Debug.Log("Warning: no AVR scene controller found.");
             return;
         }
@@ -26,7 +26,7 @@ public class AVRSceneControllerInvoker : MonoBehaviour
 	
 	
 	    // Only a Cutscene on that same GameObject is used.
-	    Cutscene cutscene = avrSceneControllerLoader.GetComponent<Cutscene>();
+	    Cutscene cutscene = avrSceneController.GetComponent<Cutscene>();
 	
 	    if (cutscene != null)
         {
