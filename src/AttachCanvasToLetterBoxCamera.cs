@@ -33,14 +33,14 @@ public class AttachCanvasToLetterBoxCamera : MonoBehaviour
 
     void attachToCamera()
     {
-        GameObject cameraToSearch = GameObject.Find("Duplicated Camera");
+        GameObject duplicatedCamera = GameObject.Find("Duplicated Camera");
         Canvas thisCanvas = transform.GetComponent<Canvas>();
         // If neither camera is found, worldCamera keeps its previous value.
-        if (cameraToSearch && !ignoreDuplicatedCamera)
+        if (duplicatedCamera && !ignoreDuplicatedCamera)
         {
-            if (cameraToSearch)
+            if (duplicatedCamera)
             {
-                Camera thisCamera = (Camera)cameraToSearch.transform.GetComponent("Camera");
+                Camera thisCamera = (Camera)duplicatedCamera.transform.GetComponent("Camera");
                 if (thisCamera)
                 {
                     thisCanvas.worldCamera = thisCamera;
