@@ -27,17 +27,17 @@ public class AutoGridResizer : MonoBehaviour
     {
         if (Application.isPlaying)
         {
-            RectTransform rectTransform = panel.GetComponent<RectTransform>();
-            GridLayoutGroup gd = transform.GetComponent<GridLayoutGroup>();
-            RectTransform trd = transform.GetComponent<RectTransform>();
+            RectTransform panelRect = panel.GetComponent<RectTransform>();
+            GridLayoutGroup grid = transform.GetComponent<GridLayoutGroup>();
+            RectTransform gridRect = transform.GetComponent<RectTransform>();
             // Cells scale linearly with panel width: at 159.92685 (half width) they become 17.5.
-            gd.cellSize = Vector2.one * getNewCellSize(inventoryBarWidth, rectTransform.rect.width, cellX);
+            grid.cellSize = Vector2.one * getNewCellSize(inventoryBarWidth, panelRect.rect.width, cellX);
 
 			// This is the same formula as the cell size, so correction = cellX - new cell size. It
 			// is 0 at the reference width; at half width it is 17.5.
-			float correction = cellX - getNewCohordinateValue(inventoryBarWidth, rectTransform.rect.width, cellX);
+			float correction = cellX - getNewCohordinateValue(inventoryBarWidth, panelRect.rect.width, cellX);
 			// At half width this gives (3.67+17.5, 1.33-17.5) = (21.17, -16.17).
-			trd.localPosition = new Vector2(posX+(correction*offsetCorrX), posY-(correction*offsetCorrY) );
+			gridRect.localPosition = new Vector2(posX+(correction*offsetCorrX), posY-(correction*offsetCorrY) );
 
 		}
     }
