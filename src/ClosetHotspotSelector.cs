@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class ClosetHotspotSelector : MonoBehaviour {
 
-    public void SetCollider(int collider)
+    public void SetCollider(int colliderIndex)
     {
         PolygonCollider2D[] colliders = this.GetComponents<PolygonCollider2D>();
         // 0 enables the first collider and any other value the second. At least two
         // PolygonCollider2D components are needed.
-        if (collider == 0)
+        if (colliderIndex == 0)
         {
             colliders[0].enabled = true;
             colliders[1].enabled = false;
