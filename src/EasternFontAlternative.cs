@@ -17,10 +17,10 @@ public class EasternFontAlternative : MonoBehaviour
 		{
 			AlternativeEnabled = true;
 			transform.GetComponent<FontSwitcher>().SetFont();
-			TMP_Text parent = this.transform.parent.gameObject.transform.GetComponent<TMP_Text>();
+			TMP_Text parentText = this.transform.parent.gameObject.transform.GetComponent<TMP_Text>();
 			// Captured before OnGUI first sets the parent to transparent; reading it later would
 			// copy the invisible colour.
-			OriginalColour = parent.color;
+			OriginalColour = parentText.color;
 		}
 	}
 
