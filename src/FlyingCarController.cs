@@ -18,23 +18,23 @@ public class FlyingCarController : MonoBehaviour
 
 	public int GetAnimatorIndex()
 	{
-		int animationToPick = 0;
+		int animatorIndex = 0;
 		bool animatorFound = false;
 
 		// This never ends if every animator is busy, so there must be at least as many animators
 		// as active cars.
 		while (!animatorFound) 
 		{
-			animationToPick = Random.Range (0, animators.Length);
+			animatorIndex = Random.Range (0, animators.Length);
 
-			if (!AnimatorBusy [animationToPick]) 
+			if (!AnimatorBusy [animatorIndex]) 
 			{
-				AnimatorBusy [animationToPick] = true;
+				AnimatorBusy [animatorIndex] = true;
 				animatorFound = true;
 			}
 		}
 
-		return animationToPick;
+		return animatorIndex;
 	}
 
 	public void ReleaseAnimator(int animatorIndex)
