@@ -108,7 +108,7 @@ public class JournalMapController : MonoBehaviour
         this.ForceOffButtons();
         this.IsMapVisible = true;
 
-        Dictionary<string, MenuElement> button = GetTeleportButtons();
+        Dictionary<string, MenuElement> buttons = GetTeleportButtons();
         
         // Global variable 371 holds the current area. Only "city", "bus" and "space" change the
         // map, and any other value leaves just the panels opened above.
@@ -121,20 +121,20 @@ public class JournalMapController : MonoBehaviour
             this.MapPanel.transform.GetComponent<Animator>().Play("map_city");
             this.RoutePanel.SetActive(false);
 
-            button["apartmentButton"].isVisible = GlobalVariables.GetBooleanValue(372) || isDebugMode;
-            button["clubButton"].isVisible = GlobalVariables.GetBooleanValue(373) || isDebugMode;
-            button["pillStreetButton"].isVisible = GlobalVariables.GetBooleanValue(374) || isDebugMode;
-            button["slumsButton"].isVisible = GlobalVariables.GetBooleanValue(375) || isDebugMode;
+            buttons["apartmentButton"].isVisible = GlobalVariables.GetBooleanValue(372) || isDebugMode;
+            buttons["clubButton"].isVisible = GlobalVariables.GetBooleanValue(373) || isDebugMode;
+            buttons["pillStreetButton"].isVisible = GlobalVariables.GetBooleanValue(374) || isDebugMode;
+            buttons["slumsButton"].isVisible = GlobalVariables.GetBooleanValue(375) || isDebugMode;
         }
         else if(currentscene == "bus")
         {
             this.MapPanel.transform.GetComponent<Animator>().Play("map_bus");
             this.RoutePanel.SetActive(true);
 
-            button["metroEntranceButton"].isVisible = GlobalVariables.GetBooleanValue(376) || isDebugMode;
-            button["africaBusPlaceButton"].isVisible = GlobalVariables.GetBooleanValue(377) || isDebugMode;
-            button["desertBusPlaceButton"].isVisible = GlobalVariables.GetBooleanValue(378) || isDebugMode;
-            button["icelandBusPlaceButton"].isVisible = GlobalVariables.GetBooleanValue(379) || isDebugMode;
+            buttons["metroEntranceButton"].isVisible = GlobalVariables.GetBooleanValue(376) || isDebugMode;
+            buttons["africaBusPlaceButton"].isVisible = GlobalVariables.GetBooleanValue(377) || isDebugMode;
+            buttons["desertBusPlaceButton"].isVisible = GlobalVariables.GetBooleanValue(378) || isDebugMode;
+            buttons["icelandBusPlaceButton"].isVisible = GlobalVariables.GetBooleanValue(379) || isDebugMode;
         }
         else
         {
@@ -229,16 +229,16 @@ public class JournalMapController : MonoBehaviour
 
     private void ForceOffButtons()
     {
-        Dictionary<string, MenuElement> button = GetTeleportButtons();
+        Dictionary<string, MenuElement> buttons = GetTeleportButtons();
 
-        button["apartmentButton"].isVisible = false;
-        button["clubButton"].isVisible = false;
-        button["pillStreetButton"].isVisible = false;
-        button["slumsButton"].isVisible = false;
-        button["metroEntranceButton"].isVisible = false;
-        button["africaBusPlaceButton"].isVisible = false;
-        button["desertBusPlaceButton"].isVisible = false;
-        button["icelandBusPlaceButton"].isVisible = false;
+        buttons["apartmentButton"].isVisible = false;
+        buttons["clubButton"].isVisible = false;
+        buttons["pillStreetButton"].isVisible = false;
+        buttons["slumsButton"].isVisible = false;
+        buttons["metroEntranceButton"].isVisible = false;
+        buttons["africaBusPlaceButton"].isVisible = false;
+        buttons["desertBusPlaceButton"].isVisible = false;
+        buttons["icelandBusPlaceButton"].isVisible = false;
     }
 
     /// <summary>
