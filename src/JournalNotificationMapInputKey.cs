@@ -31,41 +31,41 @@ public class JournalNotificationMapInputKey : MonoBehaviour
         {
 			try
 			{
-				string KeyToCheck = InputManagerOverride.transform.GetComponent<InputManagerOverride>().GetKey("Journal");
-				string oldText = this.transform.GetComponent<Text>().text;
+				string keyLabel = InputManagerOverride.transform.GetComponent<InputManagerOverride>().GetKey("Journal");
+				string promptText = this.transform.GetComponent<Text>().text;
 				
 				if (PlatformTools.IsConsole())
 				{
 					if (PlatformTools.IsSwitch())
 					{
-						KeyToCheck = "Y";
+						keyLabel = "Y";
 					}
 					else if (PlatformTools.IsXboxOne())
 					{
-						KeyToCheck = "X";
+						keyLabel = "X";
 					}
 					else if (PlatformTools.IsPs4())
 					{
 						int languageId = Options.GetLanguage();
 						// Labels start at language 1; language 0 takes the first one.
-						KeyToCheck = this.transform.GetComponent<JournalNotificationPlaystationButtonsTranslations>().translations[Mathf.Max(languageId-1, 0)];
+						keyLabel = this.transform.GetComponent<JournalNotificationPlaystationButtonsTranslations>().translations[Mathf.Max(languageId-1, 0)];
 					}
 				}
 
 				// PlayStation labels are shown without square brackets.
 				if (PlatformTools.IsPs4())
 				{
-					oldText = oldText.Replace("[keyinput]",("<color=green>" + KeyToCheck + "</color>"));
+					promptText = promptText.Replace("[keyinput]",("<color=green>" + keyLabel + "</color>"));
 				}
 				else
 				{
-					oldText = oldText.Replace("[keyinput]",("<color=green>[" + KeyToCheck + "]</color>"));
+					promptText = promptText.Replace("[keyinput]",("<color=green>[" + keyLabel + "]</color>"));
 				}
 
 				// Placeholders are replaced in the live text, so after the first pass later calls
 				// find nothing to replace.
-				oldText = oldText.Replace("[break]","\n");
-				this.theText = oldText;
+				promptText = promptText.Replace("[break]","\n");
+				this.theText = promptText;
 				this.transform.GetComponent<Text>().text = this.theText;
 			}
 			catch (System.IndexOutOfRangeException)
