@@ -68,8 +68,8 @@ public class MazeCodePageLetter : MonoBehaviour
         Vector2 newCentre = _centre + offset;
         // The x offset is added twice, so the horizontal radius is doubled relative to the
         // vertical one.
-        Vector3 copy = new Vector3(newCentre.x + offset.x, newCentre.y + yCorr, 0);
-        this.transform.position = PixelTools.SnapVector(copy, true);
+        Vector3 orbitPosition = new Vector3(newCentre.x + offset.x, newCentre.y + yCorr, 0);
+        this.transform.position = PixelTools.SnapVector(orbitPosition, true);
     }
 
     void MoveToDoor()
