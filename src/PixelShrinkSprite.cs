@@ -23,8 +23,8 @@ public class PixelShrinkSprite : MonoBehaviour
     {
         Rect rect = transform.GetComponent<SpriteRenderer>().sprite.rect;
         int pixels = Mathf.FloorToInt(shrink);
-        float width = Mathf.Max(0f, rect.width - pixels) / rect.width;
-        float height = Mathf.Max(0f, rect.height - pixels) / rect.height;
-        transform.localScale = new Vector3(startScale.x * width, startScale.y * height, startScale.z);
+        float widthScale = Mathf.Max(0f, rect.width - pixels) / rect.width;
+        float heightScale = Mathf.Max(0f, rect.height - pixels) / rect.height;
+        transform.localScale = new Vector3(startScale.x * widthScale, startScale.y * heightScale, startScale.z);
     }
 }
