@@ -89,8 +89,8 @@ public class Rasterbar : MonoBehaviour
             {
                 // Shifts the colour index by baseColour each step; with 4 colours and baseColour
                 // 1, line 0 gets colour 1 and line 3 wraps to 0.
-                var movingColor = (i + baseColour) % lineColors.Length;
-                rasterLines[i].transform.GetComponent<SpriteRenderer>().color = palette[lineColors[movingColor]];
+                var colorIndex = (i + baseColour) % lineColors.Length;
+                rasterLines[i].transform.GetComponent<SpriteRenderer>().color = palette[lineColors[colorIndex]];
                 rasterLines[i].transform.GetComponent<SpriteRenderer>().sortingOrder = sortOrder;
             }
             // baseColour stays within 0 to lineColors.Length-1.
