@@ -56,9 +56,9 @@ public class Smuggler : MonoBehaviour
     {
 
         // Uses Camera.main and a depth of 500 units from the camera.
-        Vector3 screenPoint = Camera.main.ViewportToWorldPoint(new Vector3(currentXOffset, currentYOffset, 500));
+        Vector3 worldPoint = Camera.main.ViewportToWorldPoint(new Vector3(currentXOffset, currentYOffset, 500));
         
-        transform.position = screenPoint;
+        transform.position = worldPoint;
         AC.GlobalVariables.SetBooleanValue(101, false);
 
 
