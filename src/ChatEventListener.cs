@@ -409,12 +409,11 @@ public class ChatEventListener : MonoBehaviour
         string[] linesToProcess = System.Text.RegularExpressions.Regex.Split(systemMessage, "\n");
         foreach (string line in linesToProcess)
         {
-            systemMessage = line;
             if (MessageReceivedSFXActionlist != null)
             {
                 MessageReceivedSFXActionlist.Interact();
             }
-            DisplayLine(systemMessage, PickColor("system"));
+            DisplayLine(line, PickColor("system"));
         }
     }
 }
