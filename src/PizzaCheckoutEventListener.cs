@@ -92,8 +92,8 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         // The label has already been translated, so as_is stops TypeSystemLine from looking it up
         // a second time as an object name.
         TypeSystemLine(pizzaChoiceText+" " + pizza, true);
-        pizzaChoiceText = GetTextString("PizzaTerminal5DeliveryAddressDialogueLine");
-        TypeSystemLine(pizzaChoiceText +" "+ address, true);
+        string addressText = GetTextString("PizzaTerminal5DeliveryAddressDialogueLine");
+        TypeSystemLine(addressText +" "+ address, true);
         yield return new WaitForSeconds(3f);
 
         TypeSystemLine("PizzaTerminal6ADeliveryDroneDialogueLine");
@@ -120,8 +120,8 @@ public class PizzaCheckoutEventListener : MonoBehaviour
 
         string pizzaChoiceText = GetTextString("PizzaTerminal4PizzaChoiceDialogueLine");
         TypeSystemLine(pizzaChoiceText +" "+ pizza, true);
-        pizzaChoiceText = GetTextString("PizzaTerminal5DeliveryAddressDialogueLine");
-        TypeSystemLine(pizzaChoiceText +" "+ address, true);
+        string addressText = GetTextString("PizzaTerminal5DeliveryAddressDialogueLine");
+        TypeSystemLine(addressText +" "+ address, true);
 
         yield return new WaitForSeconds(3.05f);
 
@@ -139,15 +139,14 @@ public class PizzaCheckoutEventListener : MonoBehaviour
             line = GetTextString(line);
         }
         string[] parts = Regex.Split(line, "\n");
-        foreach (string s in parts)
+        foreach (string part in parts)
         {
-            line = s;
             if(MessageReceivedSFXActionlist != null)
             {
                 MessageReceivedSFXActionlist.Interact();
             }
 
-            DisplayLine(line, PickColor("system"));
+            DisplayLine(part, PickColor("system"));
         }
     }
     public void TypePlayerLine(string line)
@@ -256,15 +255,15 @@ public class PizzaCheckoutEventListener : MonoBehaviour
     /// </summary>
     public void ScrollScreen()
     {
-        Text lineText;
+        Text nextLineText;
         for(int i = 0; i < numberOfLines; i++)
         {
             GameObject displayedLine = GameObject.Find("PizzaTextLine"+i);
             GameObject displayedLine_Next = GameObject.Find("PizzaTextLine"+(i+1));
-            lineText = (Text)displayedLine_Next.transform.GetComponent("Text");
+            nextLineText = (Text)displayedLine_Next.transform.GetComponent("Text");
            Text displayedLine_text = (Text)displayedLine.transform.GetComponent("Text");
-            displayedLine_text.text = lineText.text;
-            displayedLine_text.color = lineText.color;
+            displayedLine_text.text = nextLineText.text;
+            displayedLine_text.color = nextLineText.color;
         }
 
         
@@ -272,9 +271,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
 
     public string npcLines(int lineId)
     {
-        string defaultText =  "No NPC lines defined";
-
-        return defaultText;
+        return "No NPC lines defined";
     }
     public string playerLines(int lineId)
     {
