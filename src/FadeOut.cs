@@ -31,7 +31,7 @@ public class FadeOut : MonoBehaviour
             {
                 // set color with i as alpha
                 GetComponent<Image>().color = new Color(1, 1, 1, i);
-                fadeOutText.GetComponent<UnityEngine.UI.Text>().color = new Color(1, 1, 1, i);
+                fadeOutText.color = new Color(1, 1, 1, i);
                 yield return null;
             }
 
