@@ -5,10 +5,10 @@ public class AmigaLoading : MonoBehaviour {
 	public Color[] loadingColors;
 
 	/// <summary>
-	/// color indexes loadingColors. Values outside the array throw IndexOutOfRangeException.
+	/// colorIndex indexes loadingColors. Values outside the array throw IndexOutOfRangeException.
 	/// </summary>
-	public void SetColor(int color)
+	public void SetColor(int colorIndex)
     {
-        this.transform.GetComponent<SpriteRenderer>().color = loadingColors[color];
+        this.transform.GetComponent<SpriteRenderer>().color = loadingColors[colorIndex];
     }
 }
