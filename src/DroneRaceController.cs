@@ -32,7 +32,7 @@ public class DroneRaceController : MonoBehaviour {
         droneJumperConfiguration = AC.GlobalVariables.GetIntegerValue(92);
 
         //STORING IN CASE RESTART RACE
-        AC.GlobalVariables.SetIntegerValue(107, AC.GlobalVariables.GetIntegerValue(92));
+        AC.GlobalVariables.SetIntegerValue(107, droneJumperConfiguration);
         //IF NOT VALID CONFIGURATION
         if (droneJumperConfiguration == -1) {
             willStart = false;
