@@ -33,7 +33,7 @@ public class EasternFontAlternative : MonoBehaviour
 			// Copied every GUI pass so the mirror follows any change to the parent's text.
 			transform.GetComponent<UnityEngine.UI.Text>().text = copyText.text;
 			transform.GetComponent<UnityEngine.UI.Text>().color = OriginalColour;
-			parentElement.transform.GetComponent<TMP_Text>().color = new Color(0f, 0f, 0f, 0f);
+			copyText.color = new Color(0f, 0f, 0f, 0f);
 		}
 	}
 }
