@@ -142,13 +142,13 @@ public class FlyingCar : MonoBehaviour
 	void RandomizeAnimator()
 	{
 		Animator animator = GetComponent <Animator>();
-		animatorID = carsController.transform.GetComponent<FlyingCarController> ().GetAnimatorIndex ();
-		animator.runtimeAnimatorController = carsController.transform.GetComponent<FlyingCarController> ().animators[animatorID];
+		animatorID = carsController.GetAnimatorIndex ();
+		animator.runtimeAnimatorController = carsController.animators[animatorID];
 	}
 
 	void ReleaseAnimator()
 	{
-		carsController.transform.GetComponent<FlyingCarController> ().ReleaseAnimator (animatorID);
+		carsController.ReleaseAnimator (animatorID);
 	}
 
 	void FaceDirection()
