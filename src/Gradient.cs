@@ -20,13 +20,13 @@ public class Gradient : BaseMeshEffect
 
 		// Works on the expanded triangle stream, so shared corners appear more than once and each
 		// copy is tinted.
-		List<UIVertex> uiVertex = new List<UIVertex>();
-		vh.GetUIVertexStream(uiVertex);
+		List<UIVertex> uiVertices = new List<UIVertex>();
+		vh.GetUIVertexStream(uiVertices);
 
-		ModifyVertices(uiVertex);
+		ModifyVertices(uiVertices);
 
 		vh.Clear();
-		vh.AddUIVertexTriangleStream(uiVertex);
+		vh.AddUIVertexTriangleStream(uiVertices);
 	}
 
 	public void ModifyVertices(List<UIVertex> vertexList)
