@@ -163,13 +163,13 @@ public class InputManagerOverride : MonoBehaviour
 	public void LoadKeys()
 	{
 		// Only list elements change, never the dictionary itself, so enumerating it stays valid.
-		foreach (KeyValuePair<string, List<string>> key in keys)
+		foreach (KeyValuePair<string, List<string>> binding in keys)
 		{
 			// For Map this finds the object named "RedefineMapKeyText".
-			string labelName = "Redefine" + key.Key + "KeyText";
-			string boundKey = GetKey(key.Key);
+			string labelName = "Redefine" + binding.Key + "KeyText";
+			string boundKey = GetKey(binding.Key);
 			// save is false because the value was just read from PlayerPrefs.
-			SetKey(key.Key, boundKey, save: false);
+			SetKey(binding.Key, boundKey, save: false);
 			GameObject label = GameObject.Find(labelName);
 			if (label != null)
 			{
@@ -196,9 +196,9 @@ public class InputManagerOverride : MonoBehaviour
 	/// </summary>
 	public bool KeyAlreadyAssigned(string InputName, string AssignedKey)
 	{
-		foreach (KeyValuePair<string, List<string>> key in keys)
+		foreach (KeyValuePair<string, List<string>> binding in keys)
 		{
-			if (key.Key != InputName && key.Value[0] == AssignedKey)
+			if (binding.Key != InputName && binding.Value[0] == AssignedKey)
 			{
 				return true;
 			}
@@ -228,12 +228,12 @@ public class InputManagerOverride : MonoBehaviour
 
 	public void ResetToDefault()
 	{
-		foreach (KeyValuePair<string, List<string>> key in keys)
+		foreach (KeyValuePair<string, List<string>> binding in keys)
 		{
 			// Copies the default into the current slot and persists it. LoadKeys then refreshes
 			// the labels.
-			key.Value[0] = key.Value[1];
-			SaveKey(key.Key, key.Value[0]);
+			binding.Value[0] = binding.Value[1];
+			SaveKey(binding.Key, binding.Value[0]);
 		}
 		LoadKeys();
 	}
