@@ -49,8 +49,7 @@ public class MazeRandomDoors:MonoBehaviour
         {
             // The second active door is always the correct exit, so at least two active doors are
             // needed.
-            int pick = 1;
-            correctDoor = Doors[EnabledDoorsId[pick]];
+            correctDoor = Doors[EnabledDoorsId[1]];
             correctDoor.GetComponent<MazeDoor>().Correct = true;
             correctDoorChosen = true;
             // Local variable 17 passes the correct door's ID on to the move actions.
@@ -61,8 +60,7 @@ public class MazeRandomDoors:MonoBehaviour
     public GameObject GetWrongExit()
     {
         // The first active door is always the wrong exit.
-        int pick =0;
-        return Doors[EnabledDoorsId[pick]];
+        return Doors[EnabledDoorsId[0]];
     }
     
     
