@@ -275,7 +275,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
     }
     public string playerLines(int lineId)
     {
-        string[] pizzaOrders = new string[] 
+        string[] addressLineNames = new string[] 
             { 
                 "PizzaTerminalAddressHome", 
                 "PizzaTerminalAddressDowntown"
@@ -283,8 +283,8 @@ public class PizzaCheckoutEventListener : MonoBehaviour
             };
 
         // lineId must be 0 or 1; any other value throws before this check is reached.
-        if(pizzaOrders[lineId].Length > 0)
-            return TranslationTools.GetTextString(pizzaOrders[lineId]);
+        if(addressLineNames[lineId].Length > 0)
+            return TranslationTools.GetTextString(addressLineNames[lineId]);
         else
             return "Player: undefined line";
 
