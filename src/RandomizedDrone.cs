@@ -42,75 +42,75 @@ public class RandomizedDrone : MonoBehaviour {
     void GetRandomDrone()
     {
         // Keeps d0 if an id ever falls outside the switch cases.
-        RuntimeAnimatorController drone = d0Controller;
+        RuntimeAnimatorController droneController = d0Controller;
         var droneId = GetNextDrone();
         switch (droneId)
         {
             
             case 0:
-                drone = d0Controller;
+                droneController = d0Controller;
                 break;
             case 1:
-                drone = d1Controller;
+                droneController = d1Controller;
                 break;
             case 2:
-                drone = d2Controller;
+                droneController = d2Controller;
                 break;
 
             case 3:
-                drone = d3Controller;
+                droneController = d3Controller;
                 break;
 
             case 4:
-                drone = d4Controller;
+                droneController = d4Controller;
                 break;
             case 5:
-                drone = d5Controller;
+                droneController = d5Controller;
                 break;
             case 6:
-                drone = d6Controller;
+                droneController = d6Controller;
                 break;
             case 7:
-                drone = d7Controller;
+                droneController = d7Controller;
                 break;
             case 8:
-                drone = d8Controller;
+                droneController = d8Controller;
                 break;
             case 9:
-                drone = d9Controller;
+                droneController = d9Controller;
                 break;
             case 10:
-                drone = d10Controller;
+                droneController = d10Controller;
                 break;
             case 11:
-                drone = d11Controller;
+                droneController = d11Controller;
                 break;
 
             case 12:
-                drone = d12Controller;
+                droneController = d12Controller;
                 break;
 
             case 13:
-                drone = d13Controller;
+                droneController = d13Controller;
                 break;
             case 14:
-                drone = d14Controller;
+                droneController = d14Controller;
                 break;
             case 15:
-                drone = d15Controller;
+                droneController = d15Controller;
                 break;
             case 16:
-                drone = d16Controller;
+                droneController = d16Controller;
                 break;
             case 17:
-                drone = d17Controller;
+                droneController = d17Controller;
                 break;
             case 18:
-                drone = d18Controller;
+                droneController = d18Controller;
                 break;
         }
 
-        spriteChild.GetComponent<Animator>().runtimeAnimatorController = drone;
+        spriteChild.GetComponent<Animator>().runtimeAnimatorController = droneController;
         AC.GlobalVariables.SetIntegerValue(66,droneId,true);
 
         // Random.Range on ints excludes the upper bound, so maxPaths 2 gives path 0 or 1.
