@@ -35,7 +35,7 @@ public class RasterbarFlasher : MonoBehaviour
         lineCount = transform.GetComponent<Rasterbar>().lineCount;
 
         // Sizes the array from Rasterbar.lineCount; Fade reads the Rasterbar's own list instead.
-        rasterLines = new GameObject[transform.GetComponent<Rasterbar>().lineCount];
+        rasterLines = new GameObject[lineCount];
 
     }
 
