@@ -33,8 +33,8 @@ public class ScrollingThreadmill : MonoBehaviour
     {
         for (int i = 1; i < threadPieces.Length; i++)
         {
-            // Fixed spacing of 1.8125 units, which is 29 pixels at 0.0625 units per pixel.
-            threadPieces[i].transform.position = new Vector3(threadPieces[i].transform.position.x + i * 1.8125f, threadPieces[i].transform.position.y, threadPieces[i].transform.position.z);
+            // Fixed spacing of 29 pixels.
+            threadPieces[i].transform.position = new Vector3(threadPieces[i].transform.position.x + i * 29 * PixelTools.PIXEL_SIZE, threadPieces[i].transform.position.y, threadPieces[i].transform.position.z);
         }
         PieceStartPosition = threadPieces[0].transform.position;
     }
