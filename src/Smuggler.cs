@@ -26,10 +26,10 @@ public class Smuggler : MonoBehaviour
 
         //get current camera position
         GameObject mainCam = GameObject.Find("Main Camera");
-        smugglerCamera.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z);
+        smugglerCamera.transform.position = mainCam.transform.position;
 
 
-        Vector3 playerPosRelativeToCamera = smugglerCamera.gameObject.GetComponent<Camera>().WorldToViewportPoint(playerPosition);
+        Vector3 playerPosRelativeToCamera = smugglerCamera.GetComponent<Camera>().WorldToViewportPoint(playerPosition);
 
         // Viewport x runs from 0 at the left edge to 1 at the right edge; at 0.45 or more the
         // smuggler walks in, otherwise he appears at once.
