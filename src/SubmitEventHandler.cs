@@ -39,21 +39,21 @@ public class SubmitEventHandler : MonoBehaviour
 		{
 			if ((selectedUIElement != null) && KickStarter.playerInput.InputGetButtonDown("InteractionA"))
 			{
-				Button buttonObject = selectedUIElement.transform.GetComponent<Button>();
+				Button button = selectedUIElement.transform.GetComponent<Button>();
 				// Buttons take priority; the toggle is only checked when no Button component is
 				// present.
-				if (buttonObject)
+				if (button)
 				{
-					buttonObject.onClick.Invoke();
+					button.onClick.Invoke();
 				}
 				else
 				{
-					Toggle toggleObject = selectedUIElement.transform.GetComponent<Toggle>();
-					if (toggleObject)
+					Toggle toggle = selectedUIElement.transform.GetComponent<Toggle>();
+					if (toggle)
 					{
-						toggleObject.isOn = !toggleObject.isOn;
+						toggle.isOn = !toggle.isOn;
 						// Reselecting keeps focus on the toggle after its value changes.
-						toggleObject.Select();
+						toggle.Select();
 					}
 				}
 			}
