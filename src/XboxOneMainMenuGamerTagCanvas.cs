@@ -39,7 +39,7 @@ public class XboxOneMainMenuGamerTagCanvas : MonoBehaviour
 		SystemLanguage lang = Application.systemLanguage;
 		// The locale comes from CultureInfo, not from Application.systemLanguage. Matching is
 		// exact, except Chinese, where any name containing "zh" matches.
-		string cultureName = CultureInfo.CurrentCulture.Name.ToString();
+		string cultureName = CultureInfo.CurrentCulture.Name;
 
 		if(cultureName == "it-IT")
 		{
@@ -100,7 +100,7 @@ public class XboxOneMainMenuGamerTagCanvas : MonoBehaviour
 		Text pressYText = this.PressYText.transform.GetComponent<Text>();
 
 		SystemLanguage lang = Application.systemLanguage;	
-		string cultureName = CultureInfo.CurrentCulture.Name.ToString();
+		string cultureName = CultureInfo.CurrentCulture.Name;
 
 		if(cultureName == "it-IT")
 		{
