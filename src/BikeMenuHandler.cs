@@ -101,20 +101,15 @@ public class BikeMenuHandler : MonoBehaviour
 
 	public void RefreshGraphics()
 	{
-		RuntimeAnimatorController animatorController0 = null;
-		RuntimeAnimatorController animatorController1 = null;
-		animatorController0 = GetLocationAnimatorControllers (scrollOffset);
-		animatorController1 = GetLocationAnimatorControllers (scrollOffset+1);
+		RuntimeAnimatorController animatorController0 = GetLocationAnimatorControllers (scrollOffset);
+		RuntimeAnimatorController animatorController1 = GetLocationAnimatorControllers (scrollOffset+1);
 
 
-		string[] labels0 = new string[2];
-		labels0 = GetLocationLabels (scrollOffset);
+		string[] labels0 = GetLocationLabels (scrollOffset);
 
-		string[] labels1 = new string[2];
-		labels1 = GetLocationLabels (scrollOffset + 1);
+		string[] labels1 = GetLocationLabels (scrollOffset + 1);
 
-		string[] distances = new string[3];
-		distances = GetDistanceFromCurrentLocation ();
+		string[] distances = GetDistanceFromCurrentLocation ();
 
 		Animator animator0 = buttonSlot0.GetComponent<Animator> ();
 		// Clearing the controller first makes the animator reload even when it is handed the same
