@@ -18,8 +18,8 @@ public class DisableHighlightColourWithJoypad : MonoBehaviour
         if(PlatformTools.IsConsole())
         {
             this.colours = this.transform.GetComponent<Button>().colors;
-		    JoypadHighlightColour = this.transform.GetComponent<Button>().colors.normalColor;
-    		NormalHighlightColour = this.transform.GetComponent<Button>().colors.highlightedColor;
+		    JoypadHighlightColour = this.colours.normalColor;
+    		NormalHighlightColour = this.colours.highlightedColor;
         }
 
     }
