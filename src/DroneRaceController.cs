@@ -68,7 +68,7 @@ public class DroneRaceController : MonoBehaviour {
         }else if (!isOverclocked){
             // Without overclock the player trails the fastest rival by 2: with a max of 8 it gets
             // 6, and never goes below 1.
-            drones[3].transform.GetComponent<RacingDrone>().speed = maxSpeed - 2; ;
+            drones[3].transform.GetComponent<RacingDrone>().speed = maxSpeed - 2;
             if (drones[3].transform.GetComponent<RacingDrone>().speed < 1) {
                 drones[3].transform.GetComponent<RacingDrone>().speed = 1;
             }
