@@ -51,7 +51,6 @@ public class ResourceLoader : MonoBehaviour
             }
             List<UnityEngine.Object> list = (List<UnityEngine.Object>)database[resourcetype];
             list.Add(resources[i]);
-            database[resourcetype] = list;
 
             Dictionary<string, int> index = (Dictionary<string, int>)databaseIndex[resourcetype];
             int placing = list.Count - 1;
