@@ -179,8 +179,7 @@ namespace TORTEVIO.Filters2D
         /// </summary>
         public override void CopyEffect(AFilter from)
         {
-            _isDirty = true;
-            intensity = ((Blur)from).intensity;
+            Intensity = ((Blur)from).intensity;
             enlargeSpriteRenderingArea = ((Blur)from).enlargeSpriteRenderingArea;
             stencilID = ((Blur)from).stencilID;
             stencilComparaison = ((Blur)from).stencilComparaison;
