@@ -28,11 +28,9 @@ public class QuitToMainMenuJoypadControl : MonoBehaviour
 
         if (PlatformTools.IsConsole())
         {
-            SpriteState ss = new SpriteState();
-            // The fresh SpriteState is replaced by a copy of the Yes button's state, so any sprite
-            // not overridden below keeps the Yes button's value, and both buttons end up sharing
-            // it.
-            ss = QuitToMainMenuYes.transform.GetComponent<Button>().spriteState;
+            // Any sprite not overridden below keeps the Yes button's value, and both buttons end up
+            // sharing it.
+            SpriteState ss = QuitToMainMenuYes.transform.GetComponent<Button>().spriteState;
             ss.highlightedSprite = consoleOverrideHighlight;
             ss.pressedSprite = consoleOverrideHighlight;
             ss.disabledSprite = consoleOverrideHighlight;
@@ -48,8 +46,7 @@ public class QuitToMainMenuJoypadControl : MonoBehaviour
         }
         else
         {
-            SpriteState ss = new SpriteState();
-            ss = QuitToMainMenuYes.transform.GetComponent<Button>().spriteState;
+            SpriteState ss = QuitToMainMenuYes.transform.GetComponent<Button>().spriteState;
             ss.highlightedSprite = pcOverrideHighlight;
             ss.pressedSprite = pcOverrideHighlight;
             ss.disabledSprite = pcOverrideHighlight;
