@@ -82,7 +82,7 @@ public class RopeController : MonoBehaviour
         var playerPos = ThePlayer.transform.position;
         // A player at (10, -3) with XDistance -1.5 and YDistance 0.5 puts RopeStart at (8.5,
         // -2.5).
-        Vector2 ropeStartPos = new Vector3 (playerPos.x + XDistance, playerPos.y + YDistance);
+        Vector2 ropeStartPos = new Vector2 (playerPos.x + XDistance, playerPos.y + YDistance);
         RopeStart.transform.GetComponent<Rigidbody2D> ().position = ropeStartPos;
     }
 
