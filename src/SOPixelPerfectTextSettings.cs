@@ -9,6 +9,6 @@ public static class SOPixelPerfectTextSettings
     // A TextMesh line is fontSize * characterSize / 10 units high, so characterSize = height * 10 / fontSize.
     public const float UNITS_TO_CHARACTER_SIZE = 10f;
 
-    // Largest fontSize in pixels; the plainest value that fits SOPixelPerfectBase's example.
+    // Largest fontSize in pixels.
     public const int MAX_FONT_SIZE = 40;
 }
