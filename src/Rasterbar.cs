@@ -58,7 +58,6 @@ public class Rasterbar : MonoBehaviour
             // above the last.
             GameObject thisLine = Instantiate(rasterLine, transform, true);
             Vector3 thisPos = transform.position;
-            thisPos.x = transform.position.x;
             thisPos.y += i * PixelTools.PIXEL_SIZE;
             thisLine.transform.position = thisPos;
 
