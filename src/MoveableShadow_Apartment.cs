@@ -31,7 +31,7 @@ public class MoveableShadow_Apartment : MoveableShadow
             if (mustShrink)  { Shrink(); }
             // Only one of these flags is set at a time by the trigger methods, so the two lerps
             // never pull against each other.
-            if (mustEnlarge) { Enlarge(); };
+            if (mustEnlarge) { Enlarge(); }
         }
     }
 

@@ -18,7 +18,7 @@ public class MoveableShadow_Backyard : MoveableShadow
         if (GlobalVariables.GetBooleanValue(75 /* isPlayerVisible */, true))
         {
             MovePlayer();
-            if (mustRotate) { RotateForElevator(); };
+            if (mustRotate) { RotateForElevator(); }
         }
     }
 

@@ -168,7 +168,7 @@ public class Rasterbar : MonoBehaviour
         // The phase comes from Time.time, not timeSinceStart; the bar swings from wobBase-height
         // to wobBase+height.
         if (moveDirection) { wave = Mathf.Sin(wobAmount + Time.time); }
-        else { wave = Mathf.Cos(wobAmount + Time.time); };
+        else { wave = Mathf.Cos(wobAmount + Time.time); }
 
         currentPos.y = wobBase + height * wave;
         transform.position = currentPos;
