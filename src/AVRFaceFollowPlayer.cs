@@ -22,8 +22,8 @@ public class AVRFaceFollowPlayer : MonoBehaviour {
 		float playerX = KickStarter.player.transform.position.x;
 		Vector3 position = transform.position;
 
-		// Checks the left margin first, so if rightMargin is below leftMargin the position always
-		// ends up at rightMargin.
+		// Checks the left margin first, so if rightMargin is below leftMargin any position from
+		// leftMargin on ends up at rightMargin.
 		if(playerX < leftMargin)
 		{
 			playerX = leftMargin;

@@ -50,9 +50,8 @@ public class DroneJumpers : MonoBehaviour {
             // otherwise nothing changes.
             if(!LocalVariables.GetBooleanValue(clickedJumperPair) && IsCarryingJumper() || LocalVariables.GetBooleanValue(clickedJumperPair)) {
                 LocalVariables.SetBooleanValue(clickedJumperPair, !LocalVariables.GetBooleanValue(clickedJumperPair));
-                // Names here run opposite to their effect: AddJumperToInventory decrements local
-                // 13 and increments global 90, RemoveJumperFromInventory the reverse. Whichever
-                // branch runs, the counters change accordingly.
+                // Taking a jumper off returns it to the player's inventory, and putting one on
+                // takes it from there.
                 if (!LocalVariables.GetBooleanValue(clickedJumperPair)) {
                     AddJumperToInventory();
                     playPlaceSoundCutscene.Interact();

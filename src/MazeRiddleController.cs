@@ -91,8 +91,8 @@ public class MazeRiddleController : MonoBehaviour
         int randomVariable1 = UnityEngine.Random.Range(3, 50);
         int randomVariable2 = UnityEngine.Random.Range(11, 20);
         int randomVariable3 = UnityEngine.Random.Range(2, 40);
-        // Needs randomVariable1 above 2 and randomVariable2 above 11, which the outer ranges
-        // ensure.
+        // randomVariable1 is above 2, which the outer range ensures; at a randomVariable2 of 11
+        // the range is empty and gives 1.
         int randomVariable4 = UnityEngine.Random.Range(2, randomVariable1);
         int randomVariable5 = UnityEngine.Random.Range(1, randomVariable2-10);
 

@@ -11,7 +11,7 @@ public class MousewheelInventoryScroll : MonoBehaviour
 
     /// <summary>
     /// A positive direction clicks shift-up and a negative one shift-down. A hidden button (see
-    /// ShiftDownButtonDisabler) is not clicked, as ScrollWheelScroller finds only active ones.
+    /// ShiftDownButtonDisabler) is not clicked, as only an active button is.
     /// </summary>
     public void Scroll(int direction)
     {

@@ -25,8 +25,8 @@ public class TricuspoidBobMover : MonoBehaviour {
     public bool isDisappearing;
 
     void Start() {
-        // The inspector yCenter is the resting height; the effect starts 20 units below it and
-        // Appear raises it there.
+        // The inspector yCenter is the resting height; the effect starts at a y of -20 and Appear
+        // raises it there.
         appearOffset = yCenter;
         yCenter = -20;
     }
@@ -42,8 +42,8 @@ public class TricuspoidBobMover : MonoBehaviour {
         fxEnabled = false;
     }
     public void NextMovement() {
-        // Each call selects the next spacing in tIncrements; calling it more times than there are
-        // entries throws out of range in MoveBobs.
+        // Each call selects the next spacing in tIncrements; the call that passes the last entry
+        // makes MoveBobs throw out of range.
         wobbleSwitch++;
     }
     void Update() {
